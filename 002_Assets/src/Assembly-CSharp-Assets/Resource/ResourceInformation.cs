@@ -1,0 +1,6 @@
+public class ResourceInformation
+{
+	public string name;
+	public string uri;
+	public int version;
+}

@@ -1,0 +1,4 @@
+public class ResourceList
+{
+	public ResourceInformation[] results;
+}

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class TrailController : MonoBehaviour {
+	public TrailRenderer[] trailRenderers = null;
+	private TrailRenderer[] trailInstances;
+	private Transform thisTransform = null;
+
+	void Awake(){
+		thisTransform = transform;
+	}
+
+	void Start() {
+		trailInstances = new TrailRenderer[trailRenderers.Length];
+	}
+
+	public void SetTrailStatus(int index, bool status) {
+		if(status) {
+			TrailRenderer trailInstance = Instantiate(trailRenderers[index],thisTransform.parent.position,Quaternion.identity) as TrailRenderer;
+			trailInstance.transform.parent = thisTransform.parent;
+			trailInstances[index] = trailInstance;
+		} else {
+			Destroy(trailInstances[index]);
+		}
+	}
+}

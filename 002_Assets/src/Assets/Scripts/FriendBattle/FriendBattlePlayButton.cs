@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class FriendBattlePlayButton : MonoBehaviour
+{
+	private void OnClick()
+	{
+		AppManager.StartGameScene( false );
+	}
+}

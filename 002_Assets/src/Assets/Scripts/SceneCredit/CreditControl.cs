@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CreditControl : MonoBehaviour {
+
+	[SerializeField] private SceneCredit _sceneObject;
+
+	public void OnScrollFinised() {
+		_sceneObject.OnScrollFinished();
+	}
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/**
+* @brief ステージ情報
+*/
+
+public class TourMapStage : MonoBehaviour {
+}

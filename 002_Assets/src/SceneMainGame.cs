@@ -1,0 +1,6 @@
+public class SceneMainGame : SceneBase
+{
+    public SceneMainGame()
+    {
+    }
+}

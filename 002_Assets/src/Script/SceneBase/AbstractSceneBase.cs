@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class AbstractSceneBase : MonoBehaviour 
+{
+    public abstract void OpenScene();
+    public abstract void CloseScene();
+}

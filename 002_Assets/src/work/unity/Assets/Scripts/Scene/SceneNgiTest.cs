@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class SceneNGUITest : MonoBehaviour
+{
+	void Start() {}
+
+	void Update() {}
+}

@@ -1,0 +1,39 @@
+// Part of the Unity engine stand-in: UnityEngine.AndroidJavaObject, AndroidJavaClass and AndroidJavaException; as in the Unity Editor, there is no Java VM, so constructing one throws.
+using System;
+
+namespace UnityEngine
+{
+    public sealed class AndroidJavaException : Exception
+    {
+        public AndroidJavaException(string message) : base(message) { }
+        public AndroidJavaException(string message, string javaStackTrace) : base(message) { this.javaStackTrace = javaStackTrace; }
+        public string javaStackTrace { get; } = "";
+    }
+
+    public class AndroidJavaObject : IDisposable
+    {
+        internal static AndroidJavaException NoJava() => new AndroidJavaException("JNI: Unable to find the Java VM (not running on an Android device)");
+
+        protected AndroidJavaObject() { }
+
+        public AndroidJavaObject(string className, params object[] args) { throw NoJava(); }
+
+        public void Call(string methodName, params object[] args) => throw NoJava();
+        public T Call<T>(string methodName, params object[] args) => throw NoJava();
+        public void CallStatic(string methodName, params object[] args) => throw NoJava();
+        public T CallStatic<T>(string methodName, params object[] args) => throw NoJava();
+        public T Get<T>(string fieldName) => throw NoJava();
+        public void Set<T>(string fieldName, T val) => throw NoJava();
+        public T GetStatic<T>(string fieldName) => throw NoJava();
+        public void SetStatic<T>(string fieldName, T val) => throw NoJava();
+        public IntPtr GetRawObject() => IntPtr.Zero;
+        public IntPtr GetRawClass() => IntPtr.Zero;
+
+        public void Dispose() { GC.SuppressFinalize(this); }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) { throw NoJava(); }
+    }
+}

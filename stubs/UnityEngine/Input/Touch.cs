@@ -1,0 +1,18 @@
+// Part of the Unity engine stand-in: UnityEngine.Touch and TouchPhase, one finger on the screen.
+namespace UnityEngine
+{
+    public enum TouchPhase
+    {
+        Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4,
+    }
+
+    public struct Touch
+    {
+        public int fingerId { get; set; }
+        public Vector2 position { get; set; }
+        public Vector2 deltaPosition { get; set; }
+        public float deltaTime { get; set; }
+        public int tapCount { get; set; }
+        public TouchPhase phase { get; set; }
+    }
+}

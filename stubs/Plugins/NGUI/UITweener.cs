@@ -34,8 +34,6 @@ public abstract class UITweener : MonoBehaviour
         get { return mDirection < 0f ? AnimationOrTween.Direction.Reverse : AnimationOrTween.Direction.Forward; }
     }
 
-    protected virtual void Awake() { }
-
     protected virtual void Update()
     {
         float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
@@ -168,10 +166,8 @@ public class TweenAlpha : UITweener
         }
     }
 
-    // A tween added without from/to starts at the current value, so a blank one changes nothing.
-    protected override void Awake() { if (from == to) from = to = value; }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from + (to - from) * factor; }
+    // A tween whose from and to are equal (as a blank one added without them) leaves the value alone.
+    protected override void OnUpdate(float factor, bool isFinished) { if (from != to) value = from + (to - from) * factor; }
 
     public static TweenAlpha Begin(GameObject go, float duration, float alpha)
     {
@@ -189,9 +185,7 @@ public class TweenPosition : UITweener
 
     public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
-    protected override void Awake() { if (from == to) from = to = value; }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from + (to - from) * factor; }
+    protected override void OnUpdate(float factor, bool isFinished) { if (from != to) value = from + (to - from) * factor; }
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
@@ -209,9 +203,7 @@ public class TweenScale : UITweener
 
     public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
-    protected override void Awake() { if (from == to) from = to = value; }
-
-    protected override void OnUpdate(float factor, bool isFinished) { value = from + (to - from) * factor; }
+    protected override void OnUpdate(float factor, bool isFinished) { if (from != to) value = from + (to - from) * factor; }
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {

@@ -282,24 +282,31 @@ public class iTween : MonoBehaviour
 
     float ReadAlpha()
     {
-        foreach (GUITexture g in includeChildren ? GetComponentsInChildren<GUITexture>() : GetComponents<GUITexture>()) return g.color.a;
-        foreach (Renderer r in includeChildren ? GetComponentsInChildren<Renderer>() : GetComponents<Renderer>())
+        foreach (GUITexture g in Find<GUITexture>()) return g.color.a;
+        foreach (GUIText g in Find<GUIText>()) return g.color.a;
+        foreach (Renderer r in Find<Renderer>())
             if (r.material != null) return r.material.color.a;
         return 1f;
     }
 
     void WriteAlpha(float a)
     {
-        foreach (GUITexture g in includeChildren ? GetComponentsInChildren<GUITexture>() : GetComponents<GUITexture>())
+        foreach (GUITexture g in Find<GUITexture>())
         {
             Color c = g.color; c.a = a; g.color = c;
         }
-        foreach (Renderer r in includeChildren ? GetComponentsInChildren<Renderer>() : GetComponents<Renderer>())
+        foreach (GUIText g in Find<GUIText>())
+        {
+            Color c = g.color; c.a = a; g.color = c;
+        }
+        foreach (Renderer r in Find<Renderer>())
         {
             if (r.material == null) continue;
             Color c = r.material.color; c.a = a; r.material.color = c;
         }
     }
+
+    T[] Find<T>() { return includeChildren ? GetComponentsInChildren<T>() : GetComponents<T>(); }
 
     // ---- callbacks ----
 

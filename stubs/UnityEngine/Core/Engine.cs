@@ -50,7 +50,8 @@ namespace UnityEngine
 
         public static void ClearSceneObjects() { sceneContent.Clear(); }
 
-        /// <summary>Registers a root object, named objectName and holding these scripts, that a scene's file would hold.</summary>
+        /// <summary>Registers an object that a scene's file would hold, named objectName ("Parent/Child" for a child),
+        /// holding these scripts. The objects are made first; the scripts wake in the order of registration.</summary>
         public static void RegisterSceneObject(string scene, string objectName, params Type[] scripts)
         {
             if (!sceneContent.TryGetValue(scene, out var list)) sceneContent[scene] = list = new List<KeyValuePair<string, Type[]>>();
@@ -608,12 +609,18 @@ namespace UnityEngine
                 var root = new GameObject(scene) { isPlaceholder = true };
                 var t = FindScriptType(scene);
                 if (t != null) AddComponent(root, t, true);
-                if (sceneContent.TryGetValue(scene, out var list))
-                    foreach (var entry in list)
-                    {
-                        var go = new GameObject(entry.Key) { isPlaceholder = true };
-                        foreach (var st in entry.Value) AddComponent(go, st, true);
-                    }
+                if (!sceneContent.TryGetValue(scene, out var list)) return;
+                var made = new Dictionary<string, GameObject>();
+                GameObject Make(string path)
+                {
+                    if (made.TryGetValue(path, out var go)) return go;
+                    int slash = path.LastIndexOf('/');
+                    go = made[path] = new GameObject(path.Substring(slash + 1)) { isPlaceholder = true };
+                    if (slash > 0) go.transform.SetParent(Make(path.Substring(0, slash)).transform, false);
+                    return go;
+                }
+                foreach (var entry in list) Make(entry.Key);
+                foreach (var entry in list) foreach (var st in entry.Value) AddComponent(made[entry.Key], st, true);
             });
             if (mode == LoadSceneMode.Additive && sceneNames.ContainsKey(previous)) activeScene = previous;
             SceneLoaded?.Invoke(scene);

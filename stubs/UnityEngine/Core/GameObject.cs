@@ -92,7 +92,7 @@ namespace UnityEngine
         public static GameObject CreatePrimitive(PrimitiveType type)
         {
             var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>();
+            go.AddComponent<MeshFilter>().sharedMesh = Mesh.Primitive(type);
             go.AddComponent<MeshRenderer>();
             switch (type)
             {

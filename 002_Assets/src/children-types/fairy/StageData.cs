@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class StageData : MonoBehaviour {
+public partial class StageData : MonoBehaviour {
 		
 		public MainGame mMainGame;
 		

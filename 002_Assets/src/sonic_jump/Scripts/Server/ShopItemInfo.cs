@@ -28,7 +28,8 @@ public class ShopItemInfo
 	{
 		Disable,	// 購入不可
 		OnlyOnce,	// 一回だけ
-		Repeatable	// 何度も
+		Repeatable,	// 何度も
+		Tour		// ツアー (旧課金定型)
 	};
 
 	//購入可否

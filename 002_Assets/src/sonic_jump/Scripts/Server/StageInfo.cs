@@ -8,7 +8,8 @@ public class StageInfo
 		Normal,		// 標準
 		Extra,		// エキストラ
 		AddOn,		// アドオン
-		Parallel	// パラレルワールド
+		Parallel,	// パラレルワールド
+		Hidden		// 隠しステージ
 	}
 			
 	// ID

@@ -9,9 +9,22 @@ namespace Player
     public static class Game
     {
         /// <summary>What the scenes' files held besides their root script (the scene files aren't in the tree): per
-        /// scene, root objects by name and the scripts on them, from what the code shows lived there.</summary>
+        /// scene, objects by name ("Parent/Child") and the scripts on them, from what the code shows lived there.
+        /// The boot scene holds the persistent managers: AppManager keeps itself (and so its children) across scene
+        /// loads; PurchaseManager and AdfurikunController keep themselves. DataManager wakes first, since AppManager
+        /// reads its save data when it wakes.</summary>
         static readonly (string scene, string obj, string[] scripts)[] SceneObjects =
         {
+            ("SceneBoot", "AppManager/DataManager", new[] { "DataManager" }),
+            ("SceneBoot", "AppManager/AudioManager", new[] { "AudioManager" }),
+            ("SceneBoot", "AppManager/TransactionManager", new[] { "TransactionManager" }),
+            ("SceneBoot", "AppManager/PlaygieController", new[] { "PlaygieController" }),
+            ("SceneBoot", "AppManager/CommonMenuBg", new[] { "CommonMenuBg" }),
+            ("SceneBoot", "AppManager/CommonMenu", new[] { "CommonMenu" }),
+            ("SceneBoot", "AppManager/SeltabexStockButton", new[] { "SeltabexStockButton" }),
+            ("SceneBoot", "AppManager", new[] { "AppManager" }),
+            ("SceneBoot", "PurchaseManager", new[] { "PurchaseManager" }),
+            ("SceneBoot", "AdfurikunController", new[] { "AdfurikunController" }),
         };
 
         /// <summary>Starts the game: persistent data in dataPath, the scenes' content registered, SceneBoot loaded.</summary>
@@ -32,7 +45,7 @@ namespace Player
 
         public static string DefaultDataPath
         {
-            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "SeltabexDX"); }
+            get { return Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "SeltabexDX"); }
         }
     }
 }

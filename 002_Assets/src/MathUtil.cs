@@ -5,6 +5,11 @@ using UnityEngine;
 /// </summary>
 public class MathUtil
 {
+	/// <summary>
+	/// 度からラジアンへの係数.
+	/// </summary>
+	public const float FACTOR = Mathf.Deg2Rad;
+
 	public MathUtil() {
 	}
 

@@ -3,13 +3,13 @@
 // ステージの種類 (シリーズ毎のステージ No. 1～32。TitleSaveData.GetTotalCoinCount が 32 ステージを数える)。
 public enum StageKind
 {
-	NumOf = 32,
+	NumOf = AppConst.TOUR_NORMAL_STAGE_MAX,
 }
 
-// ステージ毎のコースの数 (StageInfo.StageMax は 5 か 6)。
+// ステージ毎のコースの数。
 public enum StageLevelKind
 {
-	NumOf = 6,
+	NumOf = AppConst.TOUR_COURSE_MAX,
 }
 
 // マスターデータの <Stage> のステージタイプ (StageInfo.StageType の続き)。

@@ -361,7 +361,7 @@ public partial class MechanicsController:MonoBehaviour{
 		if(result[0] || result[1] || result[2] || result[3] || result[4] || 
 		   result[5] || result[6] || result[7] || result[8]){
 			//変位ベクトル
-			Debug.Log("--- 466 ---:" + thisMecha.mechanicsId, 4);
+			Debug.Log("--- 466 ---:" + thisMecha.mechanicsId);
 			mode = 1;
 			if(result[3] || result[5]){
 				//弓の方向変換

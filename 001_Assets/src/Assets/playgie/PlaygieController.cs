@@ -19,6 +19,7 @@ public class PlaygieController : MonoBehaviour
     public static string GALAXY_TOUR = "dx2tour";
     public static string TIMESLIP_TOUR = "dx3tour";
     public static string GRANDPRIX = "grandprix/";
+    public static string GRANPRIX_DIR = "grandprix/";
 
 	#endregion
 	
@@ -50,6 +51,7 @@ public class PlaygieController : MonoBehaviour
     private static string myId;   // PlaygieId associated with playgie server.
     public static string changePasswordCode;
     public static string currentGrandPrixId;
+    public static string currentFriendBattleId;
     public static string rankingTimeLimit;
     
     static AndroidJavaClass playgie;
@@ -757,6 +759,55 @@ public class PlaygieController : MonoBehaviour
 		}
 		
 		return 0;
+	}
+    
+	/* Transmission of score details of the current friend battle stage. */
+	public static void asyncSendScoreToFriendBattle(int score, string option) {
+        if (!isLoggedinMember()) {
+            return;
+        }
+
+		asyncSendScoreWithStage(score, GRANPRIX_DIR + currentFriendBattleId, option);
+	}
+
+    /* Display of friend battle ranking of the current. */
+	public static ArrayList getRankingCurrentFriendBattle()
+    {
+		return getRankingCurrentWithStage(GRANPRIX_DIR + currentFriendBattleId);
+	}
+
+    /* Display of friend battle ranking of the last. */
+	public static ArrayList getRankingPreviousFriendBattle()
+    {
+		return getRankingPreviousWithStage(GRANPRIX_DIR + currentFriendBattleId);
+	}
+
+    /* Get current friend battle ranking string of the player. */
+	public static string getCurrentFriendBattleRanking()
+    {
+        if (!isLoggedinMember()) {
+            return "-------- th";
+        }
+
+		ArrayList rankings = getRankingCurrentFriendBattle();
+		
+		for (int i=0; i<rankings.Count; i++) {
+			cRanking r = (cRanking)rankings[i];
+			string playgieId = r.friend.playgieId;
+			int rank = r.rank;
+			
+			if (checkPlaygieIdIsMine(playgieId)) {
+				switch (rank) {
+                case 0: return "-------- th";
+                case 1: return "1 st";
+                case 2: return "2 nd";
+                case 3: return "3 rd";
+                default: return rank.ToString()+" th";
+				}
+			}
+		}
+		
+		return "-------- th";
 	}
     
 	/* Transmission of score detail of specific stage. */

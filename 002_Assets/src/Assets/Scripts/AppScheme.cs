@@ -90,7 +90,7 @@ public class AppScheme
 				MainGame.series = int.Parse( optionDic["title"] );
 			}
 
-			AppManager.ShowScene( optionDic["scene"], isSEPlay: true);
+			AppManager.ShowScene( optionDic["scene"]);
 			break;
 		
 		//////////////////////////////////////////////////

@@ -181,7 +181,7 @@ public class BlockController : MonoBehaviour {
 
 		if (Input.GetButton ("Fire1")) {
 			if (clicked) {
-				Debug.Log ("BlockController Update...", 5);
+				Debug.Log ("BlockController Update...");
 				drag (Input.mousePosition, selectMode, Vector3.back);
 
 				if(selectMode == 2 || selectMode == 6){
@@ -275,7 +275,7 @@ public class BlockController : MonoBehaviour {
 	}
 
 	public void setVertices(Vector3[] vec){
-		Debug.Log ("--- setVertices ---", 16);
+		Debug.Log ("--- setVertices ---");
 		// vec[0] = start terminal, vec[3] = end terminal
 		Vector3 pos = new Vector3 (vec [0].x, vec [0].y, vec[0].z);
 		transform.position = pos;
@@ -739,10 +739,10 @@ public class BlockController : MonoBehaviour {
 				float gabx1 = 0;
 				float gaby1 = 0;
 				float gabz1 = 0;
-				float v1x = (float)Math.Floor (this.transform.position.x / GRID + 0.5f) * GRID;
-				gabx1 = this.transform.position.x - v1x;
+				float v1x0 = (float)Math.Floor (this.transform.position.x / GRID + 0.5f) * GRID;
+				gabx1 = this.transform.position.x - v1x0;
 				Vector3 gab1 = new Vector3(gabx1, gaby1, gabz1);
-				this.transform.position = new Vector3(v1x, transform.position.y, transform.position.z);
+				this.transform.position = new Vector3(v1x0, transform.position.y, transform.position.z);
 				
 				vertex[2].x += gabx1;
 				vertex[3].x += gabx1;
@@ -946,7 +946,7 @@ public class BlockController : MonoBehaviour {
 	}
 
 	public void createHellBlock(){
-		Debug.Log ("CreateHell", 16);
+		Debug.Log ("CreateHell");
 		if (isHell) {
 			return;
 		}
@@ -970,7 +970,7 @@ public class BlockController : MonoBehaviour {
 	}
 	
 	public void destroyHell(){
-		Debug.Log ("DeleteHell", 16);
+		Debug.Log ("DeleteHell");
 		Vector3[] vert = GetComponent<WallScript> ().vertices;
 		vert[0].y = preBlock.GetComponent<WallScript>().vertices[3].y;
 		if(nextBlock != null){

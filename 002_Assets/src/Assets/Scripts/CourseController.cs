@@ -573,7 +573,7 @@ public partial class CourseController : MonoBehaviour
 
 				startx = blk[f, j].vertex[3].x + blk[f,j].position.x;
 				
-				Debug.Log("x = "+blk[f,j].position.x+", vec0 = "+blk[f,j].vertex[0]+", vec[3] = "+ blk[f,j].vertex[3],1);
+				Debug.Log("x = "+blk[f,j].position.x+", vec0 = "+blk[f,j].vertex[0]+", vec[3] = "+ blk[f,j].vertex[3]);
 				if(f  == 0)
 				{	
 					gxd += (int)(blk[f,j].vertex[3].x + blk[f,j].position.x);
@@ -1177,7 +1177,7 @@ public partial class CourseController : MonoBehaviour
 			if (_mecha == null) {
 				continue;
 			}
-			Debug.Log("--- 110 ---"+_mecha.name,16);
+			Debug.Log("--- 110 ---"+_mecha.name);
 			if (_mecha.name.IndexOf ("mecha") < 0 || currentIndex [gui.getSelectLayer()] < 0) {
 				continue;
 			}

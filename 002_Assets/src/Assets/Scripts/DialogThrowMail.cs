@@ -68,7 +68,7 @@ public class RegisterPhoneNumberDialog : MonoBehaviour {
 		InputString inputWordScript = gameObject.transform.FindChild("Number").GetComponent<InputString>();
 		string mailText = inputWordScript.inputWord;
 
-		TalbetoController.asyncRegisterInviteCode(mailText);
+		PlaygieController.asyncRegisterInviteCode(mailText);
 	}
 
 	public void sendChangePasswordCode(){

@@ -73,7 +73,7 @@ public partial class MechanicsDisp : MonoBehaviour
     Texture2D TEX_COMMON_DX2 = null;
     Texture2D TEX_COMMON_DX1 = null;
 
-    CapsuleData CDATA;
+    TheEnd.Data.CapsuleData CDATA;
 
 
     float[] TRAMPOLINE_ANIME_TABLE = new float[] {0.5f,0.2f,0.6f,1,0.5f,1,0.5f,1,0.7f,0.5f,0.3f,0.4f,0.5f};

@@ -90,7 +90,7 @@ public class SceneTitle : SceneBase
             {
                 _seltabexTheme.GetThemeNameFromBundle(loader.Bundle);
                 _bgCamera.orthographicSize = (AppManager.IsPortrait() ? 640 : 320) * 0.98f;
-                _bgAnimation.SetBG(_themeID);
+                _bgAnimation.SetBG(_themeID, false);
             }
             
             //playgie
@@ -100,7 +100,7 @@ public class SceneTitle : SceneBase
                 {
                     if (PlaygieController.checkPlaygieIdIsMine(m.PlaygieId))
                     {
-                        CommonDialog.CreateConfirm("OK", "ID:" + m.PlaygieId + "\n" + m.Message);
+                        CommonDialog.CreateConfirm("OK", "ID:" + m.PlaygieId + "\n" + m.Message, null);
                         break;
                     }
                 }
@@ -134,7 +134,7 @@ public class SceneTitle : SceneBase
     {
         if (_isInitialized)
         {
-            _bgAnimation.MoveBG(_scrollX, 0);
+            _bgAnimation.MoveBG(_scrollX, 0, 0);
             _scrollX += 10;
         }
     }

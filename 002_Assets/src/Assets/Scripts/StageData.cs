@@ -6,6 +6,7 @@ public partial class StageData : MonoBehaviour
     public void AddStage(int[] stageSet, int startPos, int grandPrixId)
     {
         int idx = startPos;
+        mStageStartX.Add(offsetX);
         int nextX = stageSet[idx++];
         int nextY = offsetY + stageSet[idx++];
         int lastX = -100000;

@@ -1254,7 +1254,7 @@ public class Timetrouble
 			}
 			else if (i == 2 || i == 3 || i == 4)
 			{
-				mBoss.mParts[i].GetComponent<PartsSprite>().SetAlpha((float)mBoss.mParameters[i].parameters[4]);
+				mBoss.mParts[i].GetComponent<PartsSprite>().SetAlpha(mBoss.mParameters[i].parameters[4]);
 				mBoss.mParts[i].transform.localScale = mBoss.mParameters[i].nowScale;
 				mBoss.mParts[i].transform.eulerAngles = mBoss.mParameters[i].nowRotate;
 				mBoss.mParts[i].transform.position = new Vector3(mBoss.mBasePosition[i].x + mBoss.mParameters[i].nowPos.x, mBoss.mBasePosition[i].y + mBoss.mParameters[i].nowPos.y, mBoss.mBasePosition[i].z);
@@ -1275,7 +1275,7 @@ public class Timetrouble
 			}
 			else if (i == 13)
 			{
-				mBoss.mParts[i].GetComponent<PartsSprite>().SetAlpha((float)mBoss.mParameters[i].parameters[0]);
+				mBoss.mParts[i].GetComponent<PartsSprite>().SetAlpha(mBoss.mParameters[i].parameters[0]);
 				mBoss.mParts[i].transform.localScale = mBoss.mParameters[i].nowScale;
 				mBoss.mParts[i].transform.eulerAngles = mBoss.mParameters[i].nowRotate;
 				mBoss.mParts[i].transform.position = new Vector3(mBoss.mBasePosition[i].x + mBoss.mParameters[i].nowPos.x, mBoss.mBasePosition[i].y + mBoss.mParameters[i].nowPos.y, mBoss.mBasePosition[i].z);

@@ -1654,7 +1654,7 @@ public class Boss : MonoBehaviour
 	// ・引数 int attackType:  攻撃の種類
 	// ・引数 int param[]:     パラメータ
 	//
-	public void MakeMechanics( int attackType, int[] param )
+	public void MakeMechanics( int attackType, int[] param = null )
 	{
 		Vector3 tempPos = new Vector3( 0.0f, 0.0f, 0.0f );
 		Vector3 tempPos2 = new Vector3( 0.0f, 0.0f, 0.0f );

@@ -44,7 +44,7 @@ public class SeltabexVehicle : MonoBehaviour {
 
 	private bool[] keys = new bool[(int) KEYS.MAX_NUM];
 	//フレームを指定して変化
-	public float sFixedTime = 1.0f / 60.0f;
+	public static float sFixedTime = 1.0f / 60.0f;
 	public float sFixedTimeHalf = 1.0f / 120.0f;
 	private float stageBaseSpeed;
 	public int meter100 = 28;

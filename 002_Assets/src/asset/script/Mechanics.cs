@@ -4,7 +4,7 @@ public partial class MechanicsController : MonoBehaviour {
 
 	public void Initialize(Mecha mecha, Vector2 size) {
 		this.size = size;
-		Debug.Log("Mecha Init size = " + size, 16);
+		Debug.Log("Mecha Init size = " + size);
 		if(gui == null) {
 			Start();
 		}
@@ -466,7 +466,7 @@ float newY, newX;
 			if(rSize < 0) {
 				rSize *= -1;
 			}
-			this.rect = new Rect(thisMecha.topLeft.x - rSize/2, thisMecha.topLeft.y, rSize, rSize);			Debug.Log ("スタートリフレッシュ...:" + rSize, 10);
+			this.rect = new Rect(thisMecha.topLeft.x - rSize/2, thisMecha.topLeft.y, rSize, rSize);			Debug.Log ("スタートリフレッシュ...:" + rSize);
 		break;
 		
 		case 35: // スタートリフレッシュ移動

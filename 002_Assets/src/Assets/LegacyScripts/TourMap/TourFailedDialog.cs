@@ -108,7 +108,7 @@ public class TourFailedDialog : ScaleInDialog {
 	private void UpdateProgress() {
 		var size = _seltabexGoal.transform.localPosition.x - _seltabexStart.transform.localPosition.x;
 		var posX = _seltabexStart.transform.localPosition.x + size * _progress;
-		_seltabex.SetPosX(posX);
+		Helper.SetPosX(_seltabex, posX);
 		_progressLabel.text = string.Empty + (int)(_progress * 100.0f) + "%";
 	}
 

@@ -93,13 +93,13 @@ public class TourMapCoursePane : MonoBehaviour {
 		// リソースからコンポーネントを探す
 		_baseSprite = _paneRoot.GetComponent<UISprite>();
 		for(var i = 0; i < _coinSprites.Length; ++i) {
-			_coinSprites[i] = _paneRoot.FindChildComponent<UISprite>(string.Format("Coin{0}", i + 1));
+			_coinSprites[i] = Helper.FindChildComponent<UISprite>(_paneRoot, string.Format("Coin{0}", i + 1));
 		}
-		_flagNumSprite = _paneRoot.FindChildComponent<UISprite>("FlagNumber");
+		_flagNumSprite = Helper.FindChildComponent<UISprite>(_paneRoot, "FlagNumber");
 		_button = _paneRoot.GetComponent<UIButton>();
 		_collider = _paneRoot.GetComponent<BoxCollider>();
-		_effScaleTweener = gameObject.FindChildComponent<TweenScale>("Effect");
-		_effAlphaTweener = gameObject.FindChildComponent<TweenAlpha>("Effect");
+		_effScaleTweener = Helper.FindChildComponent<TweenScale>(gameObject, "Effect");
+		_effAlphaTweener = Helper.FindChildComponent<TweenAlpha>(gameObject, "Effect");
 	}
 	
 	// Called per frame
@@ -108,13 +108,13 @@ public class TourMapCoursePane : MonoBehaviour {
 			// フラグ番号の位置を変更する
 			switch(_baseSprite.spriteName) {
 			case NORMAL_FLAG_SPRITE_NAME:
-				_flagNumSprite.gameObject.SetPosY(_flagNumNormalPos);
+				Helper.SetPosY(_flagNumSprite.gameObject, _flagNumNormalPos);
 				break;
 			case ACTIVE_FLAG_SPRITE_NAME:
-				_flagNumSprite.gameObject.SetPosY(_flagNumNormalPos + FLAG_DOWN_BY_PUSH);
+				Helper.SetPosY(_flagNumSprite.gameObject, _flagNumNormalPos + FLAG_DOWN_BY_PUSH);
 				break;
 			case DISABLE_FLAG_SPRITE_NAME:
-				_flagNumSprite.gameObject.SetPosY(_flagNumNormalPos);
+				Helper.SetPosY(_flagNumSprite.gameObject, _flagNumNormalPos);
 				break;
 			}
 			// 比較対象を更新しておく

@@ -126,7 +126,7 @@ public class TourMapSeltabex : MonoBehaviour {
 				}
 				break;
 			}
-			_seltabex.SetScaleX(_directionScale);
+			Helper.SetScaleX(_seltabex, _directionScale);
 		}
 
 		_prevPos.x = gameObject.transform.localPosition.x;
@@ -150,7 +150,7 @@ public class TourMapSeltabex : MonoBehaviour {
 			_directionScale = -1.0f;
 			break;
 		}
-		_seltabex.SetScaleX(_directionScale);
+		Helper.SetScaleX(_seltabex, _directionScale);
 	}
 
 	/**
@@ -175,7 +175,7 @@ public class TourMapSeltabex : MonoBehaviour {
 		}
 
 		// 指定座標に持って行く
-		gameObject.SetPos(GetCoursePos(stage, course, withStartPane));
+		Helper.SetPos(gameObject, GetCoursePos(stage, course, withStartPane));
 		_prevPos.x = gameObject.transform.localPosition.x;
 		_prevPos.y = gameObject.transform.localPosition.y;
 	}

@@ -36,11 +36,11 @@ public class InviteFriendListManager : FriendListDialogManager {
 
 		for( int i = 0 ; i < numOfOneLine ; i++ ) {
 			if( i >= aryListCount ) {
-				GameObject lineObject = Object.Instantiate( separatorLine ) as GameObject;
-				lineObject.transform.parent = gameObject.transform;
-				lineObject.layer = gameObject.layer;
-				lineObject.transform.localPosition = new Vector3( 12.7f , -oneLineHeight * 2 * i - 4.0f , 0.1f );
-				lineObject.transform.localScale = new Vector3( 3.3f , 1.0f , 0.01f );
+				GameObject emptyLineObject = Object.Instantiate( separatorLine ) as GameObject;
+				emptyLineObject.transform.parent = gameObject.transform;
+				emptyLineObject.layer = gameObject.layer;
+				emptyLineObject.transform.localPosition = new Vector3( 12.7f , -oneLineHeight * 2 * i - 4.0f , 0.1f );
+				emptyLineObject.transform.localScale = new Vector3( 3.3f , 1.0f , 0.01f );
 				continue;
 			}
 

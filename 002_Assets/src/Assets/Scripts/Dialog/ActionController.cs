@@ -491,16 +491,16 @@ public class ActionController : ButtonAction {
 			if(PlaygieController.isLoggedinMember())
 			{
 				if(PresentManager.hasLife()){
-					GameObject.Find("PlaygieController").GetComponent<PlaygieFriendDialogManager>().popUpLifeFromFriendDialog();
+					GameObject.Find("PlaygieController").GetComponent<TalbetoFriendDialogManager>().popUpLifeFromFriendDialog();
 				}else{
-					GameObject.Find("PlaygieController").GetComponent<PlaygieFriendDialogManager>().popUpLifeRequestDialog();
+					GameObject.Find("PlaygieController").GetComponent<TalbetoFriendDialogManager>().popUpLifeRequestDialog();
 				}
 			}else{
 				GameObject.Find("PlaygieController").GetComponent<PlaygieAlertManager>().showAlertMessage("NotLoginAndPushLifeRequest");
 			}
 		}
 		else if (cmd.CompareTo("PlaygieRequestFromFriend")==0) {
-			GameObject.Find("PlaygieController").GetComponent<PlaygieFriendDialogManager>().popUpRequestFromFriendDialog();
+			GameObject.Find("PlaygieController").GetComponent<TalbetoFriendDialogManager>().popUpRequestFromFriendDialog();
 		}else if(cmd.IndexOf("requestPlaygieLife_") >= 0)
 		{
 			String userHash = cmd.Substring(cmd.IndexOf("_") + 1);

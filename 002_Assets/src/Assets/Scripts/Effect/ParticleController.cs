@@ -3,6 +3,12 @@ using System.Collections;
 using System.Collections.Generic;
 
 public class ParticleController : MonoBehaviour {
+	// particleEmitters の番号
+	public static class ETYPE {
+		public const int LAUNCH = 0;
+		public const int SUPER = 1;
+	}
+
 	public ParticleEmitter[] particleEmitters = null;
 	private Transform thisTransform = null;
 

@@ -1,6 +1,11 @@
 using UnityEngine;
 
 public class TrailController : MonoBehaviour {
+	// trailRenderers の番号
+	public static class ETYPE {
+		public const int SUPER = 0;
+	}
+
 	public TrailRenderer[] trailRenderers = null;
 	private TrailRenderer[] trailInstances;
 	private Transform thisTransform = null;

@@ -45,14 +45,14 @@ public class CountDownAndBanner : MonoBehaviour {
 
 
 	private void Awake() {
-		_bannerBg = this.gameObject.FindChildComponent<UISprite>("BannerBackground");
-		_tourTitle = this.gameObject.FindChildComponent<UISprite>("TourTitle");
-		_courseNumLabel = this.gameObject.FindChildComponent<UILabel>("CourseNumLabel");
-		_stageTitle = this.gameObject.FindChildComponent<UITexture>("StageTitle");
-		_countAndGo = this.gameObject.FindChildComponent<UISprite>("CountAndGo");
-		_tourRoot = this.gameObject.FindChild("TourContents");
-		_grandprixRoot = this.gameObject.FindChild("GrandprixContents");
-		_mask = this.gameObject.FindChildComponent<TweenAlpha>("Mask");
+		_bannerBg = Helper.FindChildComponent<UISprite>(this.gameObject, "BannerBackground");
+		_tourTitle = Helper.FindChildComponent<UISprite>(this.gameObject, "TourTitle");
+		_courseNumLabel = Helper.FindChildComponent<UILabel>(this.gameObject, "CourseNumLabel");
+		_stageTitle = Helper.FindChildComponent<UITexture>(this.gameObject, "StageTitle");
+		_countAndGo = Helper.FindChildComponent<UISprite>(this.gameObject, "CountAndGo");
+		_tourRoot = Helper.FindChild(this.gameObject, "TourContents");
+		_grandprixRoot = Helper.FindChild(this.gameObject, "GrandprixContents");
+		_mask = Helper.FindChildComponent<TweenAlpha>(this.gameObject, "Mask");
 	}
 	
 	private void Init(int series, int stage, int course, bool isGrandprix) {
@@ -61,7 +61,7 @@ public class CountDownAndBanner : MonoBehaviour {
 		_course = course;
 		
 		float y = AppManager.IsPortrait() ? 180 : 120;
-		_bannerBg.gameObject.SetPosY(y);
+		Helper.SetPosY(_bannerBg.gameObject, y);
 		
 		if(!isGrandprix) {
 			StageInfo info = DataManager.GetStageInfo(series, stage);
@@ -126,17 +126,17 @@ public class CountDownAndBanner : MonoBehaviour {
 				_countAndGo.alpha = 1f;
 			}
 			
-			_countAndGo.gameObject.SetPosY(currentY);
+			Helper.SetPosY(_countAndGo.gameObject, currentY);
 			if(_frame >= 60f) { //次にいく
 				_frame = 0;
 				_sequence++;
 				_countAndGo.spriteName = COUNTDOWN_SPRITE_TABLE[_sequence - 1];
 				_countAndGo.MakePixelPerfect();
 				if(_sequence != 4) {
-					_countAndGo.gameObject.SetPosY(756);
+					Helper.SetPosY(_countAndGo.gameObject, 756);
 				} else {
-					_countAndGo.gameObject.SetPosY(_countDownPos);
-					_countAndGo.gameObject.SetScale(new Vector2(11.35f * _baseScale, 11.35f * _baseScale));
+					Helper.SetPosY(_countAndGo.gameObject, _countDownPos);
+					Helper.SetScale(_countAndGo.gameObject, new Vector2(11.35f * _baseScale, 11.35f * _baseScale));
 				}
 			}
 			_frame++;
@@ -155,7 +155,7 @@ public class CountDownAndBanner : MonoBehaviour {
 			}
 			
 			scale.y = scale.x;
-			_countAndGo.gameObject.SetScale(scale.x * _baseScale, scale.y * _baseScale);
+			Helper.SetScale(_countAndGo.gameObject, scale.x * _baseScale, scale.y * _baseScale);
 			if(_frame >= 60f) {
 				float alpha = (90f - _frame) / 30f;
 				_bannerBg.alpha = alpha * 0.66f;
@@ -177,7 +177,7 @@ public class CountDownAndBanner : MonoBehaviour {
 		_mask.PlayForward();
 		_countAndGo.spriteName = COUNTDOWN_SPRITE_TABLE[0];
 		_countAndGo.MakePixelPerfect();
-		_countAndGo.gameObject.SetPosY(756);
+		Helper.SetPosY(_countAndGo.gameObject, 756);
 		_isStarted = true;
 	}
 	
@@ -185,7 +185,7 @@ public class CountDownAndBanner : MonoBehaviour {
 		GameObject obj = Helper.Instantiate(PREFAB_PATH_NAME, null, true);
 		
 		CountDownAndBanner script = obj.GetComponent<CountDownAndBanner>();
-		obj.SetParent(parent, true);
+		Helper.SetParent(obj, parent, true);
 		script.Init(series, stage, course, isGrandprix);
 		
 		return script;

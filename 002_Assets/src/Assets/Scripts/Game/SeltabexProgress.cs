@@ -31,7 +31,7 @@ public class SeltabexProgress : MonoBehaviour {
 				}
 				friendList.Sort();
 
-				AddIcon(AppManager.getScoreCollaboGP(), AppManager.getPlaygieIdCollaboGP().ToString());
+				AddIcon(AppManager.getScoreCollaboGP(), AppManager.getTalbetoIdCollaboGP().ToString());
 
 				foreach (int score in friendList) {
 					AddIcon(score, string.Empty);
@@ -39,7 +39,7 @@ public class SeltabexProgress : MonoBehaviour {
 
 			} else {
 				if(AppManager.isCollaboGP()) {
-					AddIcon(AppManager.getScoreCollaboGP(), AppManager.getPlaygieIdCollaboGP().ToString());
+					AddIcon(AppManager.getScoreCollaboGP(), AppManager.getTalbetoIdCollaboGP().ToString());
 				}
 
 				for(int idx = FriendRankingManager.CurrentFriendRanking.Count - 1; idx >= 0; idx--) {

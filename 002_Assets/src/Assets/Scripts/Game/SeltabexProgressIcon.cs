@@ -43,7 +43,7 @@ public class SeltabexProgressIcon : MonoBehaviour {
 		_runsDisp.Number = _runs;
 		
 		_targetX = _runs * 33 + 7600;
-		this.gameObject.SetPos(_targetX, 0);
+		Helper.SetPos(this.gameObject, _targetX, 0);
 		SetOrder(order);
 		
 		_fieldOfView = 1f / Mathf.Tan(60 * Mathf.Deg2Rad);
@@ -51,7 +51,7 @@ public class SeltabexProgressIcon : MonoBehaviour {
 	
 	public void SetIcon(string playgieId) {
 		if(PlaygieController.checkIcon(playgieId) ||
-		   (AppManager.isCollaboGP() && playgieId == AppManager.getPlaygieIdCollaboGP().ToString())) {
+		   (AppManager.isCollaboGP() && playgieId == AppManager.getTalbetoIdCollaboGP().ToString())) {
 			_iconPrefab.GetComponent<SimpleUserIcon>().Initialize(playgieId);
 		}
 	}
@@ -106,8 +106,8 @@ public class SeltabexProgressIcon : MonoBehaviour {
 				_isWait = false;
 			}
 			
-			this.gameObject.SetPos(x, y);
-			this.gameObject.SetScale(base3Scale * 4f, base3Scale * 4f);
+			Helper.SetPos(this.gameObject, x, y);
+			Helper.SetScale(this.gameObject, base3Scale * 4f, base3Scale * 4f);
 		}
 	}
 	private void DefeatedAction(float seltabexX, float cameraX, float cameraY) {
@@ -122,8 +122,8 @@ public class SeltabexProgressIcon : MonoBehaviour {
 			float rate = (_effAngle - 180f) / 315f;
 			addY = -1 * (_cameraSize * 2 * (1f - (RELATIVE_POS_Y_BASE - rate)));
 		}
-		this.gameObject.SetPosY(y + addY);
-		this.gameObject.SetRotZ(_angle);
+		Helper.SetPosY(this.gameObject, y + addY);
+		Helper.SetRotZ(this.gameObject, _angle);
 		
 		if(_targetX < cameraX + _visibleArea.xMin) {
 			_isDead = true;

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-public class GimmickMovingBlock : GimmickFloat
+public class GimmickMovingBlock : GimmickLightFloat
 {
 	public GameObject mesh;
 	public Vector3 velocity = Vector3.zero;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 /// <summary>
 /// ブロックがサインをかいて移動するギミック
 /// </summary>
-public class GimmickSinMovingBlock : GimmickFloat
+public class GimmickSinMovingBlock : GimmickLightFloat
 {
 
     public GameObject mesh;

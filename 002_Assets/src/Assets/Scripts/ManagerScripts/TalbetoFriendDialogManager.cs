@@ -89,7 +89,7 @@ public class TalbetoFriendDialogManager : MonoBehaviour {
 	
 	void hideTalbetoRankingList() {
 		if(GameObject.Find("RankingList")) {
-			GameObject.Find("RankingList").GetComponent<TalbetoRankingList>().hideRankingList();
+			GameObject.Find("RankingList").GetComponent<PlaygieRankingList>().hideRankingList();
 		}
 		if (GameObject.Find("SceneSetting") != null) {
 			GameObject.Find("SceneSetting").GetComponent<SettingManager>().hideFriendList();

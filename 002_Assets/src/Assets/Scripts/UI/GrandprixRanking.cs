@@ -53,7 +53,7 @@ public class GrandprixRanking : MonoBehaviour
 		int count = 0;
 		if (a != null) {
 			foreach (Binding.cRanking ranking in a) {
-				RankingItem item = Helper.Instantiate<RankingItem> (_listItemPrefab, _scrollList.gameObject);
+				RankingListItem item = Helper.Instantiate<RankingListItem> (_listItemPrefab, _scrollList.gameObject);
 				Helper.SetPosY (item.gameObject, count * -70f);
 				item.InitWithData (ranking);
 				count ++;

@@ -24,7 +24,7 @@ public class SimpleUserIcon : MonoBehaviour {
 		Texture2D texture = null;
 		while (texture == null) {
 			if(AppManager.isCollaboGP()){
-				if(PlaygieID == AppManager.getPlaygieIdCollaboGP().ToString()){
+				if(PlaygieID == AppManager.getTalbetoIdCollaboGP().ToString()){
 					string filename = DataManager.GetConstData("collaboGPIcon");
 					TextAsset ta = Resources.Load("Grandprix/" + filename) as TextAsset;
 					texture = Helper.TextureFromByte(ta, TextureFormat.ARGB32, false);

@@ -136,6 +136,7 @@ public class GatyaWindow : MonoBehaviour {
 		NORMAL_FREE = 0,
 		NORMAL_MOVIE = 1,
 		NORVORIA = 2,
+		NORMAL = NORMAL_FREE,
 	}
 
 }

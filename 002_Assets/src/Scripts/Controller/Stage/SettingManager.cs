@@ -314,7 +314,7 @@ public class SettingManager : MonoBehaviour {
 		}
 		else
 		{
-			GameObject.Find("List").GetComponent<FriendList>().gotIconTexture(playgieId);
+			GameObject.Find("List").GetComponent<FriendListDialogManager>().gotIconTexture(playgieId);
 		}
 	}
 

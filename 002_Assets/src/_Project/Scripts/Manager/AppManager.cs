@@ -325,7 +325,7 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 	
 	void OnApplicationPause(bool status) {
 		if (!status){
-			TalbetoController.clearLocalNotification();
+			PlaygieController.clearLocalNotification();
 		} else {
 			GatyaManager.SetNotification();
 		}
@@ -772,7 +772,7 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 		}
 		NextSceneName = string.Empty;
 		
-		Operation = SceneManager.LoadSceneAsync(CurrentSceneName);
+		Operation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(CurrentSceneName);
 		ProgressWorker.AddWorker(AsyncSceneLoad());
 	}
 
@@ -784,7 +784,7 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 		}
 		NextSceneName = string.Empty;
 		
-		Operation = SceneManager.LoadSceneAsync(CurrentSceneName, LoadSceneMode.Additive);
+		Operation = UnityEngine.SceneManagement.SceneManager.LoadSceneAsync(CurrentSceneName, LoadSceneMode.Additive);
 		ProgressWorker.AddWorker(AsyncSceneLoad());
 	}
 

@@ -54,9 +54,9 @@ public class PartsData : MonoBehaviour {
 
 		for (int i = 0; i < size; i++) {
 			parts[i] = floor[i];
-			Debug.Log("parts["+i+"] = "+parts[i], 1);
+			Debug.Log("parts["+i+"] = "+parts[i]);
 		}
-		Debug.Log("saveBlockData size = "+size, 1);
+		Debug.Log("saveBlockData size = "+size);
 	}
 
 	public int[] getBlockData(){

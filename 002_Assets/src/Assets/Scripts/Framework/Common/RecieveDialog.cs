@@ -147,7 +147,7 @@ public class RecieveDialog : MonoBehaviour
 				SeltabexStockButton.StartPlusAnim(() =>
 					{
 						LifeManager.AddLife(lives.Count);
-					});
+					}, null);
 				
 				var dialog = Helper.InstantiateWithParent("Prefabs/Dialogs/LifeRecieveDialog", AppManager.CurrentSceneObject);
 				dialog.GetComponent<RecieveDialog>().Initialize(lives);

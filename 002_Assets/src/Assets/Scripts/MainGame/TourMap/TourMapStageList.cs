@@ -132,12 +132,12 @@ public class TourMapStageList : MonoBehaviour {
         // アドオンシリーズのフレンド情報は空で初期化されるので,
         if( _series <= 0 ) yield break;
         // フレンド情報のロードが終わるまで待機する.
-        while( AppTalbetoManager.FriendsProgress[ _series - 1 ] == null )
+        while( AppPlaygieManager.FriendsProgress[ _series - 1 ] == null )
             yield return null;
 
         // アイコン表示を行う.
         Dictionary<int, List<MapFriendIcon>> mapFriendDict = MapFriendIcon.CreateListForStage(
-            AppTalbetoManager.FriendsProgress[ _series - 1 ] );
+            AppPlaygieManager.FriendsProgress[ _series - 1 ] );
 
         if( _collaboList == null ){
             if( NormalPaneList != null ) {
@@ -365,7 +365,7 @@ public class TourMapStageList : MonoBehaviour {
         for( int i = 0; i < paneCount ;i++ ){
             GameObject clone = AppManager.Instantiate(_panePrefab,scroll,true);
             TourMapStagePane pane = clone.GetComponent<TourMapStagePane>();
-            TourMapStagePane.PaneType type = i == 0 ? TourMapStagePane.PaneType.First : TourMapStagePane.PaneType.Second;
+            TourMapStagePane.PaneType type = i == 0 ? TourMapStagePane.PaneType.CollaboFirst : TourMapStagePane.PaneType.CollaboSecond;
 			clone.name = clone.name.Replace("(Clone)", i == 0 ? "First" : "Second" );
 			
             Helper.SetPosY(clone,TourMapStagePane.HEIGHT * i);

@@ -171,7 +171,7 @@ public class PlayConfirmDialog : MonoBehaviour
         }
         if (loader.Error != null)
         {
-            CommonDialog.CreateConfirm("ＯＫ", "コースデータの読み込みに失敗しました。\n通信状況のよいところで\n再度おためしください。");
+            CommonDialog.CreateConfirm("ＯＫ", "コースデータの読み込みに失敗しました。\n通信状況のよいところで\n再度おためしください。", null);
             yield break;
         }
         MainGame.thisCourseData = loader.Bundle.Course[_courseInfo.Course - 1];

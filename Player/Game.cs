@@ -18,7 +18,7 @@ namespace Player
             ("SceneBoot", "AppManager/DataManager", new[] { "DataManager" }),
             ("SceneBoot", "AppManager/AudioManager", new[] { "AudioManager" }),
             ("SceneBoot", "AppManager/TransactionManager", new[] { "TransactionManager" }),
-            ("SceneBoot", "AppManager/PlaygieController", new[] { "PlaygieController" }),
+            ("SceneBoot", "AppManager/PlaygieController", new[] { "PlaygieController", "PresentManager" }),
             ("SceneBoot", "AppManager/CommonMenuBg", new[] { "CommonMenuBg" }),
             ("SceneBoot", "AppManager/CommonMenu", new[] { "CommonMenu" }),
             ("SceneBoot", "AppManager/SeltabexStockButton", new[] { "SeltabexStockButton" }),

@@ -25,6 +25,9 @@ namespace UnityEngine
 
         public Texture2D(int width, int height) : this(width, height, TextureFormat.ARGB32, true) { }
 
+        // The blank placeholder that Resources.Load gives for absent art (made by reflection).
+        private Texture2D() : this(2, 2) { }
+
         public Texture2D(int width, int height, TextureFormat format, bool mipmap)
         {
             name = "";

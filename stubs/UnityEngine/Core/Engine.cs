@@ -26,6 +26,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Type> scriptTypes = new Dictionary<string, Type>();
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
         static List<Component> deferredAwake;
+        static List<Component> deferredFill;
         static float fixedAccumulator;
         internal static readonly Dictionary<int, string> sceneNames = new Dictionary<int, string>();
         internal static int activeScene;
@@ -146,7 +147,11 @@ namespace UnityEngine
             catch (TargetInvocationException ex) { LogException(ex.InnerException ?? ex); return null; }
         }
 
-        public static void LogException(Exception ex) { LogHandler(LogType.Exception, ex.GetType().Name + ": " + ex.Message + "\n" + ex.StackTrace); }
+        public static void LogException(Exception ex)
+        {
+            var trace = (ex.StackTrace ?? "").Split('\n').Where(l => !l.Contains("System.Reflection") && !l.Contains("InvokeStub_") && !l.Contains("UnityEngine.Engine.")).Take(4);
+            LogHandler(LogType.Exception, ex.GetType().Name + ": " + ex.Message + "\n" + string.Join("\n", trace));
+        }
 
         internal static MethodInfo FindMethod(Type type, string name, int argCount)
         {
@@ -194,7 +199,7 @@ namespace UnityEngine
             c.owner = go;
             go.components.Add(c);
             if (c is MonoBehaviour mb && !go.isAsset) behaviours.Add(mb);
-            if (placeholderContent || go.isPlaceholder) FillReferences(c, go.placeholderDepth + 1);
+            if (placeholderContent || go.isPlaceholder) { if (deferredFill != null) deferredFill.Add(c); else FillReferences(c, go.placeholderDepth + 1); }
             if (go.isAsset) return c;
             if (deferredAwake != null) deferredAwake.Add(c); else WakeIfActive(c);
             return c;
@@ -207,11 +212,20 @@ namespace UnityEngine
             if (c && c is Behaviour b && b.enabledFlag && b.owner.activeInHierarchy) Call(c, "OnEnable", null);
         }
 
+        /// <summary>Builds objects as a scene or prefab file is read: every script is added first, then the references
+        /// of placeholder content are filled, then the scripts wake in the order they were added.</summary>
         static void RunDeferred(Action build)
         {
-            var outer = deferredAwake;
+            var outer = deferredAwake; var outerFill = deferredFill;
             var list = deferredAwake = new List<Component>();
-            try { build(); } finally { deferredAwake = outer; }
+            var fills = deferredFill = new List<Component>();
+            try
+            {
+                build();
+                deferredFill = null;
+                foreach (var c in fills) FillReferences(c, c.owner.placeholderDepth + 1);
+            }
+            finally { deferredAwake = outer; deferredFill = outerFill; }
             foreach (var c in list) WakeIfActive(c);
         }
 
@@ -378,11 +392,18 @@ namespace UnityEngine
                 if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(c, Activator.CreateInstance(ft)); continue; }
                 if (value != null && !(value is Object)) continue;
                 if (value is Object o && o) continue;
+                if (CanAddBlank(ft))
+                {
+                    var existing = Subtree(c.owner.transform.root.gameObject, true).SelectMany(g => g.components)
+                        .FirstOrDefault(x => x && x != c && ft.IsInstanceOfType(x) && !x.owner.isPlaceholderField);
+                    if (existing != null) { f.SetValue(c, existing); continue; }
+                }
                 if (ft == typeof(GameObject) || ft == typeof(Transform) || CanAddBlank(ft))
                 {
                     if (depth > MaxPlaceholderDepth) continue;
                     var child = AddPlaceholderChild(c.owner, f.Name);
                     child.placeholderDepth = depth;
+                    child.isPlaceholderField = true;
                     object v = ft == typeof(GameObject) ? child : ft == typeof(Transform) ? (object)child.transform : child.GetComponent(ft);
                     f.SetValue(c, v);
                 }
@@ -610,7 +631,7 @@ namespace UnityEngine
                 var t = FindScriptType(scene);
                 if (t != null) AddComponent(root, t, true);
                 if (!sceneContent.TryGetValue(scene, out var list)) return;
-                var made = new Dictionary<string, GameObject>();
+                var made = new Dictionary<string, GameObject> { { scene, root } };
                 GameObject Make(string path)
                 {
                     if (made.TryGetValue(path, out var go)) return go;

@@ -13,6 +13,7 @@ namespace UnityEngine
         internal bool isAsset;        // a prefab or resource: in no scene, gets no messages
         internal bool isPlaceholder;  // made by the stand-in for absent scene or prefab content
         internal int placeholderDepth;
+        internal bool isPlaceholderField;  // a blank object made for a script's reference field
         internal int sceneHandle;
         string tagName = "Untagged";
 

@@ -20,7 +20,17 @@ namespace Player
             return 0;
         }
 
-        /// <summary>One typed command: wait SECONDS, send OBJECT METHOD [ARG], tree.</summary>
+        /// <summary>The active object of that name; NAME#N: the N-th of the active objects of that name (e.g. a list's panes).</summary>
+        static GameObject Nth(string name)
+        {
+            int hash = name.LastIndexOf('#');
+            if (hash < 0 || !int.TryParse(name.Substring(hash + 1), out int n)) return GameObject.Find(name);
+            name = name.Substring(0, hash);
+            var all = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Transform>(), t => t.name == name);
+            return n >= 1 && n <= all.Length ? all[n - 1].gameObject : null;
+        }
+
+        /// <summary>One typed command: wait SECONDS, send OBJECT[#N] METHOD [ARG], click LABEL (an IMGUI button of a debug screen), type OBJECT TEXT (into an input field), key NAME [SECONDS] (hold a key), tree.</summary>
         public static void Command(string line)
         {
             var parts = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
@@ -33,16 +43,38 @@ namespace Player
                     break;
                 case "send":
                     if (parts.Length < 3) { Console.WriteLine("usage: send OBJECT METHOD [ARG]"); break; }
-                    var go = GameObject.Find(parts[1]);
+                    var go = Nth(parts[1]);
                     if (go == null) { Console.WriteLine("no active object named " + parts[1]); break; }
                     if (parts.Length > 3) go.SendMessage(parts[2], parts[3]); else go.SendMessage(parts[2]);
+                    Engine.RunFrames(1);
+                    break;
+                case "click":
+                    if (parts.Length < 2) { Console.WriteLine("usage: click LABEL"); break; }
+                    GUI.Click(line.Substring(line.IndexOf(' ') + 1).Trim().Replace("\\n", "\n"));   // \n in the label: a new line
+                    Engine.RunFrames(1);
+                    break;
+                case "type":
+                    // type OBJECT TEXT: the keyboard's text into the input field on that object (an NGUI UIInput)
+                    if (parts.Length < 3) { Console.WriteLine("usage: type OBJECT TEXT"); break; }
+                    var field = GameObject.Find(parts[1]);
+                    var input = field == null ? null : field.GetComponent<UIInput>();
+                    if (input == null) { Console.WriteLine("no active input named " + parts[1]); break; }
+                    input.value = line.Substring(4).TrimStart().Substring(parts[1].Length).Trim();
+                    Engine.RunFrames(1);
+                    break;
+                case "key":
+                    // key NAME [SECONDS]: the player holds a key (a KeyCode name, e.g. Space: the ride's jump) that long, one frame by default
+                    if (parts.Length < 2 || !Enum.TryParse<KeyCode>(parts[1], true, out var key)) { Console.WriteLine("usage: key NAME [SECONDS]"); break; }
+                    Input.Press(key);
+                    if (parts.Length > 2 && float.TryParse(parts[2], NumberStyles.Float, CultureInfo.InvariantCulture, out var held)) Engine.RunSeconds(held); else Engine.RunFrames(1);
+                    Input.Release(key);
                     Engine.RunFrames(1);
                     break;
                 case "tree":
                     Console.Write(Engine.Tree());
                     break;
                 default:
-                    Console.WriteLine("commands: wait SECONDS | send OBJECT METHOD [ARG] | tree");
+                    Console.WriteLine("commands: wait SECONDS | send OBJECT[#N] METHOD [ARG] | click LABEL | type OBJECT TEXT | key NAME [SECONDS] | tree");
                     break;
             }
         }

@@ -1,7 +1,7 @@
 // Stand-in for PreviewLabs.PlayerPrefs (a file-backed preference store), written from its callers (SaveData,
 // AudioManager). Values live in memory and go to a file under UnityEngine.Application.persistentDataPath on
-// Flush. The file is read lazily on first access, and read again whenever persistentDataPath changes (a test
-// simulates a restart that way; values not flushed are lost, as on a quit without Flush). The file format is
+// Flush. The file is read lazily on first access, and read again whenever persistentDataPath changes or the game starts afresh (Engine.Reset);
+// values not flushed are lost, as on a quit without Flush. The file format is
 // the one DX2SuccessionData reads: entries "key : value : System.Type" joined with " ; ", with ':' and ';'
 // in keys and values escaped as "\:" and "\;".
 using System;
@@ -18,13 +18,14 @@ namespace PreviewLabs
         const string FileName = "PreviewLabs.PlayerPrefs.txt";
         static Dictionary<string, object> values;
         static string loadedFolder;
+        static int loadedStart;
 
         static Dictionary<string, object> Values
         {
             get
             {
                 var folder = Application.persistentDataPath;
-                if (values == null || loadedFolder != folder) Load(folder);
+                if (values == null || loadedFolder != folder || loadedStart != Engine.Starts) Load(folder);
                 return values;
             }
         }
@@ -73,6 +74,7 @@ namespace PreviewLabs
         {
             values = new Dictionary<string, object>();
             loadedFolder = folder;
+            loadedStart = Engine.Starts;
             var file = Path.Combine(folder, FileName);
             if (!File.Exists(file)) return;
             var text = File.ReadAllText(file);

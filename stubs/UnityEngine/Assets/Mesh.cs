@@ -178,6 +178,10 @@ namespace UnityEngine
             var v = new Vector3[8];
             for (int i = 0; i < 8; i++) v[i] = new Vector3((i & 1) != 0 ? h.x : -h.x, (i & 2) != 0 ? h.y : -h.y, (i & 4) != 0 ? h.z : -h.z);
             m.vertices = v;
+            // Built-in meshes carry texture coordinates, one per vertex: the vertex's corner on the x and y (z for a plane) sides.
+            var uv = new Vector2[8];
+            for (int i = 0; i < 8; i++) uv[i] = new Vector2((i & 1) != 0 ? 1f : 0f, (i & (h.y != 0f ? 2 : 4)) != 0 ? 1f : 0f);
+            m.uv = uv;
             m.triangles = new[] { 0, 2, 1, 1, 2, 3, 4, 5, 6, 5, 7, 6, 0, 1, 4, 1, 5, 4, 2, 6, 3, 3, 6, 7, 0, 4, 2, 2, 4, 6, 1, 3, 5, 3, 7, 5 };
             m.RecalculateNormals();
             return m;

@@ -49,7 +49,7 @@ namespace UnityEngine
             return Directory.GetCurrentDirectory();
         }
 
-        public static void ClearSceneObjects() { sceneContent.Clear(); }
+        public static void ClearSceneObjects() { sceneContent.Clear(); sceneValues.Clear(); }
 
         /// <summary>Registers an object that a scene's file would hold, named objectName ("Parent/Child" for a child),
         /// holding these scripts. The objects are made first; the scripts wake in the order of registration.</summary>
@@ -57,6 +57,16 @@ namespace UnityEngine
         {
             if (!sceneContent.TryGetValue(scene, out var list)) sceneContent[scene] = list = new List<KeyValuePair<string, Type[]>>();
             list.Add(new KeyValuePair<string, Type[]>(objectName, scripts));
+        }
+
+        static readonly Dictionary<string, List<KeyValuePair<string, KeyValuePair<string, object>>>> sceneValues = new Dictionary<string, List<KeyValuePair<string, KeyValuePair<string, object>>>>();
+
+        /// <summary>Registers a value that a scene's file held for a serialized field of the scripts on a registered
+        /// object (e.g. a prefab path, an id); it is set when the scene loads, before those scripts wake.</summary>
+        public static void RegisterSceneValue(string scene, string objectName, string field, object value)
+        {
+            if (!sceneValues.TryGetValue(scene, out var list)) sceneValues[scene] = list = new List<KeyValuePair<string, KeyValuePair<string, object>>>();
+            list.Add(new KeyValuePair<string, KeyValuePair<string, object>>(objectName, new KeyValuePair<string, object>(field, value)));
         }
 
         public static bool QuitRequested { get; private set; }
@@ -78,9 +88,13 @@ namespace UnityEngine
         {
             foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); pendingDestroys.Clear(); invokes.Clear(); coroutines.Clear(); pendingLoads.Clear();
-            sceneNames.Clear(); activeScene = 0; fixedAccumulator = 0f; QuitRequested = false;
-            Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reload();
+            sceneNames.Clear(); activeScene = 0; fixedAccumulator = 0f; QuitRequested = false; keptNull.Clear();
+            Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null;
+            Starts++;
         }
+
+        /// <summary>How many fresh starts (Reset) there have been: a store that plug-ins keep in memory reads its file again after one.</summary>
+        public static int Starts { get; private set; }
 
         public static void RunSeconds(float seconds)
         {
@@ -89,7 +103,8 @@ namespace UnityEngine
         }
         public static void RunFrames(int frames) { for (int i = 0; i < frames; i++) Step(); }
 
-        /// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, end of frame, destroys, scene loads.</summary>
+        /// <summary>One frame: Start, FixedUpdate, Update, Invoke, coroutines, LateUpdate, OnGUI for a click (nothing is drawn,
+        /// so OnGUI runs only for that event), end of frame, destroys, scene loads.</summary>
         public static void Step()
         {
             Time.Advance();
@@ -104,6 +119,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(false);
             Broadcast("LateUpdate");
+            if (GUI.pendingClick != null) { Broadcast("OnGUI"); GUI.pendingClick = null; }
             RunCoroutines(true);
             RunDestroys();
             RunLoads();
@@ -119,12 +135,26 @@ namespace UnityEngine
                 if (todo.Count == 0) return;
                 foreach (var b in todo)
                 {
-                    if (b.started || !Ticks(b)) continue;
+                    if (b.started || !Ticks(b) || DestroyDue(b)) continue;
                     b.started = true;
                     var r = Call(b, "Start", null);
                     if (r is IEnumerator e) StartCoroutine(b, e);
                 }
             }
+        }
+
+        /// <summary>A script destroyed (or whose object is) before its first frame, as a duplicate singleton in its Awake, never
+        /// starts: the destroy is due before its Start would run.</summary>
+        static bool DestroyDue(MonoBehaviour b)
+        {
+            foreach (var p in pendingDestroys)
+            {
+                if (p.Value > Time.time) continue;
+                if (ReferenceEquals(p.Key, b)) return true;
+                for (Transform t = b.owner.transform; t != null; t = t.parentTransform)
+                    if (ReferenceEquals(p.Key, t.gameObject)) return true;
+            }
+            return false;
         }
 
         static void Broadcast(string message)
@@ -202,6 +232,9 @@ namespace UnityEngine
             if (placeholderContent || go.isPlaceholder) { if (deferredFill != null) deferredFill.Add(c); else FillReferences(c, go.placeholderDepth + 1); }
             if (go.isAsset) return c;
             if (deferredAwake != null) deferredAwake.Add(c); else WakeIfActive(c);
+            // A blank script asked for on a placeholder copy of a prefab stands for one the prefab held: it woke
+            // when the copy was made, even if the copy has been moved under an inactive parent since.
+            if (placeholderContent && !c.awoken && go.wasInstantiatedActive && deferredAwake == null && c is MonoBehaviour) { c.awoken = true; Call(c, "Awake", null); }
             return c;
         }
 
@@ -388,8 +421,20 @@ namespace UnityEngine
                 var ft = f.FieldType;
                 object value = f.GetValue(c);
                 if (ft == typeof(string)) { if (value == null) f.SetValue(c, ""); continue; }
-                if (ft.IsArray) { if (value == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
-                if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) { if (value == null) f.SetValue(c, Activator.CreateInstance(ft)); continue; }
+                if (keptNull.Contains((c, f.Name))) continue;
+                bool isList = ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>);
+                if (ft.IsArray || isList)
+                {
+                    if (value != null) continue;
+                    // A list of a script type holds the scene's own objects with that script (as a single reference does).
+                    var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
+                    var own = CanAddBlank(et) ? Subtree(c.owner.transform.root.gameObject, true).SelectMany(g => g.components)
+                        .Where(x => x && x != c && et.IsInstanceOfType(x) && !x.owner.isPlaceholderField).ToList() : new List<Component>();
+                    var arr = Array.CreateInstance(et, own.Count);
+                    for (int i = 0; i < own.Count; i++) arr.SetValue(own[i], i);
+                    f.SetValue(c, ft.IsArray ? arr : Activator.CreateInstance(ft, arr));
+                    continue;
+                }
                 if (value != null && !(value is Object)) continue;
                 if (value is Object o && o) continue;
                 if (CanAddBlank(ft))
@@ -440,6 +485,7 @@ namespace UnityEngine
                 if (rotation.HasValue) copy.transform.rotation = rotation.Value;
                 foreach (var pair in map) if (pair.Key is Component sc && !(sc is Transform)) CopyFields(sc, (Component)pair.Value, map);
             });
+            foreach (var g in Subtree(copy, false)) g.wasInstantiatedActive = true;
             return original is Component oc ? map[oc] : copy;
         }
 
@@ -610,14 +656,15 @@ namespace UnityEngine
             while (pendingLoads.Count > 0) { var a = pendingLoads[0]; pendingLoads.RemoveAt(0); a(); }
         }
 
-        /// <summary>Loads a scene now: in single mode every object outside DontDestroyOnLoad goes first. The scene's
+        /// <summary>Loads a scene now: in single mode every object outside DontDestroyOnLoad (and not DontSave) goes first. The scene's
         /// content is one root named after the scene, holding the script class of that name if there is one, and the
         /// registered root objects of that scene.</summary>
         public static void LoadNow(string scene, LoadSceneMode mode)
         {
             if (mode == LoadSceneMode.Single)
             {
-                foreach (var go in LiveObjects().Where(g => g.transform.parent == null && g.sceneHandle != DontDestroyOnLoadHandle).ToList()) DestroyNow(go);
+                // An object flagged DontSave (e.g. HideAndDontSave) is not destroyed when a new scene loads, as in Unity.
+                foreach (var go in LiveObjects().Where(g => g.transform.parent == null && g.sceneHandle != DontDestroyOnLoadHandle && (g.hideFlags & HideFlags.DontSave) != HideFlags.DontSave).ToList()) DestroyNow(go);
                 foreach (var h in sceneNames.Keys.Where(h => h != DontDestroyOnLoadHandle).ToList()) sceneNames.Remove(h);
             }
             int handle = nextSceneHandle++;
@@ -630,8 +677,10 @@ namespace UnityEngine
                 var root = new GameObject(scene) { isPlaceholder = true };
                 var t = FindScriptType(scene);
                 if (t != null) AddComponent(root, t, true);
-                if (!sceneContent.TryGetValue(scene, out var list)) return;
                 var made = new Dictionary<string, GameObject> { { scene, root } };
+                if (sceneValues.TryGetValue(scene, out var values))
+                    foreach (var v in values.Where(v => v.Key == scene)) SetSceneValue(root, v.Value);
+                if (!sceneContent.TryGetValue(scene, out var list)) return;
                 GameObject Make(string path)
                 {
                     if (made.TryGetValue(path, out var go)) return go;
@@ -642,10 +691,23 @@ namespace UnityEngine
                 }
                 foreach (var entry in list) Make(entry.Key);
                 foreach (var entry in list) foreach (var st in entry.Value) AddComponent(made[entry.Key], st, true);
+                if (values != null) foreach (var v in values.Where(v => v.Key != scene && made.ContainsKey(v.Key))) SetSceneValue(made[v.Key], v.Value);
             });
             if (mode == LoadSceneMode.Additive && sceneNames.ContainsKey(previous)) activeScene = previous;
             SceneLoaded?.Invoke(scene);
         }
+
+        static void SetSceneValue(GameObject go, KeyValuePair<string, object> value)
+        {
+            foreach (var c in go.components.ToList())
+                foreach (var f in SerializedFields(c.GetType()).Where(f => f.Name == value.Key))
+                {
+                    f.SetValue(c, value.Value);
+                    if (value.Value == null) keptNull.Add((c, f.Name)); // a reference the scene left empty stays empty
+                }
+        }
+
+        static readonly HashSet<(Component, string)> keptNull = new HashSet<(Component, string)>();
 
         internal static void UnloadScene(string scene)
         {

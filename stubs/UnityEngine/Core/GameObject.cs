@@ -14,6 +14,7 @@ namespace UnityEngine
         internal bool isPlaceholder;  // made by the stand-in for absent scene or prefab content
         internal int placeholderDepth;
         internal bool isPlaceholderField;  // a blank object made for a script's reference field
+        internal bool wasInstantiatedActive;  // a copy of a prefab that was active when made (its scripts woke then)
         internal int sceneHandle;
         string tagName = "Untagged";
 

@@ -43,11 +43,27 @@ namespace UnityEngine
             var local = LocalPath(url);
             if (local != null) { ReadLocal(local); task = Task.CompletedTask; }
             else task = Task.Run(() => Fetch(Redirect(url), postData, headers));
+            startTime = Time.unscaledTime;
+        }
+
+        // Time is simulated and may run ahead of the clock: a request isn't seen as pending for longer in game time
+        // than it has really taken, so it ends at the same game time as it would in Unity (e.g. a host that can't be
+        // resolved fails before a splash screen ends).
+        readonly float startTime;
+        readonly System.Diagnostics.Stopwatch clock = System.Diagnostics.Stopwatch.StartNew();
+        bool Completed()
+        {
+            if (!task.IsCompleted)
+            {
+                double ahead = (Time.unscaledTime - startTime) - clock.Elapsed.TotalSeconds;
+                if (ahead > 0) task.Wait(TimeSpan.FromSeconds(ahead));
+            }
+            return task.IsCompleted;
         }
 
         public string url { get; }
         public override bool keepWaiting { get { return !isDone; } }
-        public bool isDone { get { return task.IsCompleted; } }
+        public bool isDone { get { return Completed(); } }
         public float progress { get { return isDone ? 1f : 0f; } }
         public float uploadProgress { get { return progress; } }
         public string error { get { return isDone ? failure : null; } }

@@ -45,7 +45,15 @@ namespace UnityEngine
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         public static Object FindObjectOfType(Type type) { return Engine.FindObjects(type).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return Engine.FindObjects(typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfType(Type type) { return Engine.FindObjects(type).ToArray(); }
+        // The array is of the type asked for, as Unity's is: callers cast it, e.g. (GameCamera[])FindObjectsOfType(typeof(GameCamera)).
+        public static Object[] FindObjectsOfType(Type type)
+        {
+            var found = Engine.FindObjects(type).ToArray();
+            if (!typeof(Object).IsAssignableFrom(type)) return found;
+            var typed = (Object[])Array.CreateInstance(type, found.Length);
+            Array.Copy(found, typed, found.Length);
+            return typed;
+        }
 
         internal virtual Object CloneAsset() { var copy = (Object)MemberwiseClone(); copy.destroyed = false; copy.instanceId = ++nextId; return copy; }
     }

@@ -72,10 +72,15 @@ namespace UnityEngine
             if (last.StartsWith("Material")) return typeof(Material);
             if (first == "Fonts") return typeof(Font);
             if (first == "bgm" || first == "Sounds" || first == "Sound" || last.StartsWith("Sound")) return typeof(AudioClip);
+            if (first == "Help") return typeof(ImageBytes);
             if (first == "Textures" || first == "Boss" || last.StartsWith("Texture")) return typeof(Texture2D);
             if (first == "Data" || first == "Texts" || first == "stage" || first == "Grandprix") return typeof(TextAsset);
             return typeof(GameObject);
         }
+
+        /// <summary>Art kept as the bytes of an image file (the help screens: Helper.TextureFromByte reads them as a
+        /// TextAsset): its placeholder is a TextAsset holding a blank image.</summary>
+        sealed class ImageBytes { }
 
         internal static Object Placeholder(Type type, string name)
         {
@@ -84,6 +89,7 @@ namespace UnityEngine
                 var go = Engine.MakePlaceholderPrefab(name);
                 return type == typeof(GameObject) ? go : (Object)go.GetComponent(type);
             }
+            if (type == typeof(ImageBytes)) return new TextAsset(new Texture2D(2, 2).EncodeToPNG()) { name = name };
             if (type == typeof(TextAsset) || type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || type == typeof(Object)) return null;
             var o = (Object)Activator.CreateInstance(type, true);
             o.name = name;

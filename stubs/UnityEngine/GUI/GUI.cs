@@ -1,4 +1,6 @@
-// Part of the Unity engine stand-in: UnityEngine.GUI and GUILayout; OnGUI draws nothing and no control is ever clicked or edited.
+// Part of the Unity engine stand-in: UnityEngine.GUI and GUILayout; OnGUI draws nothing and no control is edited.
+// A click on a button (GUI.Click(label), the Player's `click LABEL`) is the one event: OnGUI runs for it on the
+// next frame, and the button with that label answers true.
 namespace UnityEngine
 {
     public static class GUI
@@ -11,6 +13,16 @@ namespace UnityEngine
         {
             get => s_Skin ??= new GUISkin { name = "GameSkin" };
             set => s_Skin = value;
+        }
+
+        internal static string pendingClick;
+        /// <summary>Clicks the IMGUI button labelled text: OnGUI runs on the next frame and that button answers true once.</summary>
+        public static void Click(string text) { pendingClick = text; }
+        internal static bool Clicked(string text)
+        {
+            if (pendingClick == null || pendingClick != text) return false;
+            pendingClick = null;
+            return true;
         }
 
         public static bool changed { get; set; }
@@ -33,8 +45,8 @@ namespace UnityEngine
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode) { }
         public static void DrawTexture(Rect position, Texture image, ScaleMode scaleMode, bool alphaBlend) { }
 
-        public static bool Button(Rect position, string text) => false;
-        public static bool Button(Rect position, string text, GUIStyle style) => false;
+        public static bool Button(Rect position, string text) => Clicked(text);
+        public static bool Button(Rect position, string text, GUIStyle style) => Clicked(text);
         public static bool Button(Rect position, Texture image) => false;
         public static bool Button(Rect position, Texture image, GUIStyle style) => false;
         public static bool Button(Rect position, GUIContent content) => false;
@@ -56,7 +68,8 @@ namespace UnityEngine
         public static int Toolbar(Rect position, int selected, string[] texts) => selected;
         public static int SelectionGrid(Rect position, int selected, string[] texts, int xCount) => selected;
 
-        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) => clientRect;
+        // A window's contents are its function: OnGUI runs it, so its buttons take a click.
+        public static Rect Window(int id, Rect clientRect, WindowFunction func, string text) { func?.Invoke(id); return clientRect; }
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text, GUIStyle style) => clientRect;
         public static Rect Window(int id, Rect clientRect, WindowFunction func, GUIContent content) => clientRect;
         public static Rect ModalWindow(int id, Rect clientRect, WindowFunction func, string text) => clientRect;
@@ -92,8 +105,8 @@ namespace UnityEngine
         public static void Label(Texture image, params GUILayoutOption[] options) { }
         public static void Label(GUIContent content, params GUILayoutOption[] options) { }
         public static void Box(string text, params GUILayoutOption[] options) { }
-        public static bool Button(string text, params GUILayoutOption[] options) => false;
-        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => false;
+        public static bool Button(string text, params GUILayoutOption[] options) => GUI.Clicked(text);
+        public static bool Button(string text, GUIStyle style, params GUILayoutOption[] options) => GUI.Clicked(text);
         public static bool Button(Texture image, params GUILayoutOption[] options) => false;
         public static bool Button(GUIContent content, params GUILayoutOption[] options) => false;
         public static bool RepeatButton(string text, params GUILayoutOption[] options) => false;

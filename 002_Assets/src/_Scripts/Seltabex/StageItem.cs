@@ -3,7 +3,7 @@ using UnityEngine;
 // 自機 (SeltabexVehicle) が取るステージアイテムの種類 (Mechanics.mechanicsId).
 // この木のコース作成 (StageData.AddStage) はこれらの種類を作らない: 別の版の番号は残っていないので,
 // コースの番号 (0..2060) と重ならない 3000 番台に並べる. ライダー変身の3種は ITEM_RANDOM が
-// ITEM_RIDER_TRANSFORM_ROBOT + 0..2 で選ぶので連番.
+// ITEM_RIDER_TRANSFORM_ROBOT + 0..2 で選ぶので連番. ただし GOAL と COIN1000 はコースが作る番号 (IsCoin が返す).
 public static class STAGEITEM
 {
 	public const int AIR_RABBIT_BASKET = 3000;
@@ -30,7 +30,7 @@ public static class STAGEITEM
 	public const int BUTTERFLY_SAPO = 3021;
 	public const int CANNON = 3022;
 	public const int COIN = 3023;
-	public const int COIN1000 = 3024;
+	public const int COIN1000 = 2028;	// コースの COIN_HORIZON_UP (StageData.AddStage: parameters[0] 状態, [1] コイン番号)
 	public const int COIN1000_BANMORI = 3025;
 	public const int COIN1000_GITAN = 3026;
 	public const int COIN1000_GUARDIAN = 3027;
@@ -47,7 +47,7 @@ public static class STAGEITEM
 	public const int EDEN_BARRIER = 3038;
 	public const int FALL_SPRING = 3039;
 	public const int GLACIER_BRIDGE = 3040;
-	public const int GOAL = 3041;
+	public const int GOAL = 198;	// コースの GOAL_R (StageData.AddStage, IsCoin が返す)
 	public const int GOAL_ZIFF = 3042;
 	public const int HIBASHIRA = 3043;
 	public const int HIVER = 3044;

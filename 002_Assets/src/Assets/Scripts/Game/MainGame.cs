@@ -470,7 +470,7 @@ public class MainGame : MonoBehaviour {
 
 	/// <summary> 走った距離 (m) </summary>
 	public int GetRuns() {
-		return Mathf.Max(0, (int)(mMySeltabex.GetPosX() / UNIT_PER_METER));
+		return Mathf.Max(0, (int)(GetReachedX() / UNIT_PER_METER));
 	}
 
 	/// <summary> ゴールまでの進み具合 (0～1) </summary>
@@ -478,7 +478,12 @@ public class MainGame : MonoBehaviour {
 		if (mGoalX <= 0) {
 			return 0f;
 		}
-		return Mathf.Clamp01(mMySeltabex.GetPosX() / mGoalX);
+		return Mathf.Clamp01(GetReachedX() / mGoalX);
+	}
+
+	/// <summary> 届いた位置: ミスした後はミスした所 (壁に当たったチャリは跳ね返って戻るので) </summary>
+	private float GetReachedX() {
+		return mMySeltabex.IsMiss() ? mMySeltabex.GetMissPosX() : mMySeltabex.GetPosX();
 	}
 
 	/// <summary>

@@ -14,6 +14,7 @@ public class DX1Succession
         if ( DataManager.SaveData.DX1.IsSuccessionCompleted ) return;
         
         Init();
+        _oldDataMap.Clear();
         
         foreach ( WorldTourData data in _worldTourData )
         {

@@ -1,0 +1,133 @@
+// The core the jobs rest on: lives (LifeManager), AppManager's scene switching, the managers' singletons.
+using System;
+using System.Linq;
+using UnityEngine;
+using Object = UnityEngine.Object;
+using Xunit;
+
+namespace Tests
+{
+    public class CoreTests : TestGame
+    {
+        void BootToTitle()
+        {
+            Boot();
+            Engine.RunSeconds(4f);
+            Assert.Equal("SceneTitle", ActiveScene);
+        }
+
+        static void Tap(string obj, string method)
+        {
+            var go = GameObject.Find(obj);
+            Assert.NotNull(go);
+            go.SendMessage(method);
+            Engine.RunFrames(1);
+        }
+
+        /// <summary>The device clock moves on: lives count from a start time saved by the clock, which is set back as much.</summary>
+        static void ClockMovesOn(TimeSpan span)
+        {
+            long start = long.Parse(PlayerPrefs.GetString("lifeRecoverStartTime"));
+            PlayerPrefs.SetString("lifeRecoverStartTime", (start - span.Ticks).ToString());
+        }
+
+        static string StockLabel() { return GameObject.Find("SeltabexButtonLabel").GetComponent<UILabel>().text; }
+
+        [Fact]
+        public void ASpentLifeRefillsAfterThirtyMinutesAndTheStockButtonShowsTheWait()
+        {
+            BootToTitle();
+            Assert.Equal(5, LifeManager.Life());
+            Assert.Equal(string.Empty, StockLabel());
+
+            LifeManager.DecrementLife();
+            Engine.RunFrames(1);
+            Assert.Equal(4, LifeManager.Life());
+            Assert.Equal("30:00", StockLabel());
+
+            ClockMovesOn(TimeSpan.FromMinutes(10));
+            Engine.RunFrames(1);
+            Assert.Equal("20:00", StockLabel());
+            ClockMovesOn(TimeSpan.FromMinutes(20));
+            Engine.RunFrames(1);
+            Assert.Equal(5, LifeManager.Life());
+            Assert.Equal(string.Empty, StockLabel());
+            Assert.True(LifeManager.CheckLife());
+        }
+
+        [Fact]
+        public void LivesRefillOnePerIntervalKeepTheRestAndGiftsGoBeyondTheMaximum()
+        {
+            BootToTitle();
+            LifeManager.SetLife(2);
+            ClockMovesOn(TimeSpan.FromMinutes(65)); // two lives back; five minutes count towards the next
+            Assert.Equal(4, LifeManager.Life());
+            Assert.Equal("25:00", LifeManager.GetLifeIncrementalRestTimeString());
+            ClockMovesOn(TimeSpan.FromHours(5));
+            Assert.Equal(5, LifeManager.Life()); // never beyond the maximum by waiting
+
+            LifeManager.SetLife(0);
+            Assert.False(LifeManager.CheckLife());
+            Assert.Equal(0, LifeManager.LifeImageNumber());
+            LifeManager.AddLife(5 * 2); // two friends' presents: five each, stocked beyond the maximum
+            Assert.Equal(10, LifeManager.Life());
+            Assert.Equal(5, LifeManager.LifeImageNumber());
+            Assert.Equal(string.Empty, LifeManager.GetLifeIncrementalRestTimeString());
+
+            // a stage conquered for the first time: the maximum goes up and the lives are filled to it
+            LifeManager.SetLife(3);
+            LifeManager.AddLifeMax(1);
+            LifeManager.FillLife();
+            Assert.Equal(6, LifeManager.LifeMax());
+            Assert.Equal(6, LifeManager.Life());
+        }
+
+        [Fact]
+        public void ShowSceneLoadsAddedHidesThePreviousRootAndShowsALoadedSceneAgain()
+        {
+            BootToTitle();
+            var title = GameObject.Find("SceneTitle");
+            Tap("SceneTitle", "OnBannerClick_FromNGUI");
+            Engine.RunSeconds(1f);
+            var gatya = GameObject.Find("SceneGatya");
+            Assert.NotNull(gatya);
+            Assert.Same(gatya, AppManager.CurrentSceneObject);
+            Assert.False(title.activeSelf);
+            Assert.True(CommonMenu.Visible); // the menu is hidden on the title only
+
+            Tap("CommonMenu", "OnShopClick_FromNGUI");
+            Tap("CommonMenu", "OnShopClick_FromNGUI"); // a second tap while it loads: nothing more
+            Engine.RunSeconds(1f);
+            var shop = GameObject.Find("SceneShop");
+            Assert.Single(Object.FindObjectsOfType<SceneShop>());
+            Assert.Same(shop, AppManager.CurrentSceneObject);
+            Assert.False(gatya.activeSelf);
+
+            Tap("CommonMenu", "OnGatyaClick_FromNGUI"); // the gatya is loaded already: its root is shown again
+            Engine.RunSeconds(1f);
+            Assert.Same(gatya, AppManager.CurrentSceneObject);
+            Assert.True(gatya.activeSelf);
+            Assert.False(shop.activeSelf);
+            Assert.Equal("SceneShop", AppManager.PrevSceneName);
+            Assert.Equal(new[] { "SceneTitle", "SceneGatya", "SceneShop" }, AppManager.SceneObjects.Select(o => o.name));
+        }
+
+        [Fact]
+        public void TheBootSceneLoadedAgainKeepsTheFirstManagersOnly()
+        {
+            BootToTitle();
+            var app = AppManager.Instance;
+            var data = DataManager.Instance;
+            var stock = SeltabexStockButton.Instance;
+            AppManager.ChangeScene(SceneName.SceneBoot); // as the succession debug scene's "ToSplash" does
+            Engine.RunSeconds(4f);
+            Assert.Equal("SceneTitle", ActiveScene);
+            Assert.Same(app, Object.FindObjectsOfType<AppManager>().Single());
+            Assert.Same(data, Object.FindObjectsOfType<DataManager>().Single());
+            Assert.Same(stock, Object.FindObjectsOfType<SeltabexStockButton>().Single());
+            // the duplicates were destroyed as they woke: none started (a second DataManager would read the database
+            // into the same tables again; a second stock button would find none of its sprites)
+            Assert.DoesNotContain(Log, l => l.Contains("An item with the same key") || l.Contains("at SeltabexStockButton.Start"));
+        }
+    }
+}

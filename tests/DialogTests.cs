@@ -1,0 +1,113 @@
+// The dialogs: CommonDialog (confirm, notice, the topmost one), ScaleInDialog's close through its tween, TutorialDialog.
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class DialogTests : TestGame
+    {
+        void BootToTitle()
+        {
+            Boot();
+            Engine.RunSeconds(4f);
+            Assert.Equal("SceneTitle", ActiveScene);
+            // CommonDialog keeps its open dialogs in a static list, which a fresh start of the program begins empty: the
+            // dialogs an earlier test left there (destroyed with its game) are taken out.
+            while (CommonDialog.GetForefront() is CommonDialog left) left.Close();
+        }
+
+        /// <summary>A tap on a button: NGUI calls the handler on the named object, as the Player's send does.</summary>
+        static void Tap(string obj, string method)
+        {
+            var go = GameObject.Find(obj);
+            Assert.NotNull(go);
+            go.SendMessage(method);
+            Engine.RunFrames(1);
+        }
+
+        [Fact]
+        public void TheReviveLabelsConfirmClosesWhenItsTweenEndsOrMovesToTheSettings()
+        {
+            BootToTitle();
+            Tap("SceneTitle", "OnBannerClick_FromNGUI"); // the gatya, a scene with the common menu
+            Engine.RunSeconds(1f);
+            Tap("CommonMenu", "OnReviveLabelClick_FromNGUI"); // not linked to an SNS: a confirm offers the settings
+            var dialog = GameObject.Find("CommonDialogLarge(Clone)");
+            Assert.NotNull(dialog);
+            Assert.Equal("設定へ", dialog.transform.Find("PositiveLabel").GetComponent<UILabel>().text);
+            Assert.StartsWith("友だちと「復活のカケラ」", dialog.transform.Find("MessageLabel").GetComponent<UILabel>().text);
+            Assert.False(dialog.transform.Find("ButtonNegative").gameObject.activeSelf);
+            Assert.True(AppManager.IsShowingDialog());
+            var tween = dialog.GetComponent<TweenScale>();
+            Engine.RunSeconds(tween.duration);
+
+            // its close button plays the scale tween backwards; the dialog goes when the tween finishes
+            Tap("CommonDialogLarge(Clone)", "OnClickClose_FromNGUI");
+            Assert.False(AppManager.IsShowingDialog());
+            Assert.True(dialog != null);
+            Assert.Equal(AnimationOrTween.Direction.Reverse, tween.direction);
+            Engine.RunSeconds(tween.duration);
+            Assert.True(dialog == null);
+
+            // again, and its button: the settings are shown over the gatya, whose root is hidden
+            Tap("CommonMenu", "OnReviveLabelClick_FromNGUI");
+            Tap("CommonDialogLarge(Clone)", "OnClickPositive_FromNGUI");
+            Engine.RunSeconds(1f);
+            Assert.Equal("SceneConfig", AppManager.CurrentSceneName);
+            Assert.NotNull(GameObject.Find("SceneConfig"));
+            Assert.Null(GameObject.Find("SceneGatya"));
+            Assert.False(CommonDialog.IsExistActiveDialog());
+        }
+
+        [Fact]
+        public void CloseForefrontClosesOnlyTheTopmostDialog()
+        {
+            BootToTitle();
+            var below = CommonDialog.CreateNotice("通信中...", false); // as the shop shows while it buys: no close button
+            var top = CommonDialog.CreateConfirm("ＯＫ", "送信しました", () => CommonDialog.CloseForefront());
+            Engine.RunFrames(1);
+            Assert.False(below.transform.Find("ButtonClose").gameObject.activeSelf);
+            Assert.False(below.transform.Find("ButtonPositive").gameObject.activeSelf);
+            Assert.Same(top, CommonDialog.GetForefront());
+
+            top.SendMessage("OnClickPositive_FromNGUI");
+            Engine.RunSeconds(top.GetComponent<TweenScale>().duration + 0.1f);
+            Assert.True(top == null);
+            Assert.True(below != null);
+            Assert.Same(below, CommonDialog.GetForefront());
+            Assert.True(AppManager.IsShowingDialog());
+        }
+
+        [Fact]
+        public void ATutorialPopsOnceItsCallbackWaitsForItsCloseAndTheFlagIsSaved()
+        {
+            BootToTitle();
+            bool closed = false;
+            Assert.True(TutorialDialog.CheckAndPopDialog(TutorialID.Miss, () => closed = true));
+            var dialog = Object.FindObjectOfType<TutorialDialog>();
+            Assert.Equal(TutorialID.Miss, dialog.ID);
+            Assert.Same(AppManager.CurrentSceneObject.transform, dialog.transform.parent);
+            Engine.RunSeconds(0.5f);
+            Assert.False(closed);
+            Tap(dialog.name, "OnCloseClick_FromNGUI");
+            Assert.False(closed);
+            Engine.RunSeconds(dialog.GetComponent<TweenScale>().duration);
+            Assert.True(closed);
+            Assert.True(dialog == null);
+
+            // seen, and saved: after a restart it doesn't pop again and the callback runs at once
+            Engine.Reset();
+            BootToTitle();
+            Assert.True(DataManager.SaveData.IsSawTutorial[(int)TutorialID.Miss]);
+            Assert.False(DataManager.SaveData.IsSawTutorial[(int)TutorialID.DX2Unlock]);
+            closed = false;
+            Assert.False(TutorialDialog.CheckAndPopDialog(TutorialID.Miss, () => closed = true));
+            Assert.True(closed);
+            Assert.Null(Object.FindObjectOfType<TutorialDialog>());
+
+            // a new player has bought no tour: every tour's flag is off, so no tour's tutorial is due
+            Assert.False(TutorialDialog.EnableDX2Tour() || TutorialDialog.EnableDX3Tour() || TutorialDialog.EnableDX1Second()
+                || TutorialDialog.EnableDX1Extra() || TutorialDialog.EnableDX2Extra() || TutorialDialog.EnableDX3Extra());
+        }
+    }
+}

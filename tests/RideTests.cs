@@ -1,0 +1,151 @@
+// The DX ride (SceneMainGame's MainGame): started from the tour map's play confirm or as the confirm starts it, run on
+// the shipped course of DX1 1-1 course 1 (coins at x 1000, 2000, 4500, a gap from 3000 to 3400, the goal at 6000).
+using System;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class RideTests : TestGame
+    {
+        static void Send(string obj, string method)
+        {
+            var go = GameObject.Find(obj);
+            Assert.True(go != null, "no active object " + obj);
+            go.SendMessage(method);
+            Engine.RunFrames(1);
+        }
+
+        static bool RunUntil(Func<bool> done, float seconds)
+        {
+            for (int i = 0; i < seconds * 60; i++) { if (done()) return true; Engine.Step(); }
+            return done();
+        }
+
+        static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
+
+        /// <summary>Boots to the title, then starts DX1 1-1 course 1 as the play confirm does (its course from the
+        /// course bundle) and presses OK on the help screen.</summary>
+        void StartRide(bool grandPrix = false)
+        {
+            Boot();
+            Engine.RunSeconds(8);
+            Assert.Equal("SceneTitle", ActiveScene);
+            MainGame.IsGrandPrix = grandPrix;
+            MainGame.series = 1; MainGame.stageNo = 1; MainGame.courseNo = 1;
+            var loader = new CourseBundleLoader(DataManager.GetStageInfo(1, 1));
+            Assert.True(RunUntil(() => loader.IsDone, 2));
+            MainGame.thisCourseData = loader.Bundle.Course[0];
+            AppManager.StartGameScene(false);
+            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 2));
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+        }
+
+        /// <summary>Jumps the gap: Space held for a moment once the bike is just before it.</summary>
+        void JumpTheGap()
+        {
+            Assert.True(RunUntil(() => Ride.GetMySeltabex().GetPosX() >= 2750, 12));
+            Input.Press(KeyCode.Space);
+            Engine.RunSeconds(0.3f);
+            Input.Release(KeyCode.Space);
+        }
+
+        [Fact]
+        public void FromThePlayConfirmAGoalSavesTheCoinsAndClearAndOpensTheNextCourse()
+        {
+            Boot();
+            Engine.RunSeconds(8);
+            Send("SceneTitle", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(5);
+            Assert.NotNull(GameObject.Find("SceneTourMap"));    // shown over the title
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(3);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Assert.Equal("SceneMainGame", ActiveScene);
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+            JumpTheGap();
+            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20), "no way back to the tour map");
+            Assert.Contains(Log, l => l.Contains("MainGame: goal"));
+
+            // What the tour map reads back after a fresh start: three coins and the crown of 1-1 course 1, cleared, so course 2 opens.
+            Boot();
+            Engine.RunSeconds(1);
+            var title = DataManager.SaveData.GetTitle(1);
+            Assert.Equal(3, title.GetCourseCoinCount(1, 1));
+            Assert.True(title.IsGetCrown(1, 1));
+            Assert.True(title.IsClear(1, 1));
+            Assert.False(title.IsClear(1, 2));
+        }
+
+        [Fact]
+        public void AMissOpensTheFailedDialogAtTheMissPointAndSavesNoClear()
+        {
+            StartRide();
+            Assert.True(RunUntil(() => GameObject.Find("TourFailed(Clone)") != null, 15), "no failed dialog");
+            var v = Ride.GetMySeltabex();
+            Assert.True(v.IsMiss());
+            Assert.InRange(v.GetMissPosX(), 3000, 3400);    // in the gap
+            var progress = GameObject.Find("_progressLabel").GetComponent<UILabel>().text;
+            Assert.Equal((int)(v.GetMissPosX() / 6000f * 100f) + "%", progress);
+            Assert.Equal("SceneMainGame", ActiveScene);
+            Assert.False(DataManager.SaveData.GetTitle(1).IsClear(1, 1));
+            Assert.Equal(0, DataManager.SaveData.GetTitle(1).GetCourseCoinCount(1, 1));    // coins taken before the gap are not kept
+        }
+
+        [Fact]
+        public void PauseStopsTheRideAndResumeGoesOn()
+        {
+            StartRide();
+            Assert.True(RunUntil(() => Ride.IsCtrlEnable, 6));
+            Engine.RunFrames(30);
+            Send("MainGame", "OnPauseClick_FromNGUI");
+            float x = Ride.GetMySeltabex().GetPosX();
+            Input.Press(KeyCode.Space);    // no jump while paused
+            Engine.RunSeconds(2);
+            Input.Release(KeyCode.Space);
+            Assert.Equal(x, Ride.GetMySeltabex().GetPosX());
+            Assert.Equal(0, Ride.GetMySeltabex().GetJumpCount());
+            Send("MainGame", "OnResumeClick_FromNGUI");
+            Engine.RunFrames(30);
+            Assert.True(Ride.GetMySeltabex().GetPosX() > x + 100);
+            Assert.False(Ride.GetMySeltabex().IsMiss());
+        }
+
+        [Fact]
+        public void ReviveSpendsAnEggAndTheRideGoesOnToTheGoal()
+        {
+            StartRide();
+            Assert.True(RunUntil(() => GameObject.Find("TourFailed(Clone)") != null, 15));
+            int eggs = DataManager.SaveData.GetItemCount(102);
+            Assert.True(eggs >= 1);    // the miss tutorial hands one
+            Send("TourFailed(Clone)", "OnReviveClick_FromNGUI");
+            Assert.Equal(eggs - 1, DataManager.SaveData.GetItemCount(102));
+            Assert.Null(GameObject.Find("TourFailed(Clone)"));
+            Assert.False(Ride.GetMySeltabex().IsMiss());
+
+            // Back where it missed, the bike waits for a tap to run on.
+            Assert.False(RunUntil(() => Ride.IsCtrlEnable, 3));
+            Input.Press(KeyCode.Space);
+            Engine.Step();
+            Input.Release(KeyCode.Space);
+            Assert.True(RunUntil(() => Ride.GetMySeltabex().IsGoal(), 10), "no goal after the revive");
+            Assert.True(RunUntil(() => DataManager.SaveData.GetTitle(1).IsClear(1, 1), 5));
+        }
+
+        [Fact]
+        public void AGrandPrixMissOpensTheResultDialogWithTheRunsAndBackGoesToTheGrandPrixMenu()
+        {
+            try
+            {
+                StartRide(grandPrix: true);
+                Assert.True(RunUntil(() => GameObject.Find("GrandprixResult(Clone)") != null, 20), "no result dialog");
+                Assert.Equal((int)(Ride.GetMySeltabex().GetMissPosX() / 100f) + "m", GameObject.Find("_runsLabel").GetComponent<UILabel>().text);
+                Assert.Null(GameObject.Find("TourFailed(Clone)"));
+                Send("GrandprixResult(Clone)", "OnBackClick_FromNGUI");
+                Assert.True(RunUntil(() => ActiveScene == "SceneGrandprixMenu", 3));
+            }
+            finally { MainGame.IsGrandPrix = false; }    // a static of the game: the next test starts in tour mode
+        }
+    }
+}

@@ -147,5 +147,24 @@ namespace Tests
             }
             finally { MainGame.IsGrandPrix = false; }    // a static of the game: the next test starts in tour mode
         }
-    }
+    
+        [Fact]
+        public void ARideTakesASeltabexAClearGivesItBackAndWithNoneLeftTheEmptyDialogLeadsToTheShop()
+        {
+            StartRide();
+            Assert.True(RunUntil(() => LifeManager.Life() == LifeManager.LifeMax() - 1, 3), "the ride took no seltabex");
+            JumpTheGap();
+            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20));
+            Assert.True(RunUntil(() => LifeManager.Life() == LifeManager.LifeMax(), 3), "the clear gave none back");
+
+            LifeManager.SetLife(0);
+            StartRide();
+            Engine.RunSeconds(1);
+            Assert.Equal(0, LifeManager.Life());
+            Assert.Null(UnityEngine.Object.FindObjectOfType<CountDownAndBanner>());    // no count-down: the ride did not start
+            Send("SeltabexEmptyDialog(Clone)", "OnShopClick_FromNGUI");
+            Send("SeltabexEmptyDialog(Clone)", "OnTweenFinish_FromNGUI");    // as its closing tween does when it ends
+            Assert.True(RunUntil(() => ActiveScene == "SceneShop", 2));
+        }
+}
 }

@@ -237,6 +237,15 @@ public class MainGame : MonoBehaviour {
 		}
 		AppManager.IsNeedHelp = false;
 
+		// チャリを一台使って走る (クリアすると PlayDataStack が一台戻す)。チャリがなければ空のダイアログ
+		if (!IsGrandPrix) {
+			if (!LifeManager.CheckLife()) {
+				ShowSeltabexEmpty();
+				yield break;
+			}
+			SeltabexStockButton.StartMinusAnim(() => LifeManager.DecrementLife(), null);
+		}
+
 		// カウントダウン
 		mCountDown = CountDownAndBanner.Create(this.gameObject, series, stageNo, courseNo, IsGrandPrix);
 		mCountDown.StartAnimation();
@@ -455,10 +464,6 @@ public class MainGame : MonoBehaviour {
 			if (rival.GetPosX() < cameraX - halfWidth * 2f || (rival.IsMiss() && rival.GetPosY() < GetCameraDownLimit() - 1000f)) {
 				mRivals.RemoveAt(i);
 			}
-		}
-
-		if (mBoss != null) {
-			mBoss.updateFrame();
 		}
 
 		UpdateCamera(false);
@@ -818,7 +823,16 @@ public class MainGame : MonoBehaviour {
 	/// <summary> 同じコースをやり直す </summary>
 	public void OnReStart_FromNGUI() {
 		mIsPause = false;
+		if (!IsGrandPrix && !LifeManager.CheckLife()) {
+			ShowSeltabexEmpty();
+			return;
+		}
 		AppManager.StartGameScene(true);
+	}
+
+	/// <summary> チャリが残っていない: 回復を待つかショップへ (SeltabexEmptyDialog) </summary>
+	private void ShowSeltabexEmpty() {
+		Helper.InstantiateWithParent("Prefabs/Dialogs/SeltabexEmptyDialog", AppManager.CurrentSceneObject, true);
 	}
 
 	/// <summary> グランプリの結果画面を閉じる </summary>

@@ -162,7 +162,12 @@ namespace UnityEngine
         public Object LoadAsset(string assetName, Type type)
         {
             var file = FileOf(assetName);
-            if (file == null) return null;
+            if (file == null)
+            {
+                // Art that the bundle held and the tree hasn't is a blank placeholder; absent data is null.
+                var t = type == null || type == typeof(Object) ? Resources.GuessType(assetName) : type;
+                return t == typeof(TextAsset) || t == typeof(GameObject) ? null : Resources.Placeholder(t, assetName);
+            }
             var ext = Path.GetExtension(file).ToLowerInvariant();
             var n = Path.GetFileNameWithoutExtension(file);
             if (ext == ".png" || ext == ".jpg" || ext == ".jpeg") return type == typeof(TextAsset) ? new TextAsset(File.ReadAllBytes(file)) { name = n } : Resources.FromFile(file, n);

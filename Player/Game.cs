@@ -57,6 +57,9 @@ namespace Player
             ("SceneGatya", "SceneGatya/NorvoriaGatyaButton", new[] { "NorvoriaGatyaButton" }),
             // SceneGatya.OnEnable scales the scene's back button, found by the name "Back".
             ("SceneGatya", "SceneGatya/Back", new string[0]),
+            // The credits' scroll: CreditControl (in the SceneCredit folder) holds the scene's SceneCredit (_sceneObject) and
+            // hands it the end of the scroll, which the scroll animation's event calls (OnScrollFinised).
+            ("SceneCredit", "SceneCredit/CreditControl", new[] { "CreditControl" }),
         };
 
         /// <summary>The shop's panes (SceneShop lays out a list of ShopItemPane, each with its serialized ItemID): the

@@ -112,9 +112,13 @@ namespace Tests
             Assert.True(Locked(panes.Single(p => PaneStage(p).Id == 2021)));
             Assert.False(Locked(panes.Single(p => PaneStage(p).Id == 3020)));
             Assert.False(Locked(panes.Single(p => PaneStage(p).Id == 3017))); // the Q flag opens the Q collabo
+            // The Q collabo's link dialog: the other app isn't installed, so its link goes to the store.
+            Send("CommonMenu", "OnBtnCollaboDetailClick_FromNGUI");
+            Send("CollaboLinkDialog(Clone)", "OnUnlock1Click_FromNGUI");
+            Assert.Equal("https://play.google.com/store/apps/details?id=jp.co.lanvivia.physics&hl=ja", Application.OpenedURLs.Single());
         }
 
-        [Fact] // Config: BGM switch saved; landscape reloads the scene in landscape; back to the title.
+        [Fact] // Config: BGM and SE switches saved (kept at the next start); landscape reloads the scene in landscape; back to the title.
         public void Config_SwitchesOrientationAndBack()
         {
             BootToTourMap();
@@ -124,6 +128,8 @@ namespace Tests
             Send("ConfigWindow(Clone)", "OnBgmOnOffClick_FromNGUI");
             Assert.False(AudioManager.EnableBgm);
             Assert.False(DataManager.SaveData.SetBgmButtonEnable);
+            Send("ConfigWindow(Clone)", "OnSeOnOffClick_FromNGUI");
+            Assert.False(AudioManager.EnableSe);
             Send("ConfigWindow(Clone)", "OnLandscapeClick_FromNGUI");
             Engine.RunSeconds(2);
             Assert.True(AppManager.IsLandscape());
@@ -132,6 +138,10 @@ namespace Tests
             Send("ConfigWindow(Clone)", "OnTitleBackClick_FromNGUI");
             Engine.RunSeconds(2);
             Assert.Equal("SceneTitle", AppManager.CurrentSceneName);
+            Engine.Reset();
+            Boot(); Engine.RunSeconds(1);
+            Assert.False(AudioManager.EnableBgm);
+            Assert.False(AudioManager.EnableSe);
         }
 
         [Fact] // Config: the name input refuses an empty or NG name and saves a good one.
@@ -151,6 +161,23 @@ namespace Tests
             input.value = "たろう";
             dialog.OnConfirmClick_FromNGUI();
             Assert.Equal("たろう", DataManager.SaveData.UserName);
+        }
+
+        [Fact] // Credits: shown by the deep link newcharidx://changeto?scene=SceneCredit (a news item's link); the end of the
+                // scroll (its animation's event to CreditControl) reaches SceneCredit, which ends the ending mode.
+        public void Credits_DeepLinkShowsThemAndTheScrollsEndEndsTheEnding()
+        {
+            BootToTourMap();
+            SceneCredit.IsEndingMode = true;    // the credits' ending mode, as an ending would set it
+            try
+            {
+                AppScheme.Open("newcharidx://changeto?scene=SceneCredit");
+                Engine.RunSeconds(2);
+                Assert.Equal("SceneCredit", AppManager.CurrentSceneName);
+                Send("CreditControl", "OnScrollFinised");
+                Assert.False(SceneCredit.IsEndingMode);
+            }
+            finally { SceneCredit.IsEndingMode = false; }
         }
 
         [Fact] // Tour map: a course pane opens the play confirm; start consumes the selected item and loads the ride.

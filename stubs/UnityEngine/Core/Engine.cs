@@ -89,7 +89,7 @@ namespace UnityEngine
             foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); pendingDestroys.Clear(); invokes.Clear(); coroutines.Clear(); pendingLoads.Clear();
             sceneNames.Clear(); activeScene = 0; fixedAccumulator = 0f; QuitRequested = false; keptNull.Clear();
-            Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null;
+            Time.Reset(); Input.Reset(); Application.OpenedURLs.Clear(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null;
             Starts++;
         }
 
@@ -412,6 +412,14 @@ namespace UnityEngine
             return go;
         }
 
+        /// <summary>Where a reference of placeholder content may point: its scene (the root), or the copy of a prefab it is in.</summary>
+        static GameObject ReferenceScope(GameObject go)
+        {
+            var t = go.transform;
+            while (t.parent != null && !t.gameObject.isCopyRoot) t = t.parent;
+            return t.gameObject;
+        }
+
         /// <summary>Gives a script of absent scene content what the scene would have set: references to blank
         /// placeholder objects named after the field, empty arrays and lists, empty strings, serializable classes.</summary>
         static void FillReferences(Component c, int depth)
@@ -428,7 +436,7 @@ namespace UnityEngine
                     if (value != null) continue;
                     // A list of a script type holds the scene's own objects with that script (as a single reference does).
                     var et = ft.IsArray ? ft.GetElementType() : ft.GetGenericArguments()[0];
-                    var own = CanAddBlank(et) ? Subtree(c.owner.transform.root.gameObject, true).SelectMany(g => g.components)
+                    var own = CanAddBlank(et) ? Subtree(ReferenceScope(c.owner), true).SelectMany(g => g.components)
                         .Where(x => x && x != c && et.IsInstanceOfType(x) && !x.owner.isPlaceholderField).ToList() : new List<Component>();
                     var arr = Array.CreateInstance(et, own.Count);
                     for (int i = 0; i < own.Count; i++) arr.SetValue(own[i], i);
@@ -439,7 +447,7 @@ namespace UnityEngine
                 if (value is Object o && o) continue;
                 if (CanAddBlank(ft))
                 {
-                    var existing = Subtree(c.owner.transform.root.gameObject, true).SelectMany(g => g.components)
+                    var existing = Subtree(ReferenceScope(c.owner), true).SelectMany(g => g.components)
                         .FirstOrDefault(x => x && x != c && ft.IsInstanceOfType(x) && !x.owner.isPlaceholderField);
                     if (existing != null) { f.SetValue(c, existing); continue; }
                 }
@@ -480,6 +488,7 @@ namespace UnityEngine
             {
                 copy = CopyTree(srcGo, map);
                 copy.name = srcGo.name + "(Clone)";
+                copy.isCopyRoot = true;
                 if (parent != null) copy.transform.SetParent(parent, false);
                 if (position.HasValue) copy.transform.position = position.Value;
                 if (rotation.HasValue) copy.transform.rotation = rotation.Value;

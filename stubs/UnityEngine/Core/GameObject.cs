@@ -15,6 +15,7 @@ namespace UnityEngine
         internal int placeholderDepth;
         internal bool isPlaceholderField;  // a blank object made for a script's reference field
         internal bool wasInstantiatedActive;  // a copy of a prefab that was active when made (its scripts woke then)
+        internal bool isCopyRoot;  // the top of a copy of a prefab: its references stay inside it, as a prefab's do
         internal int sceneHandle;
         string tagName = "Untagged";
 

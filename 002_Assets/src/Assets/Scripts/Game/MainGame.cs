@@ -104,6 +104,8 @@ public class MainGame : MonoBehaviour {
 	public GameObject prefabGhostShipEffect;
 	/// <summary> ダメージエフェクト </summary>
 	public GameObject prefabDamageEffect;
+	/// <summary> ボスのパーツ (PartsSprite): ボスが StageData.mBossPrefab から作る </summary>
+	public GameObject prefabBossParts;
 	#endregion
 
 	#region Camera
@@ -210,6 +212,7 @@ public class MainGame : MonoBehaviour {
 			bossObj.transform.parent = this.transform;
 			mBoss = bossObj.AddComponent<Boss>();
 			mStage.m_boss = bossObj;
+			mStage.mBossPrefab = prefabBossParts;
 			mBoss.Init(mStage, mMySeltabex, GetBossNo());	// ボスのコースパターンはコースの前に決める
 		}
 

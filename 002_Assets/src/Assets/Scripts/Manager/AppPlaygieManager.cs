@@ -24,9 +24,9 @@ public static class AppPlaygieManager
 		PlaygieController.asyncFetchFriendsCallback += OnFetchFriends;
 		PlaygieController.asyncFetchRankingStageCallback += OnFetchRankingStage;
 
-		// ログイン済みなら手元の情報を読んで, 進捗を取り直す
+		// 手元のフレンド一覧を読む (未ログインなら空). ログイン済みなら進捗を取り直す
+		OnFetchFriends();
 		if (PlaygieController.isLoggedinMember()) {
-			OnFetchFriends();
 			for (int i = 0; i < TOUR_STAGE_IDS.Length; i++) {
 				if (PlaygieController.checkRankingStage(TOUR_STAGE_IDS[i])) {
 					OnFetchRankingStage(TOUR_STAGE_IDS[i]);
@@ -37,7 +37,7 @@ public static class AppPlaygieManager
 	}
 
 	/// <summary>
-	/// フレンド一覧 (Binding.cFriend, 未取得なら null)
+	/// フレンド一覧 (Binding.cFriend, 未ログインなら空)
 	/// </summary>
 	public static ArrayList Friends {
 		get { return _friends; }

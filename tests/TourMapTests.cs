@@ -1,0 +1,94 @@
+// The DX tour map, driven as the player's taps would: a stage unlocked by medals, the route that opens after a first
+// clear, the bike select on the play confirm.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class TourMapTests : TestGame
+    {
+        static void Send(string obj, string method)
+        {
+            var go = GameObject.Find(obj);
+            Assert.True(go != null, "no active object named " + obj);
+            go.SendMessage(method);
+            Engine.RunFrames(1);
+        }
+
+        /// <summary>Boots to the title, lets the save be set up as earlier play left it, then taps start.</summary>
+        void BootToTourMap(System.Action savedPlay)
+        {
+            Boot(); Engine.RunSeconds(6);
+            Assert.Equal("SceneTitle", AppManager.CurrentSceneName);
+            savedPlay();
+            Send("SceneTitle", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(3);
+            Assert.Equal("SceneTourMap", AppManager.CurrentSceneName);
+        }
+
+        static TourMapStagePane Pane(int stageId) { return Object.FindObjectsOfType<TourMapStagePane>().Single(p => p.Info.Id == stageId); }
+
+        /// <summary>DX1 1-1 cleared with that many coins, then the locked 1-2 (3 medals) tapped and its dialog's button.</summary>
+        StageUnlockDialog TapLockedStage2(int medals)
+        {
+            BootToTourMap(() =>
+            {
+                var dx1 = DataManager.SaveData.GetTitle(1);
+                for (int c = 1; c <= 5; c++) dx1.ClearCourse(1, c);
+                for (int i = 0; i < medals; i++) dx1.NormalCoinFlag[0][i] = 1;
+            });
+            Pane(1002).gameObject.SendMessage("OnLockClick_FromNGUI");
+            Engine.RunFrames(1);
+            var dialog = Object.FindObjectOfType<StageUnlockDialog>();
+            Assert.Equal("3", ((UILabel)typeof(StageUnlockDialog).GetField("_coinLabel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog)).text);
+            dialog.OnUnlockClick_FromNGUI();
+            Engine.RunSeconds(5);
+            return dialog;
+        }
+
+        [Fact] // A stage opens when the medals reach its price (saved, its local map bundle shown); short of it, it stays locked.
+        public void TourMap_StageUnlocksByMedals()
+        {
+            var dialog = TapLockedStage2(2);
+            Assert.True(dialog != null);    // the not-enough dialog stays
+            Assert.False(DataManager.SaveData.GetTitle(1).IsUnlockStage(2));
+
+            Engine.Reset(); Log.Clear();
+            dialog = TapLockedStage2(3);
+            Assert.True(dialog == null);    // closed
+            Assert.True(DataManager.SaveData.GetTitle(1).IsUnlockStage(2));
+            Assert.False(Helper.FindChild(Pane(1002).gameObject, "Lock", true).activeSelf);
+            Assert.Null(Object.FindObjectOfType<CommonDialog>());   // no retry dialog: the local bundle ui/dx1_02 read
+            Engine.Reset();
+            Boot(); Engine.RunSeconds(1);
+            Assert.True(DataManager.SaveData.GetTitle(1).IsUnlockStage(2));
+        }
+
+        [Fact] // After a first clear of a course the map opens the route to the next one and offers it in the play confirm.
+        public void TourMap_RouteOpensAfterAFirstClear()
+        {
+            BootToTourMap(() => { DataManager.SaveData.GetTitle(1).ClearCourse(1, 1); DataManager.Volatile.IsRouteOpen = true; });
+            Assert.False(DataManager.Volatile.IsRouteOpen);
+            Assert.Equal(2, GameObject.Find("TourDX1").GetComponent<TourMapStageList>().ActiveCourse.Course);
+            Assert.Equal("# 1-2", Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
+        }
+
+        [Fact] // The play confirm shows the stage's title from its local bundle; its bike select lists the owned bikes and saves the pick.
+        public void TourMap_PlayConfirmsBikeSelectSavesTheBike()
+        {
+            BootToTourMap(() => GatyaManager.UnlockBike(3));
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Assert.NotNull(Helper.FindChildComponent<UITexture>(GameObject.Find("PlayConfirmDialog(Clone)"), "StageTitle").mainTexture);
+            Send("PlayConfirmDialog(Clone)", "OnBikeSelectClick_FromNGUI");
+            Engine.RunSeconds(1);
+            var panes = Object.FindObjectsOfType<BikeSelectPane>();
+            Assert.Equal(new[] { -1, 3 }, panes.Select(p => p.bikeId).OrderBy(i => i));
+            panes.Single(p => p.bikeId == 3).SendMessage("OnClick");
+            Assert.Equal(3, GatyaManager.GetCurrentBikeId());
+            Assert.StartsWith(CharaDataBase.DataById(3).name, GameObject.Find("BikeSelectDialog").GetComponent<BikeSelectDialog>().label.text);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
+        }
+    }
+}

@@ -29,9 +29,7 @@ public class SpriteRoot : MonoBehaviour
     public virtual void SetAnchor(ANCHOR_METHOD a) { anchor = a; }
     public virtual void SetColor(Color c) { color = c; }
     public virtual void SetSize(float w, float h) { width = w; height = h; }
-    public virtual void SetOffset(Vector3 o) { offset = o; }
     public virtual void Hide(bool tf) { m_hidden = tf; }
-    public bool IsHidden() { return m_hidden; }
 
     // Takes the sprite out of its (absent) manager; the object itself is left to the caller.
     public virtual void Delete()
@@ -75,9 +73,6 @@ public class SimpleSprite : SpriteRoot
 
     Vector3[] m_vertices;
     Vector2[] m_uvs;
-
-    public Vector3[] Vertices { get { return m_vertices; } }
-    public Vector2[] UVs { get { return m_uvs; } }
 
     public void SetLowerLeftPixel(Vector2 lowerLeft) { lowerLeftPixel = lowerLeft; uvsInitialized = false; }
     public void SetLowerLeftPixel(int x, int y) { SetLowerLeftPixel(new Vector2(x, y)); }

@@ -30,34 +30,6 @@ namespace JsonFx.Json
             if (string.IsNullOrWhiteSpace(value)) return null;
             return JsonConvert.DeserializeObject(value, type, Settings);
         }
-
-        public static object Deserialize(string value)
-        {
-            if (string.IsNullOrWhiteSpace(value)) return null;
-            using (var reader = new JsonTextReader(new StringReader(value)) { DateParseHandling = DateParseHandling.None })
-                return ToGraph(JToken.ReadFrom(reader));
-        }
-
-        static object ToGraph(JToken token)
-        {
-            switch (token.Type)
-            {
-                case JTokenType.Object:
-                    var map = new Dictionary<string, object>();
-                    foreach (var p in ((JObject)token).Properties()) map[p.Name] = ToGraph(p.Value);
-                    return map;
-                case JTokenType.Array:
-                    return token.Select(ToGraph).ToArray();
-                case JTokenType.Integer:
-                    var n = token.Value<long>();
-                    return n >= int.MinValue && n <= int.MaxValue ? (object)(int)n : n;
-                case JTokenType.Float: return token.Value<double>();
-                case JTokenType.Boolean: return token.Value<bool>();
-                case JTokenType.Null:
-                case JTokenType.Undefined: return null;
-                default: return token.ToString();
-            }
-        }
     }
 
     public class JsonWriter

@@ -14,14 +14,8 @@ namespace LitJson
         JToken token; // null until the first member is set
 
         public JsonData() { }
-        public JsonData(bool value) { token = new JValue(value); }
-        public JsonData(int value) { token = new JValue(value); }
-        public JsonData(long value) { token = new JValue(value); }
-        public JsonData(double value) { token = new JValue(value); }
         public JsonData(string value) { token = value == null ? JValue.CreateNull() : new JValue(value); }
         internal JsonData(JToken value) { token = value; }
-
-        internal JToken Token { get { return token; } }
 
         public JsonData this[string name]
         {
@@ -55,14 +49,8 @@ namespace LitJson
 
         public static explicit operator bool(JsonData data) { return Scalar(data, "a boolean", JTokenType.Boolean).Value<bool>(); }
         public static explicit operator int(JsonData data) { return checked((int)Scalar(data, "an int", JTokenType.Integer).Value<long>()); }
-        public static explicit operator long(JsonData data) { return Scalar(data, "a long", JTokenType.Integer).Value<long>(); }
-        public static explicit operator double(JsonData data) { return Scalar(data, "a double", JTokenType.Float, JTokenType.Integer).Value<double>(); }
         public static explicit operator string(JsonData data) { return data == null ? null : Scalar(data, "a string", JTokenType.String).Value<string>(); }
 
-        public static implicit operator JsonData(bool value) { return new JsonData(value); }
-        public static implicit operator JsonData(int value) { return new JsonData(value); }
-        public static implicit operator JsonData(long value) { return new JsonData(value); }
-        public static implicit operator JsonData(double value) { return new JsonData(value); }
         public static implicit operator JsonData(string value) { return new JsonData(value); }
     }
 
@@ -85,7 +73,5 @@ namespace LitJson
             using (var reader = new JsonTextReader(new StringReader(json)) { DateParseHandling = DateParseHandling.None })
                 return new JsonData(JToken.ReadFrom(reader));
         }
-
-        public static T ToObject<T>(string json) { return JsonConvert.DeserializeObject<T>(json, Settings); }
     }
 }

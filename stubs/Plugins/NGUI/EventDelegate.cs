@@ -22,10 +22,6 @@ public class EventDelegate
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }
-    public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
-
-    public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCallback = null; } }
-    public string methodName { get { return mMethodName; } set { mMethodName = value; mCallback = null; } }
 
     public bool isValid
     {
@@ -41,13 +37,6 @@ public class EventDelegate
         mCallback = call;
         mTarget = call?.Target as MonoBehaviour;
         mMethodName = call?.Method.Name;
-    }
-
-    public void Set(MonoBehaviour target, string methodName)
-    {
-        mCallback = null;
-        mTarget = target;
-        mMethodName = methodName;
     }
 
     public bool Execute()
@@ -93,36 +82,11 @@ public class EventDelegate
         return del;
     }
 
-    public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev != null && ev.oneShot); }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
-    {
-        if (list == null || ev == null) return;
-        foreach (EventDelegate d in list) if (d != null && d.Equals(ev)) return;
-        ev.oneShot = oneShot;
-        list.Add(ev);
-    }
-
     public static EventDelegate Set(List<EventDelegate> list, Callback callback)
     {
         if (list == null) return null;
         list.Clear();
         return Add(list, callback);
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        Add(list, del);
-    }
-
-    public static bool Remove(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-            if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-        return false;
     }
 
     public override bool Equals(object obj)

@@ -14,7 +14,6 @@ public abstract class UITweener : MonoBehaviour
     public Style style = Style.Once;
     public float delay = 0f;
     public float duration = 1f;
-    public int tweenGroup = 0;
     public bool ignoreTimeScale = true;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
@@ -108,28 +107,6 @@ public abstract class UITweener : MonoBehaviour
         mFactor = mDirection < 0f ? 1f : 0f;
         Sample(mFactor, false);
     }
-
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-
-    public static T Begin<T>(GameObject go, float duration) where T : UITweener
-    {
-        T comp = go.GetComponent<T>();
-        if (comp == null) comp = go.AddComponent<T>();
-        comp.mStarted = false;
-        comp.duration = duration;
-        comp.mFactor = 0f;
-        comp.mDirection = 1f;
-        comp.style = Style.Once;
-        comp.enabled = true;
-        return comp;
-    }
-
-    protected static T Finish<T>(T comp, float duration) where T : UITweener
-    {
-        if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-        return comp;
-    }
 }
 
 public class TweenAlpha : UITweener
@@ -168,14 +145,6 @@ public class TweenAlpha : UITweener
 
     // A tween whose from and to are equal (as a blank one added without them) leaves the value alone.
     protected override void OnUpdate(float factor, bool isFinished) { if (from != to) value = from + (to - from) * factor; }
-
-    public static TweenAlpha Begin(GameObject go, float duration, float alpha)
-    {
-        TweenAlpha comp = Begin<TweenAlpha>(go, duration);
-        comp.from = comp.value;
-        comp.to = alpha;
-        return Finish(comp, duration);
-    }
 }
 
 public class TweenPosition : UITweener
@@ -186,14 +155,6 @@ public class TweenPosition : UITweener
     public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { if (from != to) value = from + (to - from) * factor; }
-
-    public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
-    {
-        TweenPosition comp = Begin<TweenPosition>(go, duration);
-        comp.from = comp.value;
-        comp.to = pos;
-        return Finish(comp, duration);
-    }
 }
 
 public class TweenScale : UITweener
@@ -204,12 +165,4 @@ public class TweenScale : UITweener
     public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
     protected override void OnUpdate(float factor, bool isFinished) { if (from != to) value = from + (to - from) * factor; }
-
-    public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
-    {
-        TweenScale comp = Begin<TweenScale>(go, duration);
-        comp.from = comp.value;
-        comp.to = scale;
-        return Finish(comp, duration);
-    }
 }

@@ -11,7 +11,6 @@ public class UIWidget : MonoBehaviour
     [SerializeField] protected Pivot mPivot = Pivot.Center;
     [SerializeField] protected int mWidth = 100;
     [SerializeField] protected int mHeight = 100;
-    [SerializeField] protected int mDepth = 0;
 
     public Color color { get { return mColor; } set { mColor = value; } }
 
@@ -22,7 +21,6 @@ public class UIWidget : MonoBehaviour
     }
 
     public Pivot pivot { get { return mPivot; } set { mPivot = value; } }
-    public int depth { get { return mDepth; } set { mDepth = value; } }
     public int width { get { return mWidth; } set { mWidth = Math.Max(0, value); } }
     public int height { get { return mHeight; } set { mHeight = Math.Max(0, value); } }
     public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }

@@ -30,8 +30,6 @@ namespace PreviewLabs
             }
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
         public static int GetInt(string key, int defaultValue = 0)
         {
             if (!Values.TryGetValue(key, out var v)) return defaultValue;

@@ -32,7 +32,6 @@ public class iTween : MonoBehaviour
     Vector3 startV, endV;
     Vector3[] path;
     float[] pathLengths;
-    Color startC, endC;
     float startF, endF;
     object valueFrom, valueTo;
 
@@ -49,32 +48,13 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, false); }
     public static void MoveFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.Move, true); }
-    public static void MoveBy(GameObject target, Hashtable args) { Launch(target, args, Kind.MoveBy, false); }
     public static void ScaleTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Scale, false); }
     public static void ScaleFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.Scale, true); }
     public static void FadeTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Fade, false); }
     public static void FadeFrom(GameObject target, Hashtable args) { Launch(target, args, Kind.Fade, true); }
-    public static void RotateTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Rotate, false); }
-    public static void ValueTo(GameObject target, Hashtable args) { Launch(target, args, Kind.Value, false); }
-
-    public static void MoveTo(GameObject target, Vector3 position, float time) { MoveTo(target, Hash("position", position, "time", time)); }
-    public static void ScaleTo(GameObject target, Vector3 scale, float time) { ScaleTo(target, Hash("scale", scale, "time", time)); }
-    public static void FadeTo(GameObject target, float alpha, float time) { FadeTo(target, Hash("alpha", alpha, "time", time)); }
 
     public static void Pause(GameObject target) { foreach (iTween t in Tweens(target)) t.isPaused = true; }
     public static void Resume(GameObject target) { foreach (iTween t in Tweens(target)) t.isPaused = false; }
-
-    public static void Stop(GameObject target)
-    {
-        foreach (iTween t in Tweens(target)) { t.done = true; Destroy(t); }
-    }
-
-    public static int Count(GameObject target)
-    {
-        int n = 0;
-        foreach (iTween t in Tweens(target)) if (!t.done) n++;
-        return n;
-    }
 
     static iTween[] Tweens(GameObject target)
     {

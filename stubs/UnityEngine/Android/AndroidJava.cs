@@ -6,8 +6,6 @@ namespace UnityEngine
     public sealed class AndroidJavaException : Exception
     {
         public AndroidJavaException(string message) : base(message) { }
-        public AndroidJavaException(string message, string javaStackTrace) : base(message) { this.javaStackTrace = javaStackTrace; }
-        public string javaStackTrace { get; } = "";
     }
 
     public class AndroidJavaObject : IDisposable
@@ -16,18 +14,10 @@ namespace UnityEngine
 
         protected AndroidJavaObject() { }
 
-        public AndroidJavaObject(string className, params object[] args) { throw NoJava(); }
-
-        public void Call(string methodName, params object[] args) => throw NoJava();
         public T Call<T>(string methodName, params object[] args) => throw NoJava();
         public void CallStatic(string methodName, params object[] args) => throw NoJava();
         public T CallStatic<T>(string methodName, params object[] args) => throw NoJava();
-        public T Get<T>(string fieldName) => throw NoJava();
-        public void Set<T>(string fieldName, T val) => throw NoJava();
         public T GetStatic<T>(string fieldName) => throw NoJava();
-        public void SetStatic<T>(string fieldName, T val) => throw NoJava();
-        public IntPtr GetRawObject() => IntPtr.Zero;
-        public IntPtr GetRawClass() => IntPtr.Zero;
 
         public void Dispose() { GC.SuppressFinalize(this); }
     }

@@ -22,8 +22,6 @@ namespace UnityEngine
             renderQueue = source.renderQueue;
         }
 
-        public Material(string contents) { shader = Shader.Find("Diffuse"); name = ""; }
-
         public Shader shader { get; set; }
         public int renderQueue { get; set; } = 2000;
 
@@ -32,18 +30,11 @@ namespace UnityEngine
         public Vector2 mainTextureOffset { get => GetTextureOffset("_MainTex"); set => SetTextureOffset("_MainTex", value); }
         public Vector2 mainTextureScale { get => GetTextureScale("_MainTex"); set => SetTextureScale("_MainTex", value); }
 
-        public bool HasProperty(string propertyName) =>
-            m_Colors.ContainsKey(propertyName) || m_Textures.ContainsKey(propertyName) || m_Floats.ContainsKey(propertyName) || m_Vectors.ContainsKey(propertyName);
-
         // An unset colour reads as white, as the usual shaders' default.
         public Color GetColor(string propertyName) => m_Colors.TryGetValue(propertyName, out var c) ? c : Color.white;
         public void SetColor(string propertyName, Color value) => m_Colors[propertyName] = value;
         public Texture GetTexture(string propertyName) => m_Textures.TryGetValue(propertyName, out var t) ? t : null;
         public void SetTexture(string propertyName, Texture value) => m_Textures[propertyName] = value;
-        public float GetFloat(string propertyName) => m_Floats.TryGetValue(propertyName, out var f) ? f : 0f;
-        public void SetFloat(string propertyName, float value) => m_Floats[propertyName] = value;
-        public Vector4 GetVector(string propertyName) => m_Vectors.TryGetValue(propertyName, out var v) ? v : Vector4.zero;
-        public void SetVector(string propertyName, Vector4 value) => m_Vectors[propertyName] = value;
         public Vector2 GetTextureOffset(string propertyName) => m_Offsets.TryGetValue(propertyName, out var v) ? v : Vector2.zero;
         public void SetTextureOffset(string propertyName, Vector2 offset) => m_Offsets[propertyName] = offset;
         public Vector2 GetTextureScale(string propertyName) => m_Scales.TryGetValue(propertyName, out var v) ? v : Vector2.one;
@@ -83,7 +74,5 @@ namespace UnityEngine
                 return s;
             }
         }
-
-        public bool isSupported => true;
     }
 }

@@ -27,9 +27,7 @@ namespace UnityEngine
         }
         public int vertexCount => m_Vertices.Length;
         public Vector3[] normals { get => Copy(m_Normals); set => m_Normals = Copy(value); }
-        public Vector4[] tangents { get => Copy(m_Tangents); set => m_Tangents = Copy(value); }
         public Vector2[] uv { get => Copy(m_Uv); set => m_Uv = Copy(value); }
-        public Vector2[] uv2 { get => Copy(m_Uv2); set => m_Uv2 = Copy(value); }
         public Color[] colors { get => Copy(m_Colors); set => m_Colors = Copy(value); }
         public Bounds bounds { get => m_Bounds; set => m_Bounds = value; }
 
@@ -62,8 +60,6 @@ namespace UnityEngine
                 RecalculateBounds();
             }
         }
-
-        public int[] GetTriangles(int submesh) => Copy(m_SubMeshes[CheckSub(submesh)]);
 
         public void SetTriangles(int[] triangles, int submesh)
         {

@@ -7,9 +7,7 @@ namespace UnityEngine
     public sealed class Font : Object
     {
         public Font() { name = ""; }
-        public Font(string name) { this.name = name; }
         public Material material { get; set; }
-        public string[] fontNames { get; set; } = new string[0];
     }
 
     public class PhysicMaterial : Object
@@ -28,18 +26,12 @@ namespace UnityEngine
         public AudioClip() { name = ""; }
         // Seconds; a placeholder clip has no samples.
         public float length { get; internal set; }
-        public int samples { get; internal set; }
-        public int channels { get; internal set; } = 1;
-        public int frequency { get; internal set; } = 44100;
-        public bool isReadyToPlay => true;
     }
 
     public sealed class AnimationClip : Object
     {
         public AnimationClip() { name = ""; }
         public float length { get; set; }
-        public float frameRate { get; set; } = 60f;
-        public bool legacy { get; set; } = true;
     }
 
     public class ScriptableObject : Object

@@ -5,8 +5,6 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
     public class Texture : Object
     {
         protected int m_Width;
@@ -15,8 +13,6 @@ namespace UnityEngine
         public virtual int width { get => m_Width; set => m_Width = value; }
         public virtual int height { get => m_Height; set => m_Height = value; }
         public TextureWrapMode wrapMode { get; set; }
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public int anisoLevel { get; set; } = 1;
     }
 
     public class Texture2D : Texture
@@ -36,7 +32,6 @@ namespace UnityEngine
         }
 
         public TextureFormat format { get; private set; }
-        public int mipmapCount => 1;
 
         public override int width { get => m_Width; set => throw new NotSupportedException("Can't set texture width."); }
         public override int height { get => m_Height; set => throw new NotSupportedException("Can't set texture height."); }
@@ -61,16 +56,8 @@ namespace UnityEngine
 
         public Color GetPixel(int x, int y) { int i = Index(x, y); return i < 0 ? Color.clear : m_Pixels[i]; }
         public void SetPixel(int x, int y, Color color) { int i = Index(x, y); if (i >= 0) m_Pixels[i] = Stored(color); }
-        public Color[] GetPixels() => (Color[])m_Pixels.Clone();
-        public void SetPixels(Color[] colors)
-        {
-            if (colors == null || colors.Length != m_Pixels.Length) throw new ArgumentException("Array size must be at least width*height");
-            for (int i = 0; i < colors.Length; i++) m_Pixels[i] = Stored(colors[i]);
-        }
 
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
-        public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
 
         // Nothing is rendered, so the screen reads as opaque black.
         public void ReadPixels(Rect source, int destX, int destY)
@@ -82,8 +69,6 @@ namespace UnityEngine
                     if (px >= 0 && py >= 0 && px < m_Width && py < m_Height) m_Pixels[py * m_Width + px] = Color.black;
                 }
         }
-
-        public void ReadPixels(Rect source, int destX, int destY, bool recalculateMipMaps) => ReadPixels(source, destX, destY);
 
         // The size comes from the PNG or JPEG header; the pixels are not decoded and read as opaque grey.
         public bool LoadImage(byte[] data)
@@ -99,8 +84,6 @@ namespace UnityEngine
             for (int i = 0; i < m_Pixels.Length; i++) m_Pixels[i] = new Color(1f, 0f, 1f, 1f);
             return false;
         }
-
-        public bool LoadImage(byte[] data, bool markNonReadable) => LoadImage(data);
 
         // A real 8-bit RGBA PNG of the pixels (rows stored top first, as PNG wants).
         public byte[] EncodeToPNG()

@@ -26,11 +26,6 @@ namespace UnityEngine
             get => playing ? (Time.time - startTime) * speed : 0f;
             set => startTime = Time.time - (speed != 0f ? value / speed : value);
         }
-        public float normalizedTime
-        {
-            get => length > 0f ? time / length : 0f;
-            set => time = value * length;
-        }
 
         // A clip that doesn't loop stops once its length has played.
         internal bool IsPlaying(WrapMode defaultWrap)
@@ -65,15 +60,12 @@ namespace UnityEngine
         }
 
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public bool animatePhysics { get; set; }
         public WrapMode wrapMode { get; set; }
 
         public AnimationState this[string name] => States.Find(s => s.name == name);
 
         public int GetClipCount() => States.Count;
-
-        public AnimationClip GetClip(string name) => this[name]?.clip;
 
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -83,15 +75,6 @@ namespace UnityEngine
         }
 
         public void RemoveClip(string clipName) => States.RemoveAll(s => s.name == clipName);
-
-        public bool isPlaying
-        {
-            get
-            {
-                foreach (var s in States) if (s.IsPlaying(wrapMode)) return true;
-                return false;
-            }
-        }
 
         public bool IsPlaying(string name) => this[name]?.IsPlaying(wrapMode) ?? false;
 
@@ -117,27 +100,20 @@ namespace UnityEngine
             return true;
         }
 
-        public bool Play(string animation, PlayMode mode) => Play(animation);
         public void CrossFade(string animation) => Play(animation);
-        public void CrossFade(string animation, float fadeLength) => Play(animation);
 
         public void Stop() { foreach (var s in States) { s.playing = false; s.enabled = false; } }
-        public void Stop(string name) { var s = this[name]; if (s != null) { s.playing = false; s.enabled = false; } }
-        public void Sample() { }
 
         public IEnumerator GetEnumerator() => States.ToArray().GetEnumerator();
     }
 
     public class Animator : Behaviour
     {
-        public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
         public string currentStateName { get; private set; }
         public int currentLayer { get; private set; }
         public float currentNormalizedTime { get; private set; }
 
         public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
-        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
 
         public void Play(string stateName, int layer, float normalizedTime)
         {

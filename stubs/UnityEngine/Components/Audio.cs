@@ -11,11 +11,8 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public float panStereo { get; set; }
-        public int priority { get; set; } = 128;
 
         // A non-looping clip stops once its length has played (at the pitch's speed);
         // a clip of unknown length (a placeholder) plays until stopped.
@@ -56,7 +53,6 @@ namespace UnityEngine
         }
 
         public void Play(ulong delay) => Play();
-        public void PlayDelayed(float delay) { Play(); m_StartTime += delay; }
 
         public void Stop() { m_Playing = false; m_Paused = false; }
 
@@ -67,22 +63,10 @@ namespace UnityEngine
             m_PausedAt = Time.time;
         }
 
-        public void UnPause()
-        {
-            if (!m_Paused) return;
-            m_StartTime += Time.time - m_PausedAt;
-            m_Paused = false;
-        }
-
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class AudioListener : Behaviour
     {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

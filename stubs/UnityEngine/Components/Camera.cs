@@ -4,8 +4,6 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-
     public class Camera : Behaviour
     {
         private float m_Aspect = -1f;
@@ -15,10 +13,7 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
-        public float depth { get; set; }
         public int cullingMask { get; set; } = -1;
-        public Color backgroundColor { get; set; } = new Color(0.192f, 0.302f, 0.475f, 0f);
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
 
         // Width over height of the camera's part of the screen, unless a script set it.
@@ -32,7 +27,6 @@ namespace UnityEngine
             }
             set => m_Aspect = value;
         }
-        public void ResetAspect() => m_Aspect = -1f;
 
         public Rect pixelRect
         {
@@ -49,8 +43,6 @@ namespace UnityEngine
             }
         }
         public int pixelWidth => (int)pixelRect.width;
-        public int pixelHeight => (int)pixelRect.height;
-        public float GetScreenWidth() => pixelRect.width;
         public float GetScreenHeight() => pixelRect.height;
 
         // The first enabled camera on an active object tagged MainCamera.
@@ -66,10 +58,6 @@ namespace UnityEngine
                 return null;
             }
         }
-
-        public static Camera[] allCameras =>
-            FindObjectsOfType<Camera>().Where(c => c.enabled && c.gameObject.activeInHierarchy).ToArray();
-        public static int allCamerasCount => allCameras.Length;
 
         // Half size of the view at the given distance in front of the camera.
         private Vector2 HalfExtent(float distance)
@@ -120,19 +108,5 @@ namespace UnityEngine
             float vy = p.height != 0f ? (position.y - p.y) / p.height : 0f;
             return ViewportToWorldPoint(new Vector3(vx, vy, position.z));
         }
-
-        public Vector3 ScreenToViewportPoint(Vector3 position)
-        {
-            Rect p = pixelRect;
-            return new Vector3(p.width != 0f ? (position.x - p.x) / p.width : 0f, p.height != 0f ? (position.y - p.y) / p.height : 0f, position.z);
-        }
-
-        public Vector3 ViewportToScreenPoint(Vector3 position)
-        {
-            Rect p = pixelRect;
-            return new Vector3(p.x + position.x * p.width, p.y + position.y * p.height, position.z);
-        }
-
-        public void Render() { }
     }
 }

@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: renderers (UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer, TrailRenderer, LineRenderer); nothing is drawn.
+// Part of the Unity engine stand-in: renderers (UnityEngine.Renderer, MeshRenderer, SkinnedMeshRenderer, TrailRenderer); nothing is drawn.
 namespace UnityEngine
 {
     public class Renderer : Component
@@ -9,10 +9,6 @@ namespace UnityEngine
         private int m_InstancedFor;  // instance copies belong to this renderer, not to a clone of it
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
-        public bool isVisible => m_Enabled && gameObject != null && gameObject.activeInHierarchy;
-        public int sortingOrder { get; set; }
-        public bool castShadows { get; set; }
-        public bool receiveShadows { get; set; }
 
         public Material sharedMaterial
         {
@@ -102,25 +98,6 @@ namespace UnityEngine
     public class TrailRenderer : Renderer
     {
         public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public bool autodestruct { get; set; }
-    }
-
-    public class LineRenderer : Renderer
-    {
-        private Vector3[] m_Positions = new Vector3[0];
-        public bool useWorldSpace { get; set; } = true;
-        public int positionCount
-        {
-            get => m_Positions.Length;
-            set => System.Array.Resize(ref m_Positions, value);
-        }
-        public void SetVertexCount(int count) => positionCount = count;
-        public void SetPosition(int index, Vector3 position) { m_Positions = (Vector3[])m_Positions.Clone(); m_Positions[index] = position; }
-        public Vector3 GetPosition(int index) => m_Positions[index];
-        public void SetWidth(float start, float end) { }
-        public void SetColors(Color start, Color end) { }
     }
 
     internal static class WorldBounds

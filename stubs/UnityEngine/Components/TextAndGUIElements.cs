@@ -1,27 +1,16 @@
 // Part of the Unity engine stand-in: text and 2D screen elements (UnityEngine.TextMesh, GUITexture, GUIText); state kept, nothing drawn.
 namespace UnityEngine
 {
-    public enum TextAlignment { Left = 0, Center = 1, Right = 2 }
-
     public class TextMesh : Component
     {
         public string text { get; set; } = "";
         public Font font { get; set; }
-        public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
         public float characterSize { get; set; } = 1f;
-        public float lineSpacing { get; set; } = 1f;
-        public float tabSize { get; set; } = 4f;
-        public float offsetZ { get; set; }
-        public bool richText { get; set; } = true;
         public TextAnchor anchor { get; set; }
-        public TextAlignment alignment { get; set; }
-        public Color color { get; set; } = Color.white;
     }
 
     public class GUIElement : Behaviour
     {
-        public bool HitTest(Vector3 screenPosition) => GetScreenRect().Contains(screenPosition);
         public virtual Rect GetScreenRect() => new Rect(0f, 0f, 0f, 0f);
     }
 
@@ -30,7 +19,6 @@ namespace UnityEngine
         public Color color { get; set; } = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         public Texture texture { get; set; }
         public Rect pixelInset { get; set; }
-        public RectOffset border { get; set; } = new RectOffset();
 
         // The inset placed at the transform's viewport position, scaled by its localScale in screen units.
         public override Rect GetScreenRect()
@@ -47,14 +35,6 @@ namespace UnityEngine
     public class GUIText : GUIElement
     {
         public string text { get; set; } = "";
-        public Font font { get; set; }
-        public int fontSize { get; set; }
-        public FontStyle fontStyle { get; set; }
-        public Material material { get; set; }
         public Color color { get; set; } = Color.white;
-        public Vector2 pixelOffset { get; set; }
-        public TextAnchor anchor { get; set; }
-        public TextAlignment alignment { get; set; }
-        public float lineSpacing { get; set; } = 1f;
     }
 }

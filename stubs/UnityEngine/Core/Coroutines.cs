@@ -49,7 +49,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -63,9 +62,6 @@ namespace UnityEngine
     {
         bool finished;
         public bool isDone { get { return finished; } }
-        public float progress { get { return finished ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
         internal void Complete() { finished = true; }
     }
 }

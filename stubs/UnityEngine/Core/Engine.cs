@@ -585,7 +585,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { target = b, method = method, due = Time.time + delay, repeat = repeat });
         }
         internal static void CancelInvoke(MonoBehaviour b, string method) { invokes.RemoveAll(i => i.target == b && (method == null || i.method == method)); }
-        internal static bool IsInvoking(MonoBehaviour b, string method) { return invokes.Any(i => i.target == b && (method == null || i.method == method)); }
 
         static void RunInvokes()
         {
@@ -717,16 +716,6 @@ namespace UnityEngine
         }
 
         static readonly HashSet<(Component, string)> keptNull = new HashSet<(Component, string)>();
-
-        internal static void UnloadScene(string scene)
-        {
-            foreach (var h in sceneNames.Where(p => p.Value == scene).Select(p => p.Key).ToList())
-            {
-                foreach (var go in LiveObjects().Where(g => g.transform.parent == null && g.sceneHandle == h).ToList()) DestroyNow(go);
-                sceneNames.Remove(h);
-                if (activeScene == h) activeScene = sceneNames.Keys.FirstOrDefault(k => k != DontDestroyOnLoadHandle);
-            }
-        }
 
         /// <summary>The active objects as an indented tree, with their scripts and the text of each that has one.</summary>
         public static string Tree()

@@ -44,7 +44,6 @@ namespace UnityEngine
             }
         }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
-        public Scene scene { get { return new Scene(sceneHandle); } }
 
         public void SetActive(bool value) { Engine.SetActive(this, value, false); }
         public void SetActiveRecursively(bool value) { Engine.SetActive(this, value, true); }
@@ -71,22 +70,13 @@ namespace UnityEngine
             return null;
         }
         public T[] GetComponents<T>() { return components.Where(c => c && c is T).Cast<T>().ToArray(); }
-        public Component[] GetComponents(Type type) { return components.Where(c => c && type.IsInstanceOfType(c)).ToArray(); }
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
         public T GetComponentInChildren<T>(bool includeInactive) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
-        public Component GetComponentInChildren(Type type) { return Engine.Subtree(this, false).SelectMany(g => g.components).FirstOrDefault(c => c && type.IsInstanceOfType(c)); }
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             return Engine.Subtree(this, includeInactive).SelectMany(g => g.components).Where(c => c && c is T).Cast<T>().ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent) { var c = t.gameObject.components.FirstOrDefault(x => x && x is T); if (c != null) return (T)(object)c; }
-            return default(T);
-        }
-
-        public Transform FindChild(string n) { return transform.Find(n); }
 
         public static GameObject Find(string name) { return Engine.FindByPath(name); }
         public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
@@ -111,15 +101,6 @@ namespace UnityEngine
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
         public void SendMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(new[] { this }, methodName, value, options); }
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value) { BroadcastMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void BroadcastMessage(string methodName, object value, SendMessageOptions options) { Engine.SendMessage(Engine.Subtree(this, false).ToList(), methodName, value, options); }
-        public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            var list = new List<GameObject>();
-            for (var t = transform; t != null; t = t.parent) list.Add(t.gameObject);
-            Engine.SendMessage(list, methodName, value, options);
-        }
 
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -34,7 +34,6 @@ namespace UnityEngine
 
         public WWW(string url) : this(url, (byte[])null, (IDictionary)null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, (IDictionary)null) { }
         public WWW(string url, byte[] postData, Hashtable headers) : this(url, postData, (IDictionary)headers) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers) : this(url, postData, (IDictionary)headers) { }
         WWW(string url, byte[] postData, IDictionary headers)
@@ -65,23 +64,17 @@ namespace UnityEngine
         public override bool keepWaiting { get { return !isDone; } }
         public bool isDone { get { return Completed(); } }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public float uploadProgress { get { return progress; } }
         public string error { get { return isDone ? failure : null; } }
         public byte[] bytes { get { return isDone ? data ?? new byte[0] : null; } }
-        public int bytesDownloaded { get { return bytes == null ? 0 : bytes.Length; } }
         public string text { get { return isDone && data != null ? Encoding.UTF8.GetString(data) : ""; } }
         public Dictionary<string, string> responseHeaders { get; private set; } = new Dictionary<string, string>();
         public Texture2D texture { get { if (tex == null && data != null) { tex = new Texture2D(2, 2); tex.LoadImage(data); } return tex; } }
-        public Texture2D textureNonReadable { get { return texture; } }
-        public void LoadImageIntoTexture(Texture2D t) { if (data != null) t.LoadImage(data); }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
         public AudioClip GetAudioClip(bool threeD, bool stream) { return failure == null && isDone ? new AudioClip { name = Path.GetFileNameWithoutExtension(url) } : null; }
         public AssetBundle assetBundle { get { return isDone ? bundle : null; } }
         public void Dispose() { }
 
         public static string EscapeURL(string s) { return EscapeURL(s, Encoding.UTF8); }
         public static string EscapeURL(string s, Encoding e) { return string.Concat(e.GetBytes(s ?? "").Select(b => char.IsAsciiLetterOrDigit((char)b) || "-_.".IndexOf((char)b) >= 0 ? ((char)b).ToString() : b == ' ' ? "+" : "%" + b.ToString("x2"))); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString((s ?? "").Replace('+', ' ')); }
 
         public static WWW LoadFromCacheOrDownload(string url, int version)
         {
@@ -138,17 +131,10 @@ namespace UnityEngine
         }
     }
 
-    public class AssetBundleRequest : AsyncOperation
-    {
-        public Object asset { get; internal set; }
-    }
-
     public class AssetBundle : Object
     {
         readonly string folder;
         internal AssetBundle(string folder) { this.folder = folder; name = Path.GetFileName(folder); }
-
-        public static AssetBundle LoadFromFile(string path) { return Directory.Exists(path) ? new AssetBundle(path) : null; }
 
         string FileOf(string assetName)
         {
@@ -158,7 +144,6 @@ namespace UnityEngine
         }
 
         public Object LoadAsset(string assetName) { return LoadAsset(assetName, typeof(Object)); }
-        public T LoadAsset<T>(string assetName) where T : Object { return LoadAsset(assetName, typeof(T)) as T; }
         public Object LoadAsset(string assetName, Type type)
         {
             var file = FileOf(assetName);
@@ -178,12 +163,8 @@ namespace UnityEngine
             if (type != null && type != typeof(Object) && !type.IsInstanceOfType(asset)) return Resources.Placeholder(type, n);
             return asset;
         }
-        public AssetBundleRequest LoadAssetAsync(string assetName, Type type) { var r = new AssetBundleRequest { asset = LoadAsset(assetName, type) }; r.Complete(); return r; }
-        public AssetBundleRequest LoadAssetAsync<T>(string assetName) where T : Object { return LoadAssetAsync(assetName, typeof(T)); }
         public Object[] LoadAllAssets() { return Directory.GetFiles(folder).Select(f => LoadAsset(Path.GetFileNameWithoutExtension(f))).Where(a => a != null).ToArray(); }
         public Object mainAsset { get { return LoadAllAssets().FirstOrDefault(); } }
-        public string[] GetAllAssetNames() { return Directory.GetFiles(folder).Select(Path.GetFileName).ToArray(); }
-        public bool Contains(string assetName) { return FileOf(assetName) != null; }
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 
@@ -192,9 +173,7 @@ namespace UnityEngine
         static readonly HashSet<string> cached = new HashSet<string>();
         internal static void Mark(string url, int version) { lock (cached) cached.Add(url + "#" + version); }
         public static bool ready { get { return true; } }
-        public static bool enabled { get; set; } = true;
         public static bool IsVersionCached(string url, int version) { lock (cached) return cached.Contains(url + "#" + version); }
         public static bool CleanCache() { lock (cached) cached.Clear(); return true; }
-        public static long maximumAvailableDiskSpace { get; set; } = long.MaxValue;
     }
 }

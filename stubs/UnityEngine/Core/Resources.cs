@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         readonly byte[] data;
         public TextAsset() : this(new byte[0]) { }
-        public TextAsset(string text) : this(Encoding.UTF8.GetBytes(text ?? "")) { }
         internal TextAsset(byte[] bytes) { data = bytes; }
         public byte[] bytes { get { return data; } }
         public string text
@@ -118,11 +117,6 @@ namespace UnityEngine
             }
         }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            path = path.Replace('\\', '/').Trim('/') + "/";
-            return Index().Keys.Where(k => k.StartsWith(path, StringComparison.OrdinalIgnoreCase)).Select(k => Load(k, typeof(T)) as T).Where(x => x != null).ToArray();
-        }
         public static void UnloadAsset(Object asset) { }
         public static AsyncOperation UnloadUnusedAssets() { var op = new AsyncOperation(); op.Complete(); return op; }
     }

@@ -15,12 +15,8 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static float realtimeSinceStartup { get { return unscaledTime; } }
-        public static float timeSinceLevelLoad { get { return time - levelLoadTime; } }
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static int frameCount { get; private set; }
 
         internal static void Advance()
@@ -37,26 +33,11 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         static string Text(object m) { return m == null ? "Null" : m.ToString(); }
         public static void Log(object message) { Engine.LogHandler(LogType.Log, Text(message)); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Engine.LogHandler(LogType.Warning, Text(message)); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
-        public static void LogWarningFormat(string format, params object[] args) { LogWarning(string.Format(format, args)); }
         public static void LogError(object message) { Engine.LogHandler(LogType.Error, Text(message)); }
-        public static void LogError(object message, Object context) { LogError(message); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Engine.LogException(exception); }
-        public static void Assert(bool condition) { if (!condition) Engine.LogHandler(LogType.Assert, "Assertion failed"); }
-        public static void Assert(bool condition, object message) { if (!condition) Engine.LogHandler(LogType.Assert, Text(message)); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
     }
 
     public static class Application
@@ -70,18 +51,11 @@ namespace UnityEngine
         }
         public static string dataPath { get { return Path.Combine(Engine.ProjectRoot, "002_Assets", "src", "Assets").Replace('\\', '/'); } }
         public static string streamingAssetsPath { get { return dataPath + "/StreamingAssets"; } }
-        public static string temporaryCachePath { get { var p = Path.Combine(Path.GetTempPath(), "unity-standin", "cache"); Directory.CreateDirectory(p); return p; } }
         /// <summary>The game's version (its player settings); the Player may set it.</summary>
         public static string version { get; set; } = "1.0.0";
-        public static string bundleIdentifier { get; set; } = "com.solrefen.charisodx";
-        public static string unityVersion { get { return "5.6.0f3"; } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxEditor; } }
-        public static bool isEditor { get { return true; } }
-        public static bool isMobilePlatform { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
         internal static int targetFrameRateOrDefault { get { return targetFrameRate > 0 ? targetFrameRate : 60; } }
-        public static bool runInBackground { get; set; }
         public static SystemLanguage systemLanguage
         {
             get
@@ -100,16 +74,11 @@ namespace UnityEngine
             get { return System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable() ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable; }
         }
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
-        public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
         /// <summary>Every URL the game opens, in order (a browser or store is not here).</summary>
         public static readonly List<string> OpenedURLs = new List<string>();
         public static void OpenURL(string url) { OpenedURLs.Add(url); Debug.Log("[Application.OpenURL] " + url); }
         public static void Quit() { Debug.Log("[Application.Quit]"); Engine.Quit(); }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-        public static void LoadLevelAdditive(string name) { SceneManagement.SceneManager.LoadScene(name, SceneManagement.LoadSceneMode.Additive); }
-        public static AsyncOperation LoadLevelAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name); }
-        public static AsyncOperation LoadLevelAdditiveAsync(string name) { return SceneManagement.SceneManager.LoadSceneAsync(name, SceneManagement.LoadSceneMode.Additive); }
-        public static void CaptureScreenshot(string filename) { }
     }
 
     public struct Resolution
@@ -127,11 +96,6 @@ namespace UnityEngine
         public static int height { get; private set; } = 1280;
         public static float dpi { get { return 320f; } }
         public static bool fullScreen { get; set; } = true;
-        public static int sleepTimeout { get; set; }
-        public static bool autorotateToPortrait { get; set; } = true;
-        public static bool autorotateToPortraitUpsideDown { get; set; } = true;
-        public static bool autorotateToLandscapeLeft { get; set; } = true;
-        public static bool autorotateToLandscapeRight { get; set; } = true;
         public static ScreenOrientation orientation
         {
             get { return orient; }
@@ -145,7 +109,6 @@ namespace UnityEngine
         }
         public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
         public static Resolution[] resolutions { get { return new[] { currentResolution }; } }
-        public static void SetResolution(int w, int h, bool full) { SetResolution(w, h, full, 0); }
         public static void SetResolution(int w, int h, bool full, int preferredRefreshRate) { width = w; height = h; fullScreen = full; }
     }
 
@@ -183,27 +146,16 @@ namespace UnityEngine
             return Enum.TryParse(name, true, out KeyCode k) ? k : KeyCode.None;
         }
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
-        public static bool GetKey(string name) { return held.Contains(Parse(name)); }
         public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
-        public static bool GetKeyDown(string name) { return down.Contains(Parse(name)); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
-        public static bool GetKeyUp(string name) { return up.Contains(Parse(name)); }
         static KeyCode Button(string name) { return name == "Jump" ? KeyCode.Space : name == "Fire1" ? KeyCode.Mouse0 : name == "Cancel" ? KeyCode.Escape : name == "Submit" ? KeyCode.Return : Parse(name); }
         public static bool GetButton(string name) { return held.Contains(Button(name)); }
         public static bool GetButtonDown(string name) { return down.Contains(Button(name)); }
         public static bool GetButtonUp(string name) { return up.Contains(Button(name)); }
-        public static float GetAxis(string name) { return 0f; }
-        public static float GetAxisRaw(string name) { return 0f; }
-        public static bool GetMouseButton(int b) { return held.Contains(KeyCode.Mouse0 + b) || (b == 0 && touchList.Any(t => t.phase != TouchPhase.Ended && t.phase != TouchPhase.Canceled)); }
         public static bool GetMouseButtonDown(int b) { return down.Contains(KeyCode.Mouse0 + b) || (b == 0 && touchList.Any(t => t.phase == TouchPhase.Began)); }
         public static bool GetMouseButtonUp(int b) { return up.Contains(KeyCode.Mouse0 + b) || (b == 0 && touchList.Any(t => t.phase == TouchPhase.Ended)); }
         public static Vector3 mousePosition { get; set; }
         public static int touchCount { get { return touchList.Count; } }
         public static Touch[] touches { get { return touchList.ToArray(); } }
         public static Touch GetTouch(int index) { return touchList[index]; }
-        public static bool anyKey { get { return held.Count > 0 || touchList.Count > 0; } }
-        public static bool anyKeyDown { get { return down.Count > 0 || touchList.Any(t => t.phase == TouchPhase.Began); } }
-        public static bool multiTouchEnabled { get; set; }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
     }
 }

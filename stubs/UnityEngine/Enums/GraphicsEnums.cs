@@ -1,4 +1,4 @@
-// Part of the Unity engine stand-in: texture and text enums (UnityEngine.TextureFormat, TextureWrapMode, TextAnchor, FontStyle).
+// Part of the Unity engine stand-in: texture and text enums (UnityEngine.TextureFormat, TextureWrapMode, TextAnchor).
 namespace UnityEngine
 {
     public enum TextureFormat
@@ -15,10 +15,5 @@ namespace UnityEngine
     {
         UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5,
         LowerLeft = 6, LowerCenter = 7, LowerRight = 8,
-    }
-
-    public enum FontStyle
-    {
-        Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3,
     }
 }

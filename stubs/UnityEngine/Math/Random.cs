@@ -19,16 +19,5 @@ namespace UnityEngine
         public static float Range(float min, float max) => min + Unit() * (max - min);
 
         private static float Unit() => (float)(s_Random.Next(0, 16777217) / 16777216.0);
-
-        public static float value => Unit();
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                double ang = s_Random.NextDouble() * 2 * System.Math.PI, r = System.Math.Sqrt(s_Random.NextDouble());
-                return new Vector2((float)(r * System.Math.Cos(ang)), (float)(r * System.Math.Sin(ang)));
-            }
-        }
     }
 }

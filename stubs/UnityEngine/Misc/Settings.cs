@@ -8,10 +8,6 @@ namespace UnityEngine
     public static class RenderSettings
     {
         public static Color ambientLight { get; set; } = new Color(0.2f, 0.2f, 0.2f, 1f);
-        public static bool fog { get; set; }
-        public static Color fogColor { get; set; } = Color.gray;
-        public static float fogDensity { get; set; } = 0.01f;
-        public static Material skybox { get; set; }
     }
 
     public static class SystemInfo
@@ -31,13 +27,7 @@ namespace UnityEngine
             }
         }
 
-        public static string deviceName => Environment.MachineName;
         public static string deviceModel => Environment.OSVersion.Platform + " " + (Environment.Is64BitOperatingSystem ? "x86_64" : "x86");
         public static string operatingSystem => Environment.OSVersion.VersionString + (Environment.Is64BitOperatingSystem ? " 64bit" : "");
-        public static int processorCount => Environment.ProcessorCount;
-        public static int systemMemorySize => (int)(GC.GetGCMemoryInfo().TotalAvailableMemoryBytes / (1024 * 1024));
-        public static string graphicsDeviceName => "Null Device";
-        public static int graphicsMemorySize => 0;
-        public static bool supportsVibration => false;
     }
 }

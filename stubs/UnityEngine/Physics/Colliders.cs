@@ -15,13 +15,6 @@ namespace UnityEngine
 
         public bool enabled { get => m_Enabled; set => m_Enabled = value; }
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
-
-        public PhysicMaterial sharedMaterial
-        {
-            get => m_Material;
-            set { m_Material = value; SetInstanced(false); }
-        }
 
         // Reading material gives this collider its own copy of the shared one, as Unity does.
         public PhysicMaterial material
@@ -57,15 +50,6 @@ namespace UnityEngine
                 return WorldBounds.Of(LocalBounds, t);
             }
         }
-
-        public Vector3 ClosestPointOnBounds(Vector3 position)
-        {
-            Bounds b = bounds;
-            Vector3 lo = b.min, hi = b.max;
-            return new Vector3(Mathf.Clamp(position.x, lo.x, hi.x), Mathf.Clamp(position.y, lo.y, hi.y), Mathf.Clamp(position.z, lo.z, hi.z));
-        }
-
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
     }
 
     public class BoxCollider : Collider
@@ -104,8 +88,6 @@ namespace UnityEngine
     public class MeshCollider : Collider
     {
         public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
-        public bool smoothSphereCollisions { get; set; }
         internal override Bounds LocalBounds => sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.zero);
     }
 }

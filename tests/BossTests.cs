@@ -9,11 +9,6 @@ namespace Tests
 {
     public class BossTests : TestGame
     {
-        static bool RunUntil(Func<bool> done, float seconds)
-        {
-            for (int i = 0; i < seconds * 60; i++) { if (done()) return true; Engine.Step(); }
-            return done();
-        }
 
         static int[] MechanicIds(StageData stage)
         {

@@ -16,14 +16,6 @@ namespace Tests
             Assert.Equal("SceneTitle", ActiveScene);
         }
 
-        static void Tap(string obj, string method)
-        {
-            var go = GameObject.Find(obj);
-            Assert.NotNull(go);
-            go.SendMessage(method);
-            Engine.RunFrames(1);
-        }
-
         /// <summary>The device clock moves on: lives count from a start time saved by the clock, which is set back as much.</summary>
         static void ClockMovesOn(TimeSpan span)
         {
@@ -87,7 +79,7 @@ namespace Tests
         {
             BootToTitle();
             var title = GameObject.Find("SceneTitle");
-            Tap("SceneTitle", "OnBannerClick_FromNGUI");
+            Send("SceneTitle", "OnBannerClick_FromNGUI");
             Engine.RunSeconds(1f);
             var gatya = GameObject.Find("SceneGatya");
             Assert.NotNull(gatya);
@@ -95,15 +87,15 @@ namespace Tests
             Assert.False(title.activeSelf);
             Assert.True(CommonMenu.Visible); // the menu is hidden on the title only
 
-            Tap("CommonMenu", "OnShopClick_FromNGUI");
-            Tap("CommonMenu", "OnShopClick_FromNGUI"); // a second tap while it loads: nothing more
+            Send("CommonMenu", "OnShopClick_FromNGUI");
+            Send("CommonMenu", "OnShopClick_FromNGUI"); // a second tap while it loads: nothing more
             Engine.RunSeconds(1f);
             var shop = GameObject.Find("SceneShop");
             Assert.Single(Object.FindObjectsOfType<SceneShop>());
             Assert.Same(shop, AppManager.CurrentSceneObject);
             Assert.False(gatya.activeSelf);
 
-            Tap("CommonMenu", "OnGatyaClick_FromNGUI"); // the gatya is loaded already: its root is shown again
+            Send("CommonMenu", "OnGatyaClick_FromNGUI"); // the gatya is loaded already: its root is shown again
             Engine.RunSeconds(1f);
             Assert.Same(gatya, AppManager.CurrentSceneObject);
             Assert.True(gatya.activeSelf);

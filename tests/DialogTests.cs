@@ -16,22 +16,13 @@ namespace Tests
             while (CommonDialog.GetForefront() is CommonDialog left) left.Close();
         }
 
-        /// <summary>A tap on a button: NGUI calls the handler on the named object, as the Player's send does.</summary>
-        static void Tap(string obj, string method)
-        {
-            var go = GameObject.Find(obj);
-            Assert.NotNull(go);
-            go.SendMessage(method);
-            Engine.RunFrames(1);
-        }
-
         [Fact]
         public void TheReviveLabelsConfirmClosesWhenItsTweenEndsOrMovesToTheSettings()
         {
             BootToTitle();
-            Tap("SceneTitle", "OnBannerClick_FromNGUI"); // the gatya, a scene with the common menu
+            Send("SceneTitle", "OnBannerClick_FromNGUI"); // the gatya, a scene with the common menu
             Engine.RunSeconds(1f);
-            Tap("CommonMenu", "OnReviveLabelClick_FromNGUI"); // not linked to an SNS: a confirm offers the settings
+            Send("CommonMenu", "OnReviveLabelClick_FromNGUI"); // not linked to an SNS: a confirm offers the settings
             var dialog = GameObject.Find("CommonDialogLarge(Clone)");
             Assert.NotNull(dialog);
             Assert.Equal("設定へ", dialog.transform.Find("PositiveLabel").GetComponent<UILabel>().text);
@@ -42,7 +33,7 @@ namespace Tests
             Engine.RunSeconds(tween.duration);
 
             // its close button plays the scale tween backwards; the dialog goes when the tween finishes
-            Tap("CommonDialogLarge(Clone)", "OnClickClose_FromNGUI");
+            Send("CommonDialogLarge(Clone)", "OnClickClose_FromNGUI");
             Assert.False(AppManager.IsShowingDialog());
             Assert.True(dialog != null);
             Assert.Equal(AnimationOrTween.Direction.Reverse, tween.direction);
@@ -50,8 +41,8 @@ namespace Tests
             Assert.True(dialog == null);
 
             // again, and its button: the settings are shown over the gatya, whose root is hidden
-            Tap("CommonMenu", "OnReviveLabelClick_FromNGUI");
-            Tap("CommonDialogLarge(Clone)", "OnClickPositive_FromNGUI");
+            Send("CommonMenu", "OnReviveLabelClick_FromNGUI");
+            Send("CommonDialogLarge(Clone)", "OnClickPositive_FromNGUI");
             Engine.RunSeconds(1f);
             Assert.Equal("SceneConfig", AppManager.CurrentSceneName);
             Assert.NotNull(GameObject.Find("SceneConfig"));
@@ -89,7 +80,7 @@ namespace Tests
             Assert.Same(AppManager.CurrentSceneObject.transform, dialog.transform.parent);
             Engine.RunSeconds(0.5f);
             Assert.False(closed);
-            Tap(dialog.name, "OnCloseClick_FromNGUI");
+            Send(dialog.name, "OnCloseClick_FromNGUI");
             Assert.False(closed);
             Engine.RunSeconds(dialog.GetComponent<TweenScale>().duration);
             Assert.True(closed);

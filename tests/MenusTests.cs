@@ -10,13 +10,6 @@ namespace Tests
 {
     public class MenusTests : TestGame
     {
-        static void Send(string obj, string method)
-        {
-            var go = GameObject.Find(obj);
-            Assert.True(go != null, "no active object named " + obj);
-            go.SendMessage(method);
-            Engine.RunFrames(1);
-        }
 
         void BootToTitle() { Boot(); Engine.RunSeconds(6); Assert.Equal("SceneTitle", AppManager.CurrentSceneName); }
 

@@ -8,19 +8,6 @@ namespace Tests
 {
     public class RideTests : TestGame
     {
-        static void Send(string obj, string method)
-        {
-            var go = GameObject.Find(obj);
-            Assert.True(go != null, "no active object " + obj);
-            go.SendMessage(method);
-            Engine.RunFrames(1);
-        }
-
-        static bool RunUntil(Func<bool> done, float seconds)
-        {
-            for (int i = 0; i < seconds * 60; i++) { if (done()) return true; Engine.Step(); }
-            return done();
-        }
 
         static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
 

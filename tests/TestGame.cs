@@ -23,6 +23,23 @@ namespace Tests
         /// <summary>Starts the game as the Player does: SceneBoot loaded, boot scene content registered.</summary>
         protected void Boot() { Player.Game.Start(DataPath); }
 
+        /// <summary>A tap: the handler called by message on the named active object, as NGUI and the Player's send do;
+        /// then a frame.</summary>
+        protected static void Send(string obj, string method)
+        {
+            var go = GameObject.Find(obj);
+            Assert.True(go != null, "no active object named " + obj);
+            go.SendMessage(method);
+            Engine.RunFrames(1);
+        }
+
+        /// <summary>Runs frames until done, at most that many seconds; whether it is done.</summary>
+        protected static bool RunUntil(Func<bool> done, float seconds)
+        {
+            for (int i = 0; i < seconds * 60; i++) { if (done()) return true; Engine.Step(); }
+            return done();
+        }
+
         protected static string ActiveScene { get { return UnityEngine.SceneManagement.SceneManager.GetActiveScene().name; } }
 
         public void Dispose()

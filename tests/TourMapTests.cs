@@ -8,13 +8,6 @@ namespace Tests
 {
     public class TourMapTests : TestGame
     {
-        static void Send(string obj, string method)
-        {
-            var go = GameObject.Find(obj);
-            Assert.True(go != null, "no active object named " + obj);
-            go.SendMessage(method);
-            Engine.RunFrames(1);
-        }
 
         /// <summary>Boots to the title, lets the save be set up as earlier play left it, then taps start.</summary>
         void BootToTourMap(System.Action savedPlay)

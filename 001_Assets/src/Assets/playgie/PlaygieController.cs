@@ -19,7 +19,7 @@ public class PlaygieController : MonoBehaviour
     public static string GALAXY_TOUR = "dx2tour";
     public static string TIMESLIP_TOUR = "dx3tour";
     public static string GRANDPRIX = "grandprix/";
-    public static string GRANPRIX_DIR = "grandprix/";
+    public static string GRANPRIX_DIR = GRANDPRIX;
 
 	#endregion
 	
@@ -718,8 +718,12 @@ public class PlaygieController : MonoBehaviour
             return "-------- th";
         }
 
-		ArrayList rankings = getRankingCurrentGrandPrix();
-		
+		return getMyRankingString(getRankingCurrentGrandPrix());
+	}
+
+    /* The player's ranking string in a ranking list. */
+	static string getMyRankingString(ArrayList rankings)
+    {
 		for (int i=0; i<rankings.Count; i++) {
 			cRanking r = (cRanking)rankings[i];
 			string playgieId = r.friend.playgieId;
@@ -789,25 +793,7 @@ public class PlaygieController : MonoBehaviour
             return "-------- th";
         }
 
-		ArrayList rankings = getRankingCurrentFriendBattle();
-		
-		for (int i=0; i<rankings.Count; i++) {
-			cRanking r = (cRanking)rankings[i];
-			string playgieId = r.friend.playgieId;
-			int rank = r.rank;
-			
-			if (checkPlaygieIdIsMine(playgieId)) {
-				switch (rank) {
-                case 0: return "-------- th";
-                case 1: return "1 st";
-                case 2: return "2 nd";
-                case 3: return "3 rd";
-                default: return rank.ToString()+" th";
-				}
-			}
-		}
-		
-		return "-------- th";
+		return getMyRankingString(getRankingCurrentFriendBattle());
 	}
     
 	/* Transmission of score detail of specific stage. */

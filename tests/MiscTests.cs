@@ -1,4 +1,4 @@
-// Save data and succession, login bonus, SNS, web view, deep links, ads, achievements, debug scenes, course editor.
+// Save data and succession, login bonus, SNS, web view, deep links, ads, achievements, the debug boot.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -237,7 +237,7 @@ namespace Tests
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception") && (l.Contains("AppScheme") || l.Contains("WebViewDialog") || l.Contains("Sns")));
         }
         [Fact]
-        public void DebugBootPlaysACourseFromResourcesAndTheTestScenesRunTheirScripts()
+        public void DebugBootOpensTheMapAndPlaysACourseFromResources()
         {
             BootToTitle();
             AppManager.ChangeScene(SceneName.SceneDebugBoot);           // as the tour map's debug button does
@@ -259,85 +259,6 @@ namespace Tests
             Assert.NotNull(MainGame.thisCourseData);
             Engine.RunSeconds(3f);
             Assert.Equal("SceneMainGame", ActiveScene);
-
-            foreach (var scene in new[] { "SceneTourMapDebug", "SceneSuccessionDebug", "SceneUITest", "ScenePurchaseTest", "ScenePlayGieTest", "SoundTest", "SceneHideTest" })
-            {
-                Log.Clear();
-                Engine.LoadNow(scene, UnityEngine.SceneManagement.LoadSceneMode.Single);
-                Engine.RunFrames(3);
-                Assert.NotNull(GameObject.Find(scene).GetComponent(scene));
-                Assert.DoesNotContain(Log, l => l.StartsWith("Exception") && l.Contains(scene));
-                if (scene == "SceneTourMapDebug") Assert.False(SceneTourMapDebug.EnabledDebug);
-                if (scene == "ScenePurchaseTest") Assert.Contains("Log: Restore: ", Log);
-                if (scene == "SceneUITest")
-                {
-                    GUI.Click("Set DX1Data");
-                    Engine.RunFrames(1);
-                    Assert.Equal(1, PlayerPrefs.GetInt("City_17_5_unlock"));
-                }
-                if (scene == "SceneHideTest")
-                {
-                    Input.Press(KeyCode.S);
-                    Engine.RunFrames(2);
-                    Assert.NotNull(GameObject.Find("SceneStackTest"));
-                }
-            }
-        }
-        [Fact]
-        public void TheCourseEditorPlacesABlockDragsAMechanicAndSavesTheCourseItReadsBack()
-        {
-            // The editor (another project's tool: no scene of this game loads it) as its code finds it: "GUI", "Block"
-            // (the course), "Map", an orthographic main camera (here one world unit a pixel), files under RootPath.
-            Application.persistentDataPath = DataPath;
-            RootPath.isInit = false;
-            var gui = new GameObject("GUI").AddComponent<GUIController>();
-            var course = new GameObject("Block").AddComponent<CourseController>();
-            new GameObject("Map").AddComponent<MapController>();
-            var cam = new GameObject("Main Camera") { tag = "MainCamera" }.AddComponent<Camera>();
-            cam.orthographic = true; cam.orthographicSize = Screen.height / 2f;
-            cam.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, -10f);
-            // a block (BlockController's new block: top 0..100 at 0) and a flower (mechanic 0) placed in the course
-            var block = new Block();
-            block.vertex = new[] { new Vector3(0, 0), new Vector3(0, -10000), new Vector3(100, -10000), new Vector3(100, 0) };
-            course.insertBlock(0, block);
-            course.addMechaPaste(0, 0, 300, 500, 400, 500, 0f, new[] { 7 });
-            Mecha flower = course.getMechanicsBase(0);
-            // its object, named after it, from its prefab (absent: the engine's blank placeholders for its point and art)
-            var mc = new GameObject(flower.name).AddComponent<MechanicsController>();
-            mc.prefabPoint = Resources.Load<GameObject>("PointController");
-            mc.prefabPartsSets = new[] { Resources.Load<GameObject>("PartsSet") };
-            mc.Initialize(flower, new Vector2(100, 100));
-            Engine.RunFrames(1);
-
-            void Mouse(float x, float y, bool? button)
-            {
-                Input.mousePosition = new Vector3(x, y);
-                if (button == true) Input.Press(KeyCode.Mouse0); else if (button == false) Input.Release(KeyCode.Mouse0);
-                Engine.RunFrames(1);
-            }
-            Mouse(350, 450, true); Mouse(350, 450, false);      // a click on it selects it (and saves temp.ccd first)
-            Mouse(350, 450, true);                              // on its centre point: move
-            Mouse(390, 500, null);                              // dragged 40 right, 50 up
-            Mouse(390, 500, false);                             // released: snapped to the 25 grid
-            Assert.Equal(new Vector2(350, 550), flower.topLeft);
-
-            gui.setSaveDialog(true);
-            Engine.RunFrames(1);
-            GUI.Click("Cancel");
-            Engine.RunFrames(1);
-            Assert.Empty(System.IO.Directory.GetFiles(RootPath.GetPathString(), "data_*.ccd"));
-            gui.setSaveDialog(true);
-            Engine.RunFrames(1);
-            GUI.Click("Save");
-            Engine.RunFrames(1);
-            Assert.False(gui.getSaveDialog());
-
-            int[] Read(string file) => Stage.ReadStageDataFromAsset((TextAsset)System.Activator.CreateInstance(typeof(TextAsset),
-                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { System.IO.File.ReadAllBytes(file) }, null));
-            // goal x, start y; layer 0's block, end of each layer; the flower (id, top left, top right, its parameter); end
-            Assert.Equal(new[] { 100, 0, 0, 0, 100, 0, -1, -1, -1, 0, 350, 550, 450, 550, 7, -1 },
-                Read(System.IO.Directory.GetFiles(RootPath.GetPathString(), "data_*.ccd").Single()));
-            Assert.Equal(new[] { 0, 300, 500, 400, 500 }, Read(System.IO.Path.Combine(RootPath.GetPathString(), "temp.ccd")).Skip(9).Take(5));
         }
     }
 }

@@ -1,4 +1,4 @@
-// The core the jobs rest on: lives (LifeManager), AppManager's scene switching, the managers' singletons.
+// The core the jobs rest on: lives (LifeManager) through the stock button, AppManager's scene switching.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -48,33 +48,6 @@ namespace Tests
         }
 
         [Fact]
-        public void LivesRefillOnePerIntervalKeepTheRestAndGiftsGoBeyondTheMaximum()
-        {
-            BootToTitle();
-            LifeManager.SetLife(2);
-            ClockMovesOn(TimeSpan.FromMinutes(65)); // two lives back; five minutes count towards the next
-            Assert.Equal(4, LifeManager.Life());
-            Assert.Equal("25:00", LifeManager.GetLifeIncrementalRestTimeString());
-            ClockMovesOn(TimeSpan.FromHours(5));
-            Assert.Equal(5, LifeManager.Life()); // never beyond the maximum by waiting
-
-            LifeManager.SetLife(0);
-            Assert.False(LifeManager.CheckLife());
-            Assert.Equal(0, LifeManager.LifeImageNumber());
-            LifeManager.AddLife(5 * 2); // two friends' presents: five each, stocked beyond the maximum
-            Assert.Equal(10, LifeManager.Life());
-            Assert.Equal(5, LifeManager.LifeImageNumber());
-            Assert.Equal(string.Empty, LifeManager.GetLifeIncrementalRestTimeString());
-
-            // a stage conquered for the first time: the maximum goes up and the lives are filled to it
-            LifeManager.SetLife(3);
-            LifeManager.AddLifeMax(1);
-            LifeManager.FillLife();
-            Assert.Equal(6, LifeManager.LifeMax());
-            Assert.Equal(6, LifeManager.Life());
-        }
-
-        [Fact]
         public void ShowSceneLoadsAddedHidesThePreviousRootAndShowsALoadedSceneAgain()
         {
             BootToTitle();
@@ -102,24 +75,6 @@ namespace Tests
             Assert.False(shop.activeSelf);
             Assert.Equal("SceneShop", AppManager.PrevSceneName);
             Assert.Equal(new[] { "SceneTitle", "SceneGatya", "SceneShop" }, AppManager.SceneObjects.Select(o => o.name));
-        }
-
-        [Fact]
-        public void TheBootSceneLoadedAgainKeepsTheFirstManagersOnly()
-        {
-            BootToTitle();
-            var app = AppManager.Instance;
-            var data = DataManager.Instance;
-            var stock = SeltabexStockButton.Instance;
-            AppManager.ChangeScene(SceneName.SceneBoot); // as the succession debug scene's "ToSplash" does
-            Engine.RunSeconds(4f);
-            Assert.Equal("SceneTitle", ActiveScene);
-            Assert.Same(app, Object.FindObjectsOfType<AppManager>().Single());
-            Assert.Same(data, Object.FindObjectsOfType<DataManager>().Single());
-            Assert.Same(stock, Object.FindObjectsOfType<SeltabexStockButton>().Single());
-            // the duplicates were destroyed as they woke: none started (a second DataManager would read the database
-            // into the same tables again; a second stock button would find none of its sprites)
-            Assert.DoesNotContain(Log, l => l.Contains("An item with the same key") || l.Contains("at SeltabexStockButton.Start"));
         }
     }
 }

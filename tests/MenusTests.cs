@@ -144,15 +144,15 @@ namespace Tests
             Send("CommonMenu", "OnConfigClick_FromNGUI");
             Engine.RunSeconds(2);
             Send("ConfigWindow(Clone)", "OnUserSettingClick_FromNGUI");
-            var dialog = Object.FindObjectOfType<UserConfigDialog>();
-            var input = (UIInput)typeof(UserConfigDialog).GetField("_nameInput", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
-            input.value = "";
-            dialog.OnConfirmClick_FromNGUI();
-            input.value = "ＳＥＸ";
-            dialog.OnConfirmClick_FromNGUI();
+            void Confirm(string name)   // the keyboard's text into the name field, then OK (as the Player's type and send)
+            {
+                GameObject.Find("_nameInput").GetComponent<UIInput>().value = name;
+                Send("UserConfigDialog(Clone)", "OnConfirmClick_FromNGUI");
+            }
+            Confirm("");
+            Confirm("ＳＥＸ");
             Assert.Equal("", DataManager.SaveData.UserName);
-            input.value = "たろう";
-            dialog.OnConfirmClick_FromNGUI();
+            Confirm("たろう");
             Assert.Equal("たろう", DataManager.SaveData.UserName);
         }
 

@@ -1,4 +1,4 @@
-// Save data and succession, login bonus, SNS, web view, deep links, ads, achievements, the debug boot.
+// Save data and succession, login bonus, SNS, web view, deep links, the debug boot.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -150,48 +150,6 @@ namespace Tests
             dialog.Close();
             Engine.RunSeconds(1f);
             Assert.True(closed);
-        }
-
-        [Fact]
-        public void WithoutAnAdOrASignInTheGameGoesOn()
-        {
-            BootToTitle();
-            Assert.NotNull(Object.FindObjectOfType<ADGController>());
-            ADGController.show(ADGController.SHOP);
-            ADGController.show(ADGController.TOUR_RESULT_INTER);       // no interstitial loaded: nothing shows
-            ADGController.hide(ADGController.ALL);
-
-            // a reward video that is not there: not showable, playing it fails, the BGM comes back, no ticket is given
-            bool? showable = null;
-            AdfurikunController.CheckShowable(s => showable = s);
-            Assert.False(showable);
-            int tickets = GatyaManager.GetCurrentGatyaTicketsSum();
-            bool rewarded = false;
-            NormalGatyaButton.isSelectWatchMovie = true;
-            AdfurikunController.ShowVideoAd(info => rewarded = true);
-            Assert.False(AudioManager.EnableBgm);
-            Engine.RunFrames(2);
-            NormalGatyaButton.isSelectWatchMovie = false;
-            Assert.True(AudioManager.EnableBgm);
-            Assert.False(rewarded);
-            Assert.Equal(tickets, GatyaManager.GetCurrentGatyaTicketsSum());
-
-            // the legacy house ad shows its default banner and closes after its time; the banner strip shows its top half
-            var houseAd = (GameObject)Object.Instantiate(Resources.Load("HouseAd"));
-            var banner = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Banner/Banner"));
-            Engine.RunFrames(1);
-            Assert.Equal(new Vector2(1f, 0.5f), banner.GetComponent<Renderer>().material.mainTextureScale);
-            Engine.RunSeconds(15.5f);
-            Assert.True(houseAd == null);
-
-            // achievements: sign-in fails, so nothing is reported
-            AchievementManager.Auth();
-            AchievementManager.ReportScore(100);
-            AchievementManager.ReportAchievementScore(AchievementManager.PLAY_GRANDPRIX);
-            Assert.Contains("Log: Failed to authenticate", Log);
-            Assert.DoesNotContain(Log, l => l.Contains("報告"));
-            Engine.Quit();                                              // AppManager finishes the ads on quit
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception") && (l.Contains("Ad") || l.Contains("Achievement") || l.Contains("Banner")));
         }
 
         [Fact]

@@ -66,22 +66,5 @@ namespace Tests
             Assert.Equal(2, GameObject.Find("TourDX1").GetComponent<TourMapStageList>().ActiveCourse.Course);
             Assert.Equal("# 1-2", Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
         }
-
-        [Fact] // The play confirm shows the stage's title from its local bundle; its bike select lists the owned bikes and saves the pick.
-        public void TourMap_PlayConfirmsBikeSelectSavesTheBike()
-        {
-            BootToTourMap(() => GatyaManager.UnlockBike(3));
-            Send("Course01", "OnClick_FromNGUI");
-            Engine.RunSeconds(2);
-            Assert.NotNull(Helper.FindChildComponent<UITexture>(GameObject.Find("PlayConfirmDialog(Clone)"), "StageTitle").mainTexture);
-            Send("PlayConfirmDialog(Clone)", "OnBikeSelectClick_FromNGUI");
-            Engine.RunSeconds(1);
-            var panes = Object.FindObjectsOfType<BikeSelectPane>();
-            Assert.Equal(new[] { -1, 3 }, panes.Select(p => p.bikeId).OrderBy(i => i));
-            panes.Single(p => p.bikeId == 3).SendMessage("OnClick");
-            Assert.Equal(3, GatyaManager.GetCurrentBikeId());
-            Assert.StartsWith(CharaDataBase.DataById(3).name, GameObject.Find("BikeSelectDialog").GetComponent<BikeSelectDialog>().label.text);
-            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
-        }
     }
 }

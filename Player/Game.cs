@@ -90,6 +90,7 @@ namespace Player
             Assembly.Load("Assembly-CSharp");
             Engine.Reset();
             Application.persistentDataPath = dataPath;
+            PlaygieForCharisoDX2.Register();   // the Java classes of the Playgie SDK that the build holds (stubs/Plugins/Playgie)
             Engine.ClearSceneObjects();
             foreach (var (scene, obj, scripts) in SceneObjects)
             {

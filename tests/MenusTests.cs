@@ -156,21 +156,41 @@ namespace Tests
             Assert.Equal("たろう", DataManager.SaveData.UserName);
         }
 
-        [Fact] // Credits: shown by the deep link newcharidx://changeto?scene=SceneCredit (a news item's link); the end of the
-                // scroll (its animation's event to CreditControl) reaches SceneCredit, which ends the ending mode.
-        public void Credits_DeepLinkShowsThemAndTheScrollsEndEndsTheEnding()
+        [Fact] // Config → Information: the database's notices (Playgie: never logged in, no friend news); the credits notice's
+                // link (newcharidx://changeto?scene=SceneCredit) shows the credits, whose scroll's end (its animation's event
+                // to CreditControl) reaches SceneCredit, which ends the ending mode.
+        public void Config_InformationShowsTheNoticesAndTheCreditsLink()
         {
             BootToTourMap();
+            Send("CommonMenu", "OnConfigClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("ConfigWindow(Clone)", "OnInformationClick_FromNGUI");
+            var notices = DataManager.InformationInfoList;
+            Assert.Equal(3, notices.Count);
+            for (int i = 0; i < notices.Count; i++)
+                Assert.Equal(notices[i].Headline, GameObject.Find("InfoNews" + (i + 1) + "/_infoItemPrefab(Clone)/_messageLabel").GetComponent<UILabel>().text);
             SceneCredit.IsEndingMode = true;    // the credits' ending mode, as an ending would set it
             try
             {
-                AppScheme.Open("newcharidx://changeto?scene=SceneCredit");
+                Send("InfoNews3/_infoItemPrefab(Clone)", "OnClick_FromNGUI");
                 Engine.RunSeconds(2);
                 Assert.Equal("SceneCredit", AppManager.CurrentSceneName);
                 Send("CreditControl", "OnScrollFinised");
                 Assert.False(SceneCredit.IsEndingMode);
             }
             finally { SceneCredit.IsEndingMode = false; }
+        }
+
+        [Fact] // Config → succession: Playgie answers a player who never logged in that no DX2 data is saved; the game says so.
+        public void Config_SuccessionWithoutSavedDataSaysSo()
+        {
+            BootToTourMap();
+            Send("CommonMenu", "OnConfigClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("ConfigWindow(Clone)", "OnSuccessionClick_FromNGUI");
+            Engine.RunFrames(1);
+            Assert.StartsWith("保存されているデータがありません", GameObject.Find("CommonDialogLarge(Clone)/MessageLabel").GetComponent<UILabel>().text);
+            Assert.False(DataManager.SaveData.DX2.IsSuccessionCompleted);
         }
 
         [Fact] // Tour map: a course pane opens the play confirm; start consumes the selected item and loads the ride.

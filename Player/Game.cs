@@ -84,6 +84,17 @@ namespace Player
             ("SceneTourMap", "SceneTourMap/TourDX3", "_series", 3), ("SceneTourMap", "SceneTourMap/TourDX3", "_collaboList", null),
         };
 
+        /// <summary>The dialogs whose prefab wired the end of their scale tween (Tweener: it plays as the dialog opens,
+        /// and in reverse as it closes) to their OnTweenFinish_FromNGUI, which destroys the dialog after a close.</summary>
+        static readonly Type[] TweenClosedDialogs =
+        {
+            typeof(PlayConfirmDialog), typeof(StagePurchaseDialog), typeof(SeltabexEmptyDialog), typeof(SeltabexAnnounceDialog),
+            typeof(GrandprixConfirmDialog), typeof(FacebookBindDialog), typeof(NameInputDialog), typeof(RecieveDialog), typeof(FriendPresentDialog),
+        };
+
+        /// <summary>The length of the seltabex stock's up and down animation clips (invented: the clips aren't in the tree).</summary>
+        const float StockAnimationSeconds = 1.5f;
+
         /// <summary>Starts the game: persistent data in dataPath, the scenes' content registered, SceneBoot loaded.</summary>
         public static void Start(string dataPath)
         {
@@ -112,6 +123,17 @@ namespace Player
                 Engine.RegisterSceneValue("SceneTourMap", route, "nodes", new System.Collections.Generic.List<Vector3>
                     { new Vector3(120f * (c - 1), 144f * (c - 1), 0f), new Vector3(120f * (c % 5), c == 5 ? 720f : 144f * c, 0f) });
             }
+            // The prefabs' content: each dialog's tween ends in its handler (each copy with its own list, as a prefab's is);
+            // the stock animations' clip plays as the copy is made and its last event calls OnAnimationFinished_FromNGUI,
+            // which destroys the copy.
+            foreach (var dialog in TweenClosedDialogs)
+            {
+                var tweener = dialog.GetField("Tweener", BindingFlags.Instance | BindingFlags.NonPublic);
+                var finish = dialog.GetMethod("OnTweenFinish_FromNGUI");
+                Engine.RegisterPrefabContent(dialog, c => ((UITweener)tweener.GetValue(c)).onFinished =
+                    new System.Collections.Generic.List<EventDelegate> { new EventDelegate((EventDelegate.Callback)finish.CreateDelegate(typeof(EventDelegate.Callback), c)) });
+            }
+            Engine.RegisterPrefabContent(typeof(SeltabexStockAnimator), c => ((MonoBehaviour)c).Invoke("OnAnimationFinished_FromNGUI", StockAnimationSeconds));
             AudioManagerContent.Register(); // the AudioManager's clips and BGM names (AudioManagerContent.cs)
             Engine.LoadNow("SceneBoot", UnityEngine.SceneManagement.LoadSceneMode.Single);
         }

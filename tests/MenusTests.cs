@@ -173,13 +173,19 @@ namespace Tests
             finally { SceneCredit.IsEndingMode = false; }
         }
 
-        [Fact] // Tour map: a course pane opens the play confirm; start consumes the selected item and loads the ride.
-        public void TourMap_CourseConfirmStartsTheRide()
+        [Fact] // Tour map: a course pane opens the play confirm; closed, it goes (at its close tween's end) and the next one
+               // opens alone; start consumes the selected item and loads the ride.
+        public void TourMap_CourseConfirmClosesOrStartsTheRide()
         {
             BootToTourMap();
             DataManager.SaveData.AddItem(104, 2, 30);
             Send("Course01", "OnClick_FromNGUI");
             Engine.RunSeconds(2);
+            Send("PlayConfirmDialog(Clone)", "OnCloseClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Assert.Single(Object.FindObjectsOfType<PlayConfirmDialog>());
             MainGame.IsHoppingSeltabex = true; // the item as the confirm's selection leaves it
             try
             {

@@ -149,8 +149,7 @@ namespace Tests
             Engine.RunSeconds(1);
             Assert.Equal(0, LifeManager.Life());
             Assert.Null(UnityEngine.Object.FindObjectOfType<CountDownAndBanner>());    // no count-down: the ride did not start
-            Send("SeltabexEmptyDialog(Clone)", "OnShopClick_FromNGUI");
-            Send("SeltabexEmptyDialog(Clone)", "OnTweenFinish_FromNGUI");    // as its closing tween does when it ends
+            Send("SeltabexEmptyDialog(Clone)", "OnShopClick_FromNGUI");    // its close tween ends in the shop
             Assert.True(RunUntil(() => ActiveScene == "SceneShop", 2));
         }
 }

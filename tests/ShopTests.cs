@@ -206,8 +206,7 @@ namespace Tests
             Tap("SeltabexStockButton", "OnClick_FromNGUI");
             Assert.False(PresentManager.hasLife());
             Assert.NotNull(GameObject.Find("SeltabexAnnounceDialog(Clone)"));
-            Tap("SeltabexAnnounceDialog(Clone)", "OnShopClick_FromNGUI");
-            Tap("SeltabexAnnounceDialog(Clone)", "OnTweenFinish_FromNGUI", 2f);   // the close tween's end, as NGUI calls it
+            Tap("SeltabexAnnounceDialog(Clone)", "OnShopClick_FromNGUI", 2f);    // its close tween ends in the shop
             Assert.Null(GameObject.Find("SeltabexAnnounceDialog(Clone)"));
             Assert.Null(SeltabexStockButton.ShowingDialog);
             Assert.Equal("SceneShop", AppManager.CurrentSceneName);

@@ -49,7 +49,7 @@ namespace UnityEngine
             return Directory.GetCurrentDirectory();
         }
 
-        public static void ClearSceneObjects() { sceneContent.Clear(); sceneValues.Clear(); }
+        public static void ClearSceneObjects() { sceneContent.Clear(); sceneValues.Clear(); prefabContent.Clear(); }
 
         /// <summary>Registers an object that a scene's file would hold, named objectName ("Parent/Child" for a child),
         /// holding these scripts. The objects are made first; the scripts wake in the order of registration.</summary>
@@ -67,6 +67,18 @@ namespace UnityEngine
         {
             if (!sceneValues.TryGetValue(scene, out var list)) sceneValues[scene] = list = new List<KeyValuePair<string, KeyValuePair<string, object>>>();
             list.Add(new KeyValuePair<string, KeyValuePair<string, object>>(objectName, new KeyValuePair<string, object>(field, value)));
+        }
+
+        static readonly Dictionary<Type, Action<Component>> prefabContent = new Dictionary<Type, Action<Component>>();
+
+        /// <summary>Registers what the prefab files held for a script of that class beyond its blank content (e.g. a
+        /// tween's finish wired to its handler): done on each placeholder object that gets the script, once its
+        /// references are filled and before it wakes.</summary>
+        public static void RegisterPrefabContent(Type script, Action<Component> content) { prefabContent[script] = content; }
+
+        static void AddPrefabContent(Component c)
+        {
+            if (c && c.owner.isPlaceholder && !c.owner.isAsset && prefabContent.TryGetValue(c.GetType(), out var content)) content(c);
         }
 
         public static bool QuitRequested { get; private set; }
@@ -231,7 +243,7 @@ namespace UnityEngine
             if (c is MonoBehaviour mb && !go.isAsset) behaviours.Add(mb);
             if (placeholderContent || go.isPlaceholder) { if (deferredFill != null) deferredFill.Add(c); else FillReferences(c, go.placeholderDepth + 1); }
             if (go.isAsset) return c;
-            if (deferredAwake != null) deferredAwake.Add(c); else WakeIfActive(c);
+            if (deferredAwake != null) deferredAwake.Add(c); else { AddPrefabContent(c); WakeIfActive(c); }
             // A blank script asked for on a placeholder copy of a prefab stands for one the prefab held: it woke
             // when the copy was made, even if the copy has been moved under an inactive parent since.
             if (placeholderContent && !c.awoken && go.wasInstantiatedActive && deferredAwake == null && c is MonoBehaviour) { c.awoken = true; Call(c, "Awake", null); }
@@ -257,6 +269,7 @@ namespace UnityEngine
                 build();
                 deferredFill = null;
                 foreach (var c in fills) FillReferences(c, c.owner.placeholderDepth + 1);
+                foreach (var c in list) AddPrefabContent(c);
             }
             finally { deferredAwake = outer; deferredFill = outerFill; }
             foreach (var c in list) WakeIfActive(c);

@@ -69,13 +69,19 @@ namespace Tests
             Assert.True(DataManager.IsReadyDatabase);
         }
 
-        [Fact] // Common menu: a locked tour opens TourLockDialog, whose unlock button goes to the shop; coin label.
-        public void CommonMenu_LockedTourLeadsToTheShop()
+        [Fact] // A locked tour, from the common menu or the tour map's own switches (DX2, DX1 extra: tour 5), opens
+               // TourLockDialog, whose unlock button goes to the shop; coin label.
+        public void LockedTour_FromTheMenuOrTheMapLeadsToTheShop()
         {
             BootToTourMap();
             Assert.Equal("0", Helper.FindChildComponent<UILabel>(GameObject.Find("CommonMenu"), "CoinLabel", true).text);
+            Send("TourSelectButton", "OnDX2Click_FromNGUI");
+            Assert.Equal(1, MainGame.series);
+            Send("SceneTourMap", "OnParallelClick_FromNGUI");
             Send("CommonMenu", "OnTourDx2Click_FromNGUI");
             Assert.Equal(1, DataManager.SaveData.LastSelectTour);
+            Assert.Equal(3, Object.FindObjectsOfType<TourLockDialog>().Length);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
             Send("TourLockDialog(Clone)", "OnUnlockButton_FromNGUI");
             Engine.RunSeconds(2);
             Assert.Equal("SceneShop", AppManager.CurrentSceneName);

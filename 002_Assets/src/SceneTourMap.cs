@@ -543,7 +543,7 @@ public class SceneTourMap : SceneBase
 		else
 		{
 			//解放されてなかったらダイアログを読み込む
-			TourLockDialog.Create(1, null);
+			TourLockDialog.Create(5, null);
 		}
 	}
     #endregion

@@ -15,6 +15,12 @@ public class TourSelectButton : MonoBehaviour
 
 	private void Select(int series)
 	{
+		// コモンメニューと同じく、解放されていないツアーはロックダイアログを出す
+		if ((series == 2 && !TutorialDialog.EnableDX2Tour()) || (series == 3 && !TutorialDialog.EnableDX3Tour()))
+		{
+			TourLockDialog.Create(series, null);
+			return;
+		}
 		if (OnSelect != null)
 		{
 			OnSelect(series);

@@ -108,8 +108,7 @@ namespace Tests
             Engine.RunSeconds(2);
             Assert.Equal("SceneCollabo", AppManager.CurrentSceneName);
             var panes = Object.FindObjectsOfType<CollaboPane>();
-            Assert.True(Locked(panes.Single(p => PaneStage(p).Id == 2021)));
-            Assert.False(Locked(panes.Single(p => PaneStage(p).Id == 3020)));
+            Assert.True(Locked(panes.Single(p => PaneStage(p).Id == 3020)));   // the moon, sold as the other collabo stages
             Assert.False(Locked(panes.Single(p => PaneStage(p).Id == 3017))); // the Q flag opens the Q collabo
             // The Q collabo's link dialog: the other app isn't installed, so its link goes to the store.
             Send("CommonMenu", "OnBtnCollaboDetailClick_FromNGUI");

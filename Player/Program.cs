@@ -1,6 +1,7 @@
 // The Player: starts the game and reads the player's input as typed commands (see README).
 using System;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 namespace Player
@@ -30,7 +31,7 @@ namespace Player
             return n >= 1 && n <= all.Length ? all[n - 1].gameObject : null;
         }
 
-        /// <summary>One typed command: wait SECONDS, send OBJECT[#N] METHOD [ARG], click LABEL (an IMGUI button of a debug screen), type OBJECT TEXT (into an input field), key NAME [SECONDS] (hold a key), tree.</summary>
+        /// <summary>One typed command: wait SECONDS, send OBJECT[#N] METHOD (a tap: OnClick or a public method without parameters), click LABEL (an IMGUI button of a debug screen), type OBJECT TEXT (into an input field), key NAME [SECONDS] (hold a key), tree.</summary>
         public static void Command(string line)
         {
             var parts = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
@@ -42,10 +43,22 @@ namespace Player
                     Engine.RunSeconds(seconds);
                     break;
                 case "send":
-                    if (parts.Length < 3) { Console.WriteLine("usage: send OBJECT METHOD [ARG]"); break; }
+                    // a tap: the NGUI touch's message OnClick (whatever its access) or the buttons' handlers, public methods
+                    // without parameters, on the object's scripts
+                    if (parts.Length < 3) { Console.WriteLine("usage: send OBJECT METHOD"); break; }
+                    if (parts.Length > 3) { Console.WriteLine("refused: send is a tap, it passes no argument"); break; }
                     var go = Nth(parts[1]);
                     if (go == null) { Console.WriteLine("no active object named " + parts[1]); break; }
-                    if (parts.Length > 3) go.SendMessage(parts[2], parts[3]); else go.SendMessage(parts[2]);
+                    bool tapped = false;
+                    var flags = BindingFlags.Instance | BindingFlags.Public | (parts[2] == "OnClick" ? BindingFlags.NonPublic : 0);
+                    foreach (var b in go.GetComponents<MonoBehaviour>())
+                    {
+                        var m = b.GetType().GetMethod(parts[2], flags, null, Type.EmptyTypes, null);
+                        if (m == null) continue;
+                        tapped = true;
+                        try { m.Invoke(b, null); } catch (TargetInvocationException ex) { Engine.LogException(ex.InnerException ?? ex); }
+                    }
+                    if (!tapped) { Console.WriteLine("refused: " + parts[1] + " has no public " + parts[2] + "() that a tap could call"); break; }
                     Engine.RunFrames(1);
                     break;
                 case "click":
@@ -74,7 +87,7 @@ namespace Player
                     Console.Write(Engine.Tree());
                     break;
                 default:
-                    Console.WriteLine("commands: wait SECONDS | send OBJECT[#N] METHOD [ARG] | click LABEL | type OBJECT TEXT | key NAME [SECONDS] | tree");
+                    Console.WriteLine("commands: wait SECONDS | send OBJECT[#N] METHOD | click LABEL | type OBJECT TEXT | key NAME [SECONDS] | tree");
                     break;
             }
         }

@@ -69,13 +69,19 @@ namespace Tests
             Assert.True(DataManager.IsReadyDatabase);
         }
 
-        [Fact] // Common menu: a locked tour opens TourLockDialog, whose unlock button goes to the shop; coin label.
-        public void CommonMenu_LockedTourLeadsToTheShop()
+        [Fact] // A locked tour, from the common menu or the tour map's own switches (DX2, DX1 extra: tour 5), opens
+               // TourLockDialog, whose unlock button goes to the shop; coin label.
+        public void LockedTour_FromTheMenuOrTheMapLeadsToTheShop()
         {
             BootToTourMap();
             Assert.Equal("0", Helper.FindChildComponent<UILabel>(GameObject.Find("CommonMenu"), "CoinLabel", true).text);
+            Send("TourSelectButton", "OnDX2Click_FromNGUI");
+            Assert.Equal(1, MainGame.series);
+            Send("SceneTourMap", "OnParallelClick_FromNGUI");
             Send("CommonMenu", "OnTourDx2Click_FromNGUI");
             Assert.Equal(1, DataManager.SaveData.LastSelectTour);
+            Assert.Equal(3, Object.FindObjectsOfType<TourLockDialog>().Length);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
             Send("TourLockDialog(Clone)", "OnUnlockButton_FromNGUI");
             Engine.RunSeconds(2);
             Assert.Equal("SceneShop", AppManager.CurrentSceneName);
@@ -102,8 +108,7 @@ namespace Tests
             Engine.RunSeconds(2);
             Assert.Equal("SceneCollabo", AppManager.CurrentSceneName);
             var panes = Object.FindObjectsOfType<CollaboPane>();
-            Assert.True(Locked(panes.Single(p => PaneStage(p).Id == 2021)));
-            Assert.False(Locked(panes.Single(p => PaneStage(p).Id == 3020)));
+            Assert.True(Locked(panes.Single(p => PaneStage(p).Id == 3020)));   // the moon, sold as the other collabo stages
             Assert.False(Locked(panes.Single(p => PaneStage(p).Id == 3017))); // the Q flag opens the Q collabo
             // The Q collabo's link dialog: the other app isn't installed, so its link goes to the store.
             Send("CommonMenu", "OnBtnCollaboDetailClick_FromNGUI");
@@ -193,13 +198,19 @@ namespace Tests
             Assert.False(DataManager.SaveData.DX2.IsSuccessionCompleted);
         }
 
-        [Fact] // Tour map: a course pane opens the play confirm; start consumes the selected item and loads the ride.
-        public void TourMap_CourseConfirmStartsTheRide()
+        [Fact] // Tour map: a course pane opens the play confirm; closed, it goes (at its close tween's end) and the next one
+               // opens alone; start consumes the selected item and loads the ride.
+        public void TourMap_CourseConfirmClosesOrStartsTheRide()
         {
             BootToTourMap();
             DataManager.SaveData.AddItem(104, 2, 30);
             Send("Course01", "OnClick_FromNGUI");
             Engine.RunSeconds(2);
+            Send("PlayConfirmDialog(Clone)", "OnCloseClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Assert.Single(Object.FindObjectsOfType<PlayConfirmDialog>());
             MainGame.IsHoppingSeltabex = true; // the item as the confirm's selection leaves it
             try
             {

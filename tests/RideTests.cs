@@ -13,12 +13,12 @@ namespace Tests
 
         /// <summary>Boots to the title, then starts DX1 1-1 course 1 as the play confirm does (its course from the
         /// course bundle) and presses OK on the help screen.</summary>
-        void StartRide(bool grandPrix = false)
+        void StartRide()
         {
             Boot();
             Engine.RunSeconds(8);
             Assert.Equal("SceneTitle", ActiveScene);
-            MainGame.IsGrandPrix = grandPrix;
+            MainGame.IsGrandPrix = false;
             MainGame.series = 1; MainGame.stageNo = 1; MainGame.courseNo = 1;
             var loader = new CourseBundleLoader(DataManager.GetStageInfo(1, 1));
             Assert.True(RunUntil(() => loader.IsDone, 2));
@@ -120,21 +120,59 @@ namespace Tests
             Assert.True(RunUntil(() => DataManager.SaveData.GetTitle(1).IsClear(1, 1), 5));
         }
 
+        /// <summary>The GP menu's play, the name asked the first time, the confirm's start, OK on the help screen.</summary>
+        static MainGame StartGrandPrix()
+        {
+            UnityEngine.Random.InitState(1);    // not the one in five plays that goes to the Norvoria GP
+            Send("GrandprixRanking(Clone)", "OnPlayClick_FromNGUI");
+            if (GameObject.Find("_nameInput") != null)
+            {
+                GameObject.Find("_nameInput").GetComponent<UIInput>().value = "Rider";
+                UnityEngine.Random.InitState(1);
+                Send("UserConfigDialog(Clone)", "OnConfirmClick_FromNGUI");
+            }
+            Send("GPWindow(Clone)", "OnStartClick_FromNGUI");
+            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3), "no Grand Prix ride");
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+            return Ride;
+        }
+
         [Fact]
-        public void AGrandPrixMissOpensTheResultDialogWithTheRunsAndBackGoesToTheGrandPrixMenu()
+        public void AGrandPrixRunsOnItsThemesPiecesUntilAMissKeepsTheBestAndItsRetryAndBackWork()
         {
             try
             {
-                StartRide(grandPrix: true);
-                Assert.True(RunUntil(() => GameObject.Find("GrandprixResult(Clone)") != null, 20), "no result dialog");
-                Assert.Equal((int)(Ride.GetMySeltabex().GetMissPosX() / 100f) + "m", GameObject.Find("_runsLabel").GetComponent<UILabel>().text);
-                Assert.Null(GameObject.Find("TourFailed(Clone)"));
+                Boot();
+                Engine.RunSeconds(8);
+                Send("SceneTitle", "OnStartClick_FromNGUI");
+                Engine.RunSeconds(3);
+                Send("CommonMenu", "OnGrandprixClick_FromNGUI");
+                Engine.RunSeconds(2);
+                Assert.Equal("0m", GameObject.Find("_myBestLabel").GetComponent<UILabel>().text);
+                Send("CommonDialog(Clone)", "OnClickNegative_FromNGUI");    // the Norvoria GP's stage needs the server
+                DataManager.SaveData.IsSawTutorial[(int)TutorialID.Miss] = true;    // a player who has missed before: the result's buttons are on
+                var ride = StartGrandPrix();
+
+                // no jump: the start piece (40m) and then a miss in the next piece's gap (60m to 64m)
+                Assert.True(RunUntil(() => GameObject.Find("GrandprixResult(Clone)") != null, 30), "no result dialog");
+                Assert.InRange(ride.GetMySeltabex().GetMissPosX(), 6000, 6400);
+                Assert.Equal(2, ride.GetComponentInChildren<StageData>().GetNowEndlessCourseTableNo1());
+                string runs = ride.GetRuns() + "m";
+                Assert.Equal(runs, GameObject.Find("_runsLabel").GetComponent<UILabel>().text);
+                Assert.NotNull(GameObject.Find("_highScoreRoot"));
+
+                Send("GrandprixResult(Clone)", "OnRetryClick_FromNGUI");
+                Assert.True(RunUntil(() => Ride != null && Ride != ride && TransactionManager.IsHelp, 3), "no retry");
+                Send("TransactionManager", "OnOkClick_FromNGUI");
+                Assert.True(RunUntil(() => GameObject.Find("GrandprixResult(Clone)") != null, 30));
                 Send("GrandprixResult(Clone)", "OnBackClick_FromNGUI");
                 Assert.True(RunUntil(() => ActiveScene == "SceneGrandprixMenu", 3));
+                Engine.RunFrames(2);
+                Assert.Equal(runs, GameObject.Find("_myBestLabel").GetComponent<UILabel>().text);
             }
             finally { MainGame.IsGrandPrix = false; }    // a static of the game: the next test starts in tour mode
         }
-    
+
         [Fact]
         public void ARideTakesASeltabexAClearGivesItBackAndWithNoneLeftTheEmptyDialogLeadsToTheShop()
         {

@@ -6,10 +6,10 @@ using System.Collections;
 /// </summary>
 public static class FriendRankingManager {
     #region property
-    /// <summary>今週のランキング (Binding.cRanking のリスト, 未取得なら null)</summary>
-    public static ArrayList CurrentFriendRanking { get; private set; }
-    /// <summary>先週のランキング (Binding.cRanking のリスト, 未取得なら null)</summary>
-    public static ArrayList PreviousFriendRanking { get; private set; }
+    /// <summary>今週のランキング (Binding.cRanking のリスト, 届くまでは空)</summary>
+    public static ArrayList CurrentFriendRanking { get; private set; } = new ArrayList();
+    /// <summary>先週のランキング (Binding.cRanking のリスト, 届くまでは空)</summary>
+    public static ArrayList PreviousFriendRanking { get; private set; } = new ArrayList();
 
     public static bool IsFetchingFriendRankingData {
         get { return _isFetchingCurrent || _isFetchingPrevious; }
@@ -30,8 +30,6 @@ public static class FriendRankingManager {
 
         if( !PlaygieController.isLoggedinMember() ) {
             // プレイギー未ログイン: ランキングに載るフレンドはいない
-            if( CurrentFriendRanking == null ) CurrentFriendRanking = new ArrayList();
-            if( PreviousFriendRanking == null ) PreviousFriendRanking = new ArrayList();
             return;
         }
 

@@ -164,6 +164,11 @@ public class MainGame : MonoBehaviour {
 	private List<int> mSpotLightOrder = new List<int>();
 	private bool mJumpHeld;
 	private int mMechaPtr;
+
+	// グランプリ: テーマのテーブルのコース片 (data の中の各片の開始位置) と、繋いだ片の数
+	private int[] mGrandPrixData;
+	private int[] mGrandPrixStarts;
+	private int mGrandPrixPieces;
 	#endregion
 
 	/// <summary>
@@ -214,6 +219,17 @@ public class MainGame : MonoBehaviour {
 			mStage.m_boss = bossObj;
 			mStage.mBossPrefab = prefabBossParts;
 			mBoss.Init(mStage, mMySeltabex, GetBossNo());	// ボスのコースパターンはコースの前に決める
+		}
+
+		// グランプリ: ライドのテーマのバンドルから、コース片のテーブルを読む
+		if (IsGrandPrix) {
+			ThemeBundleLoader themeLoader = new ThemeBundleLoader(DataManager.GetThemeInfo(thisTheme));
+			while (!themeLoader.IsDone) {
+				yield return null;
+			}
+			if (themeLoader.Error == null) {
+				ReadGrandPrixTable(themeLoader.Bundle.Table);
+			}
 		}
 
 		if (!LoadCourse()) {
@@ -280,6 +296,10 @@ public class MainGame : MonoBehaviour {
 
 		case STATE_PLAY:
 			UpdateRide(cursorKey, jumpKey, jumpLevel);
+			// グランプリ: 最後のコース片に入ったら次の片を繋ぐ
+			if (IsGrandPrix && mStage.GetNowEndlessCourseTableNo1() >= mGrandPrixPieces) {
+				AddGrandPrixPiece();
+			}
 			if (mMySeltabex.IsGoal()) {
 				IsCtrlEnable = false;
 				mState = STATE_GOAL;
@@ -335,21 +355,27 @@ public class MainGame : MonoBehaviour {
 
 	#region Course
 	/// <summary>
-	/// thisCourseData を int32 リトルエンディアンの配列として StageData に積む
+	/// thisCourseData を int32 リトルエンディアンの配列として StageData に積む (グランプリはテーブルの最初の片)
 	/// </summary>
 	private bool LoadCourse() {
-		if (thisCourseData == null || thisCourseData.bytes == null || thisCourseData.bytes.Length < 4) {
-			return false;
-		}
-		byte[] bytes = thisCourseData.bytes;
-		int[] stageSet = new int[bytes.Length / 4];
-		for (int i = 0; i < stageSet.Length; i++) {
-			stageSet[i] = BitConverter.ToInt32(bytes, i * 4);
-			if (!BitConverter.IsLittleEndian) {
-				stageSet[i] = (int)(((uint)stageSet[i] >> 24) | (((uint)stageSet[i] >> 8) & 0xff00) | (((uint)stageSet[i] << 8) & 0xff0000) | ((uint)stageSet[i] << 24));
+		if (IsGrandPrix) {
+			if (mGrandPrixStarts == null || mGrandPrixStarts.Length == 0) {
+				return false;
 			}
+			AddGrandPrixPiece();
+		} else if (thisCourseData == null || thisCourseData.bytes == null || thisCourseData.bytes.Length < 4) {
+			return false;
+		} else {
+			byte[] bytes = thisCourseData.bytes;
+			int[] stageSet = new int[bytes.Length / 4];
+			for (int i = 0; i < stageSet.Length; i++) {
+				stageSet[i] = BitConverter.ToInt32(bytes, i * 4);
+				if (!BitConverter.IsLittleEndian) {
+					stageSet[i] = (int)(((uint)stageSet[i] >> 24) | (((uint)stageSet[i] >> 8) & 0xff00) | (((uint)stageSet[i] << 8) & 0xff0000) | ((uint)stageSet[i] << 24));
+				}
+			}
+			mStage.AddStage(stageSet, 0, 0);
 		}
-		mStage.AddStage(stageSet, 0, IsGrandPrix ? 1 : 0);
 
 		beamMechaCount = 0;
 		mGoalX = 0;
@@ -364,6 +390,45 @@ public class MainGame : MonoBehaviour {
 		}
 		PlayingData.Initialize();
 		return true;
+	}
+
+	/// <summary>
+	/// グランプリのテーブル (テーマの _table{ThemeName}): GrandPrix.cs の読み方と同じ、ビッグエンディアンの int32 で
+	/// テーブルの数、テーブルごとに片の数と各片の data での開始位置、data の長さ、data。
+	/// 今のグランプリ (GrandPrixInfo.Table, 1 から) のテーブルを使う
+	/// </summary>
+	private void ReadGrandPrixTable(TextAsset table) {
+		if (table == null) {
+			return;
+		}
+		byte[] bytes = table.bytes;
+		int pos = 0;
+		int[][] index = new int[ReadBigEndianInt(bytes, ref pos)][];
+		for (int i = 0; i < index.Length; i++) {
+			index[i] = new int[ReadBigEndianInt(bytes, ref pos)];
+			for (int j = 0; j < index[i].Length; j++) {
+				index[i][j] = ReadBigEndianInt(bytes, ref pos);
+			}
+		}
+		mGrandPrixData = new int[ReadBigEndianInt(bytes, ref pos)];
+		for (int i = 0; i < mGrandPrixData.Length; i++) {
+			mGrandPrixData[i] = ReadBigEndianInt(bytes, ref pos);
+		}
+		mGrandPrixStarts = index[DataManager.CurrentGrandPrixInfo.Table - 1];	// invented: the tables are numbered from 1
+	}
+
+	private static int ReadBigEndianInt(byte[] bytes, ref int pos) {
+		int value = ((bytes[pos] & 0xff) << 24) | ((bytes[pos + 1] & 0xff) << 16) | ((bytes[pos + 2] & 0xff) << 8) | (bytes[pos + 3] & 0xff);
+		pos += 4;
+		return value;
+	}
+
+	/// <summary>
+	/// グランプリのテーブルの次のコース片を、これまでの片の後ろに繋ぐ (invented: after the table's last piece, its first again)
+	/// </summary>
+	private void AddGrandPrixPiece() {
+		mStage.AddStage(mGrandPrixData, mGrandPrixStarts[mGrandPrixPieces % mGrandPrixStarts.Length], 1);
+		mGrandPrixPieces++;
 	}
 
 	/// <summary>
@@ -779,8 +844,15 @@ public class MainGame : MonoBehaviour {
 	private void OnMiss() {
 		if (IsGrandPrix) {
 			PlayingData.Write(true);
+			// 距離の記録: ベストと合計を残し、挑戦回数と一緒にフレンドランキングへ送る
+			int runs = GetRuns();
+			bool isHighScore = DataManager.SaveData.PushHighscoreAndTotal(runs);
+			DataManager.SaveData.TryGrandPrixCount++;
+			DataManager.Save();
+			FriendRankingManager.SendScore(runs, DataManager.SaveData.TryGrandPrixCount);
 			mGrandprixResult = GrandprixResultDialog.Create(this.gameObject);
-			mGrandprixResult.Runs = GetRuns();
+			mGrandprixResult.Runs = runs;
+			mGrandprixResult.IsHighScore = isHighScore;
 			mGrandprixResult.ReviveEnabled = !usedReviveItem;
 			mGrandprixResult.UpdateState();
 		} else {

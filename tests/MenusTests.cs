@@ -156,6 +156,25 @@ namespace Tests
             Assert.Equal("たろう", DataManager.SaveData.UserName);
         }
 
+        [Fact] // Config: the help list lists the help that the ride's help screen showed.
+        public void Config_HelpListsTheHelpShownBeforeARide()
+        {
+            BootToTourMap();
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+            Assert.True(RunUntil(() => GameObject.Find("_okButton") != null, 3), "no help screen");
+            string path = HelpScreen.GetPath(TransactionManager.HelpID);
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+            Send("MainGame", "OnBackClick_FromNGUI");
+            Engine.RunSeconds(3);
+            Send("CommonMenu", "OnConfigClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("ConfigWindow(Clone)", "OnHelpClick_FromNGUI");
+            Assert.Equal(1, GameObject.Find("_listRoot").transform.childCount);
+            Assert.True(Logged("Load -> " + path));
+        }
+
         [Fact] // Credits: shown by the deep link newcharidx://changeto?scene=SceneCredit (a news item's link); the end of the
                 // scroll (its animation's event to CreditControl) reaches SceneCredit, which ends the ending mode.
         public void Credits_DeepLinkShowsThemAndTheScrollsEndEndsTheEnding()

@@ -247,6 +247,9 @@ public class MainGame : MonoBehaviour {
 		// ヘルプ画面 (StartGameScene が出したもの) は OK を押すまで待つ
 		if (SingletonMonoBehaviour<TransactionManager>.Instance != null && TransactionManager.IsShow) {
 			if (AppManager.IsNeedHelp && TransactionManager.IsHelp) {
+				// 見せたヘルプは設定のヘルプ一覧 (HelpDialog) に出る
+				DataManager.SaveData.IsSawHelp[TransactionManager.HelpID] = true;
+				DataManager.Save();
 				TransactionManager.ShowOkButton();
 				while (!TransactionManager.IsTriggerOk) {
 					yield return null;

@@ -68,5 +68,36 @@ namespace Tests
             }
             finally { MainGame.IsBoss = false; }
         }
+
+        [Fact]
+        public void TheStagesFirstClearOnItsLastCourseShowsItsNoticeAndTheMapWaitsForIt()
+        {
+            try
+            {
+                Boot();
+                Engine.RunSeconds(8);
+                for (int course = 1; course <= 4; course++) DataManager.SaveData.GetTitle(1).ClearCourse(1, course);    // a player who cleared the stage's other courses
+                int lifeMax = LifeManager.LifeMax();
+                Send("SceneTitle", "OnStartClick_FromNGUI");
+                Engine.RunSeconds(5);
+                Send("Course05", "OnClick_FromNGUI");
+                Engine.RunSeconds(3);
+                Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+                Assert.True(RunUntil(() => GameObject.Find("_okButton") != null, 3));
+                Send("TransactionManager", "OnOkClick_FromNGUI");
+                Assert.True(RunUntil(() => Ride.IsCtrlEnable, 6));
+                var boss = UnityEngine.Object.FindObjectOfType<Boss>();
+                for (int hit = 0; hit < 3; hit++) boss.DecreaseLife();    // the hits the bike lands
+
+                Assert.True(RunUntil(() => CommonDialog.GetForefront() != null, 8), "no notice");
+                Assert.Equal("はじめて、このステージを制覇！\u3000チャリ＋３", CommonDialog.GetForefront().MessageText);
+                Assert.Equal(lifeMax + 1, LifeManager.LifeMax());
+                Engine.RunSeconds(5);
+                Assert.Equal("SceneMainGame", ActiveScene);    // the map waits until the notice is closed
+                Send("CommonDialog(Clone)", "OnClickClose_FromNGUI");
+                Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 3));
+            }
+            finally { MainGame.IsBoss = false; }
+        }
     }
 }

@@ -26,12 +26,28 @@ public class ResultMenu : MonoBehaviour {
 	private GameObject[] _buttons = new GameObject[0];
 
 	private List<InfoStack> _infoList = new List<InfoStack>();
+	private CommonDialog _infoDialog;
 
 	/// <summary>
 	/// お知らせを追加する
 	/// </summary>
 	public void AddInfoList(InfoStack info) {
 		_infoList.Add(info);
+	}
+
+	/// <summary>
+	/// 見せているお知らせか、まだ見せていないお知らせがある
+	/// </summary>
+	public bool IsShowingInfo {
+		get { return _infoList.Count > 0 || _infoDialog != null; }
+	}
+
+	// お知らせを一つずつダイアログで見せる (閉じたら次)
+	private void Update() {
+		if (_infoList.Count > 0 && _infoDialog == null) {
+			_infoDialog = CommonDialog.CreateNotice(_infoList[0].Message);
+			_infoList.RemoveAt(0);
+		}
 	}
 
 	/// <summary>

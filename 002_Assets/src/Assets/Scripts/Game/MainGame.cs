@@ -838,6 +838,11 @@ public class MainGame : MonoBehaviour {
 
 	private IEnumerator BackToMapAfter(float seconds) {
 		yield return new WaitForSeconds(seconds);
+		// リザルトのお知らせ (ResultMenu) を見終わるまで待つ
+		ResultMenu resultMenu = GameObject.Find("Main Camera").GetComponent<ResultMenu>();
+		while (resultMenu.IsShowingInfo) {
+			yield return null;
+		}
 		BackToMap();
 	}
 

@@ -25,6 +25,8 @@ namespace Player
             ("SceneBoot", "AppManager/CommonMenuBg", new[] { "CommonMenuBg" }),
             ("SceneBoot", "AppManager/CommonMenu", new[] { "CommonMenu" }),
             ("SceneBoot", "AppManager/SeltabexStockButton", new[] { "SeltabexStockButton" }),
+            // The menu's back button (AppManager finds "BackButton" among its children), hidden until a scene shows it.
+            ("SceneBoot", "AppManager/BackButton", new[] { "MenuBackButton" }),
             ("SceneBoot", "PurchaseManager", new[] { "PurchaseManager" }),
             ("SceneBoot", "AdfurikunController", new[] { "AdfurikunController" }),
             // ADG's native side answers by message to this object (ADGReceiveAd, ADGInterstitialClose) and its Start
@@ -95,6 +97,9 @@ namespace Player
         /// <summary>The length of the seltabex stock's up and down animation clips (invented: the clips aren't in the tree).</summary>
         const float StockAnimationSeconds = 1.5f;
 
+        /// <summary>The length of the credits' scroll animation (invented: the clip isn't in the tree).</summary>
+        const float CreditScrollSeconds = 20f;
+
         /// <summary>Starts the game: persistent data in dataPath, the scenes' content registered, SceneBoot loaded.</summary>
         public static void Start(string dataPath)
         {
@@ -135,6 +140,10 @@ namespace Player
                     new System.Collections.Generic.List<EventDelegate> { new EventDelegate((EventDelegate.Callback)finish.CreateDelegate(typeof(EventDelegate.Callback), c)) });
             }
             Engine.RegisterPrefabContent(typeof(SeltabexStockAnimator), c => ((MonoBehaviour)c).Invoke("OnAnimationFinished_FromNGUI", StockAnimationSeconds));
+            // The scenes' content likewise: the credits' scroll plays as the scene loads and its last event calls
+            // OnScrollFinised; the menu's back button starts hidden.
+            Engine.RegisterPrefabContent(typeof(CreditControl), c => ((MonoBehaviour)c).Invoke("OnScrollFinised", CreditScrollSeconds));
+            Engine.RegisterPrefabContent(typeof(MenuBackButton), c => c.gameObject.SetActive(false));
             AudioManagerContent.Register(); // the AudioManager's clips and BGM names (AudioManagerContent.cs)
             Engine.LoadNow("SceneBoot", UnityEngine.SceneManagement.LoadSceneMode.Single);
         }

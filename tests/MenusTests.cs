@@ -182,7 +182,7 @@ namespace Tests
 
         [Fact] // Config → Information: the database's notices (Playgie: never logged in, no friend news); the credits notice's
                 // link (newcharidx://changeto?scene=SceneCredit) shows the credits, whose scroll's end (its animation's event
-                // to CreditControl) reaches SceneCredit, which ends the ending mode.
+                // to CreditControl) shows the menu's back button, which goes back to the config.
         public void Config_InformationShowsTheNoticesAndTheCreditsLink()
         {
             BootToTourMap();
@@ -193,16 +193,14 @@ namespace Tests
             Assert.Equal(3, notices.Count);
             for (int i = 0; i < notices.Count; i++)
                 Assert.Equal(notices[i].Headline, GameObject.Find("InfoNews" + (i + 1) + "/_infoItemPrefab(Clone)/_messageLabel").GetComponent<UILabel>().text);
-            SceneCredit.IsEndingMode = true;    // the credits' ending mode, as an ending would set it
-            try
-            {
-                Send("InfoNews3/_infoItemPrefab(Clone)", "OnClick_FromNGUI");
-                Engine.RunSeconds(2);
-                Assert.Equal("SceneCredit", AppManager.CurrentSceneName);
-                Send("CreditControl", "OnScrollFinised");
-                Assert.False(SceneCredit.IsEndingMode);
-            }
-            finally { SceneCredit.IsEndingMode = false; }
+            Send("InfoNews3/_infoItemPrefab(Clone)", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Assert.Equal("SceneCredit", AppManager.CurrentSceneName);
+            Assert.Null(GameObject.Find("BackButton"));
+            Assert.True(RunUntil(() => GameObject.Find("BackButton") != null, 30), "the scroll's end shows no back button");
+            Send("BackButton", "OnClick");
+            Engine.RunSeconds(1);
+            Assert.Equal("SceneConfig", AppManager.CurrentSceneName);
         }
 
         [Fact] // Config → succession: Playgie answers a player who never logged in that no DX2 data is saved; the game says so.

@@ -522,7 +522,7 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 
 	public static void BackScene ()
 	{
-		
+		ShowScene(PrevSceneName);
 	}
 
 	public static void ShowBackButton() {

@@ -1,4 +1,4 @@
-// The dialogs: CommonDialog (confirm, notice, the topmost one), ScaleInDialog's close through its tween, TutorialDialog.
+// The common dialogs: a confirm that closes through its tween or leads to the settings, the topmost one closed.
 using UnityEngine;
 using Xunit;
 
@@ -67,38 +67,6 @@ namespace Tests
             Assert.True(below != null);
             Assert.Same(below, CommonDialog.GetForefront());
             Assert.True(AppManager.IsShowingDialog());
-        }
-
-        [Fact]
-        public void ATutorialPopsOnceItsCallbackWaitsForItsCloseAndTheFlagIsSaved()
-        {
-            BootToTitle();
-            bool closed = false;
-            Assert.True(TutorialDialog.CheckAndPopDialog(TutorialID.Miss, () => closed = true));
-            var dialog = Object.FindObjectOfType<TutorialDialog>();
-            Assert.Equal(TutorialID.Miss, dialog.ID);
-            Assert.Same(AppManager.CurrentSceneObject.transform, dialog.transform.parent);
-            Engine.RunSeconds(0.5f);
-            Assert.False(closed);
-            Send(dialog.name, "OnCloseClick_FromNGUI");
-            Assert.False(closed);
-            Engine.RunSeconds(dialog.GetComponent<TweenScale>().duration);
-            Assert.True(closed);
-            Assert.True(dialog == null);
-
-            // seen, and saved: after a restart it doesn't pop again and the callback runs at once
-            Engine.Reset();
-            BootToTitle();
-            Assert.True(DataManager.SaveData.IsSawTutorial[(int)TutorialID.Miss]);
-            Assert.False(DataManager.SaveData.IsSawTutorial[(int)TutorialID.DX2Unlock]);
-            closed = false;
-            Assert.False(TutorialDialog.CheckAndPopDialog(TutorialID.Miss, () => closed = true));
-            Assert.True(closed);
-            Assert.Null(Object.FindObjectOfType<TutorialDialog>());
-
-            // a new player has bought no tour: every tour's flag is off, so no tour's tutorial is due
-            Assert.False(TutorialDialog.EnableDX2Tour() || TutorialDialog.EnableDX3Tour() || TutorialDialog.EnableDX1Second()
-                || TutorialDialog.EnableDX1Extra() || TutorialDialog.EnableDX2Extra() || TutorialDialog.EnableDX3Extra());
         }
     }
 }

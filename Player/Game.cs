@@ -45,6 +45,14 @@ namespace Player
             ("SceneTourMap", "SceneTourMap/Route3_4", new[] { "iTweenPath" }),
             ("SceneTourMap", "SceneTourMap/Route4_5", new[] { "iTweenPath" }),
             ("SceneTourMap", "SceneTourMap/Route5_1", new[] { "iTweenPath" }),
+            // The collabo map's list (SceneCollaboMap._stageList) of its course panes; its seltabex follows routes of the
+            // same names as the tour map's (TourMapSeltabex.RoutePrefix is never set).
+            ("SceneCollaboMap", "SceneCollaboMap/CollaboStageList", new[] { "TourMapStageList" }),
+            ("SceneCollaboMap", "SceneCollaboMap/Route1_2", new[] { "iTweenPath" }),
+            ("SceneCollaboMap", "SceneCollaboMap/Route2_3", new[] { "iTweenPath" }),
+            ("SceneCollaboMap", "SceneCollaboMap/Route3_4", new[] { "iTweenPath" }),
+            ("SceneCollaboMap", "SceneCollaboMap/Route4_5", new[] { "iTweenPath" }),
+            ("SceneCollaboMap", "SceneCollaboMap/Route5_1", new[] { "iTweenPath" }),
             // The ride's scene: MainGame with the scripts that work with it (MainGameButtonSender forwards the dialogs'
             // buttons to its _mainGame; MainGame's _progress; GameDebug's NonDebug runs as MainGame starts).
             ("SceneMainGame", "SceneMainGame/MainGame", new[] { "MainGame", "MainGameButtonSender", "GameDebug" }),
@@ -84,12 +92,18 @@ namespace Player
             ("SceneTourMap", "SceneTourMap/TourDX3", "_series", 3), ("SceneTourMap", "SceneTourMap/TourDX3", "_collaboList", null),
         };
 
-        /// <summary>Starts the game: persistent data in dataPath, the scenes' content registered, SceneBoot loaded.</summary>
+        /// <summary>The game's bundle server (the host of AppManager.ServerPath): a folder of files laid out as its URLs, the
+        /// stand-in stubs/BundleServer by default; null leaves the host as it is (not reachable).</summary>
+        public static string BundleServerFolder = Path.Combine(Engine.ProjectRoot, "stubs", "BundleServer");
+
+        /// <summary>Starts the game: persistent data in dataPath, the bundle server's host pointed at its folder, the
+        /// scenes' content registered, SceneBoot loaded.</summary>
         public static void Start(string dataPath)
         {
             Assembly.Load("Assembly-CSharp");
             Engine.Reset();
             Application.persistentDataPath = dataPath;
+            if (BundleServerFolder != null) Engine.HostRedirects["app.game-server.example"] = new Uri(Path.GetFullPath(BundleServerFolder)).AbsoluteUri;
             Engine.ClearSceneObjects();
             foreach (var (scene, obj, scripts) in SceneObjects)
             {
@@ -105,13 +119,14 @@ namespace Player
             foreach (var (scene, obj, field, value) in SceneValues) Engine.RegisterSceneValue(scene, obj, field, value);
             // Each route's name, and its nodes: from one course pane to the next (the map's art places them; here the
             // panes stand 120 apart across and 144 up a stage, the next stage's first course 720 up).
-            for (int c = 1; c <= 5; c++)
-            {
-                string route = "SceneTourMap/Route" + c + "_" + (c % 5 + 1);
-                Engine.RegisterSceneValue("SceneTourMap", route, "pathName", route.Substring("SceneTourMap/".Length));
-                Engine.RegisterSceneValue("SceneTourMap", route, "nodes", new System.Collections.Generic.List<Vector3>
-                    { new Vector3(120f * (c - 1), 144f * (c - 1), 0f), new Vector3(120f * (c % 5), c == 5 ? 720f : 144f * c, 0f) });
-            }
+            foreach (var map in new[] { "SceneTourMap", "SceneCollaboMap" })
+                for (int c = 1; c <= 5; c++)
+                {
+                    string route = map + "/Route" + c + "_" + (c % 5 + 1);
+                    Engine.RegisterSceneValue(map, route, "pathName", route.Substring(map.Length + 1));
+                    Engine.RegisterSceneValue(map, route, "nodes", new System.Collections.Generic.List<Vector3>
+                        { new Vector3(120f * (c - 1), 144f * (c - 1), 0f), new Vector3(120f * (c % 5), c == 5 ? 720f : 144f * c, 0f) });
+                }
             AudioManagerContent.Register(); // the AudioManager's clips and BGM names (AudioManagerContent.cs)
             Engine.LoadNow("SceneBoot", UnityEngine.SceneManagement.LoadSceneMode.Single);
         }

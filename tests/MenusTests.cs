@@ -111,6 +111,25 @@ namespace Tests
             Assert.Equal("https://play.google.com/store/apps/details?id=jp.co.lanvivia.physics&hl=ja", Application.OpenedURLs.Single());
         }
 
+        [Fact] // Collabo Q: its bundles come from the bundle server (stubs/BundleServer), its map opens, its first course rides to the goal.
+        public void Collabo_TheQStageDownloadsAndItsFirstCourseRidesToTheGoal()
+        {
+            BootToTourMap();
+            Send("CommonMenu", "OnCollaboClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Object.FindObjectsOfType<CollaboPane>().Single(p => PaneStage(p).Id == 3017).SendMessage("OnClick_FromNGUI");
+            Assert.True(RunUntil(() => GameObject.Find("Course01") != null, 5), "no collabo map");   // its course panes
+            Assert.True(CourseBundleLoader.IsCached(DataManager.GetStageInfoFromId(3017)));
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(3);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+            Assert.True(RunUntil(() => AppManager.CurrentSceneName == "SceneCollaboMap", 25), "no way back to the map");
+            Assert.True(Logged("MainGame: course 3-17-1 loaded") && Logged("MainGame: goal"));
+            Assert.True(DataManager.SaveData.GetTitle(3).IsClear(17, 1));
+        }
+
         [Fact] // Config: BGM and SE switches saved (kept at the next start); landscape reloads the scene in landscape; back to the title.
         public void Config_SwitchesOrientationAndBack()
         {

@@ -38,7 +38,7 @@ namespace UnityEngine
         public static Action<string> SceneLoaded;
         /// <summary>The folder that holds Assembly-CSharp.csproj; the Resources folders and StreamingAssets are read under it.</summary>
         public static string ProjectRoot = FindProjectRoot();
-        /// <summary>Hosts of URLs that WWW sends elsewhere, e.g. a server stand-in on this machine: host → "http://127.0.0.1:port".</summary>
+        /// <summary>Hosts of URLs that WWW sends elsewhere, e.g. a server stand-in on this machine: host → "http://127.0.0.1:port", or a folder of files: host → "file:///folder".</summary>
         public static readonly Dictionary<string, string> HostRedirects = new Dictionary<string, string>();
 
         static string FindProjectRoot()
@@ -89,7 +89,7 @@ namespace UnityEngine
             foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); pendingDestroys.Clear(); invokes.Clear(); coroutines.Clear(); pendingLoads.Clear();
             sceneNames.Clear(); activeScene = 0; fixedAccumulator = 0f; QuitRequested = false; keptNull.Clear();
-            Time.Reset(); Input.Reset(); Application.OpenedURLs.Clear(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null;
+            Time.Reset(); Input.Reset(); Application.OpenedURLs.Clear(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null; Caching.CleanCache();
             Starts++;
         }
 
@@ -230,6 +230,8 @@ namespace UnityEngine
             go.components.Add(c);
             if (c is MonoBehaviour mb && !go.isAsset) behaviours.Add(mb);
             if (placeholderContent || go.isPlaceholder) { if (deferredFill != null) deferredFill.Add(c); else FillReferences(c, go.placeholderDepth + 1); }
+            // A blank renderer's material and its texture (art that the content held) are blank placeholders.
+            if (c is Renderer r && (placeholderContent || go.isPlaceholder)) r.sharedMaterial = new Material(Shader.Find("Diffuse")) { name = type.Name, mainTexture = new Texture2D(2, 2) };
             if (go.isAsset) return c;
             if (deferredAwake != null) deferredAwake.Add(c); else WakeIfActive(c);
             // A blank script asked for on a placeholder copy of a prefab stands for one the prefab held: it woke

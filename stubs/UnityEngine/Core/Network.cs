@@ -1,5 +1,5 @@
 // Unity engine stand-in: WWW and WWWForm (real HTTP and file URLs; a host in Engine.HostRedirects goes to a stand-in on
-// this machine), AssetBundle (a bundle is a folder of that name whose files are its assets) and Caching.
+// this machine: a server, or a folder of files laid out as its URLs), AssetBundle (a bundle is a folder of that name whose files are its assets) and Caching.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -40,7 +40,9 @@ namespace UnityEngine
         {
             this.url = url;
             var local = LocalPath(url);
+            var served = local == null ? LocalPath(Redirect(url)) : null;   // a host redirected to a folder
             if (local != null) { ReadLocal(local); task = Task.CompletedTask; }
+            else if (served != null) { ReadLocal(served); if (failure != null) failure = "404 Not Found"; task = Task.CompletedTask; }
             else task = Task.Run(() => Fetch(Redirect(url), postData, headers));
             startTime = Time.unscaledTime;
         }
@@ -168,6 +170,7 @@ namespace UnityEngine
         public void Unload(bool unloadAllLoadedObjects) { destroyed = true; }
     }
 
+    /// <summary>The downloaded bundles' versions, in memory: a fresh start (Engine.Reset) has none.</summary>
     public static class Caching
     {
         static readonly HashSet<string> cached = new HashSet<string>();

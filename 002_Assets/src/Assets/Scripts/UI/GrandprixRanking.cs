@@ -118,7 +118,7 @@ public class GrandprixRanking : MonoBehaviour
 			UserConfigDialog.closeCallback += ShowScrollList;
 		} else if (DataManager.GetDxGatya ("Norvoria") && UnityEngine.Random.Range(0, 5) == 2 && DataManager.SaveData.LastSelectSkin == 0) {
 
-			StageInfo _stageInfo = DataManager.GetStageInfo (AppManager.ThemeNorvoriaCorabo);
+			StageInfo _stageInfo = DataManager.GetStageInfo (3, AppManager.ThemeNorvoriaCorabo);
 			Debug.Log (_stageInfo.MapName + "/" + _stageInfo.Version);
 
 			if (!UIBundleLoader.IsCached (_stageInfo)) {
@@ -160,7 +160,7 @@ public class GrandprixRanking : MonoBehaviour
 
 	void DownloadNorvoriaDependencies(System.Action SucCallback)
 	{
-		StageInfo _stageInfo = DataManager.GetStageInfo (AppManager.ThemeNorvoriaCorabo);
+		StageInfo _stageInfo = DataManager.GetStageInfo (3, AppManager.ThemeNorvoriaCorabo);
 		List<StageInfo> downloadList = new List<StageInfo> ();
 		List<ThemeInfo> dependencyNotThemeList = new List<ThemeInfo> ();
 		Dictionary<string, int> dependencyNotBundleList = new Dictionary<string, int> ();

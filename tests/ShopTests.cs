@@ -216,8 +216,6 @@ namespace Tests
         /// <summary>The GP menu's play button, once a name is given (the first time it asks for one).</summary>
         void OpenGrandPrixConfirm()
         {
-            // the Norvoria GP needs its stage from the server, which isn't here: the retry dialog, closed
-            if (GameObject.Find("CommonDialog(Clone)") != null) Tap("CommonDialog(Clone)", "OnClickNegative_FromNGUI");
             UnityEngine.Random.InitState(1);   // not the one in five plays that goes to the Norvoria GP
             Tap("GrandprixRanking(Clone)", "OnPlayClick_FromNGUI");
             var name = GameObject.Find("_nameInput");

@@ -35,7 +35,12 @@ namespace UnityEngine
         {
             get
             {
-                if (m_SharedMaterials.Length == 0) sharedMaterials = new[] { new Material(Shader.Find("Diffuse")) { name = "Default-Material" } };
+                if (m_SharedMaterials.Length == 0)
+                {
+                    var m = new Material(Shader.Find("Diffuse")) { name = "Default-Material" };
+                    if (owner != null && owner.isPlaceholder) m.mainTexture = (Texture2D)Resources.Placeholder(typeof(Texture2D), "");  // the absent art of placeholder content
+                    sharedMaterials = new[] { m };
+                }
                 return InstanceAt(0);
             }
             set => sharedMaterial = value;

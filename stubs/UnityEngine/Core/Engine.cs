@@ -230,8 +230,6 @@ namespace UnityEngine
             go.components.Add(c);
             if (c is MonoBehaviour mb && !go.isAsset) behaviours.Add(mb);
             if (placeholderContent || go.isPlaceholder) { if (deferredFill != null) deferredFill.Add(c); else FillReferences(c, go.placeholderDepth + 1); }
-            // A blank renderer's material and its texture (art that the content held) are blank placeholders.
-            if (c is Renderer r && (placeholderContent || go.isPlaceholder)) r.sharedMaterial = new Material(Shader.Find("Diffuse")) { name = type.Name, mainTexture = new Texture2D(2, 2) };
             if (go.isAsset) return c;
             if (deferredAwake != null) deferredAwake.Add(c); else WakeIfActive(c);
             // A blank script asked for on a placeholder copy of a prefab stands for one the prefab held: it woke

@@ -38,7 +38,7 @@ namespace UnityEngine
         public static Action<string> SceneLoaded;
         /// <summary>The folder that holds Assembly-CSharp.csproj; the Resources folders and StreamingAssets are read under it.</summary>
         public static string ProjectRoot = FindProjectRoot();
-        /// <summary>Hosts of URLs that WWW sends elsewhere, e.g. a server stand-in on this machine: host → "http://127.0.0.1:port".</summary>
+        /// <summary>Hosts of URLs that WWW sends elsewhere, e.g. a server stand-in on this machine: host → "http://127.0.0.1:port", or a folder of files: host → "file:///folder".</summary>
         public static readonly Dictionary<string, string> HostRedirects = new Dictionary<string, string>();
 
         static string FindProjectRoot()
@@ -101,7 +101,7 @@ namespace UnityEngine
             foreach (var go in objects.ToList()) if (go.transform.parent == null) DestroyNow(go);
             objects.Clear(); behaviours.Clear(); pendingDestroys.Clear(); invokes.Clear(); coroutines.Clear(); pendingLoads.Clear();
             sceneNames.Clear(); activeScene = 0; fixedAccumulator = 0f; QuitRequested = false; keptNull.Clear();
-            Time.Reset(); Input.Reset(); Application.OpenedURLs.Clear(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null;
+            Time.Reset(); Input.Reset(); Application.OpenedURLs.Clear(); Resources.Reset(); PlayerPrefs.Reload(); GUI.pendingClick = null; Caching.CleanCache();
             Starts++;
         }
 

@@ -149,7 +149,6 @@ namespace Tests
                 Send("CommonMenu", "OnGrandprixClick_FromNGUI");
                 Engine.RunSeconds(2);
                 Assert.Equal("0m", GameObject.Find("_myBestLabel").GetComponent<UILabel>().text);
-                Send("CommonDialog(Clone)", "OnClickNegative_FromNGUI");    // the Norvoria GP's stage needs the server
                 DataManager.SaveData.IsSawTutorial[(int)TutorialID.Miss] = true;    // a player who has missed before: the result's buttons are on
                 var ride = StartGrandPrix();
 

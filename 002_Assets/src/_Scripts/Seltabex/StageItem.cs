@@ -3,7 +3,7 @@ using UnityEngine;
 // 自機 (SeltabexVehicle) が取るステージアイテムの種類 (Mechanics.mechanicsId).
 // この木のコース作成 (StageData.AddStage) はこれらの種類を作らない: 別の版の番号は残っていないので,
 // コースの番号 (0..2060) と重ならない 3000 番台に並べる. ライダー変身の3種は ITEM_RANDOM が
-// ITEM_RIDER_TRANSFORM_ROBOT + 0..2 で選ぶので連番. ただし GOAL と COIN1000 はコースが作る番号 (IsCoin が返す).
+// ITEM_RIDER_TRANSFORM_ROBOT + 0..2 で選ぶので連番. ただし GOAL, COIN1000, ITEM_DRAGON はコースが作る番号 (IsCoin が返す).
 public static class STAGEITEM
 {
 	public const int AIR_RABBIT_BASKET = 3000;
@@ -57,7 +57,7 @@ public static class STAGEITEM
 	public const int ITEM_COBWEB = 3048;
 	public const int ITEM_CRAYON_TRANSFORM_AEROPLANE = 3049;
 	public const int ITEM_CRAYON_TRANSFORM_CRAYOLION = 3050;
-	public const int ITEM_DRAGON = 3051;
+	public const int ITEM_DRAGON = 100;	// コースの ITEM_HORIZON_UP (StageData.AddStage). コースのアイテムをドラゴンとしたのは仮の決め (ボスコースで炎を吐くため)
 	public const int ITEM_DREAM_VEGAS = 3052;
 	public const int ITEM_DRILL = 3053;
 	public const int ITEM_FROG = 3054;
@@ -131,7 +131,7 @@ public static class STAGEPARA
 {
 	// 添字: 状態 (取った/生きている) は 0 番
 	public const int COINTYPE_NORMAL = 0;
-	public const int ITEMTYPE_NORMAL = 0;
+	public const int ITEMTYPE_NORMAL = 1;	// コースのアイテム (StageData.AddStage の ITEM_HORIZON_UP など) は [0] がアニメ, [1] が状態
 	public const int BIRDSTATE = 0;
 	public const int TRAMOLINE_STATE = 0;
 	public const int ITEM_CANE_STATUS = 0;

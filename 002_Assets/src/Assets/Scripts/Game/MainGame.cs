@@ -93,6 +93,10 @@ public class MainGame : MonoBehaviour {
 	private const float RIVAL_STEP_RANGE = 60f;
 	/// <summary> ライバルの車体の高さ </summary>
 	private const float RIVAL_HEIGHT = 100f;
+	/// <summary> ドラゴンの炎の速さ (1フレーム)、チャリの位置から口の高さ、ボスのターゲットに当たる距離 (どれも仮の値) </summary>
+	private const float DRAGON_FLAME_SPEED = 50f;
+	private const float DRAGON_FLAME_MOUTH_Y = 60f;
+	private const float DRAGON_FLAME_HIT_RANGE = 200f;
 	#endregion
 
 	#region Serialized (シーンで設定)
@@ -164,6 +168,8 @@ public class MainGame : MonoBehaviour {
 	private List<int> mSpotLightOrder = new List<int>();
 	private bool mJumpHeld;
 	private int mMechaPtr;
+	/// <summary> 飛んでいるドラゴンの炎の位置 </summary>
+	private List<Vector2> mDragonFlames = new List<Vector2>();
 	#endregion
 
 	/// <summary>
@@ -459,6 +465,7 @@ public class MainGame : MonoBehaviour {
 		if (!mMySeltabex.IsMiss()) {
 			mMySeltabex.ResurrectionUpdate();
 		}
+		UpdateDragonFlames();
 
 		for (int i = mRivals.Count - 1; i >= 0; i--) {
 			SeltabexVehicle rival = mRivals[i];
@@ -474,6 +481,41 @@ public class MainGame : MonoBehaviour {
 		if (_progress != null) {
 			_progress.UpdateFromScript(GetRuns());
 		}
+	}
+
+	/// <summary>
+	/// ドラゴンの炎: ドラゴンの間は1秒に2発チャリの口から出て前へ飛び、ボスのターゲットが出ていればそこへ向かう。
+	/// ターゲットに届くとボスのライフが一つ減り (ばじゅは弱点を閉じる)、コースのギミックに当たるか画面の外へ出ると消える
+	/// </summary>
+	private void UpdateDragonFlames() {
+		if (mMySeltabex.CheckAndResetDragonFireTimer()) {
+			mDragonFlames.Add(new Vector2(mMySeltabex.GetPosX(), mMySeltabex.GetPosY() + DRAGON_FLAME_MOUTH_Y));
+		}
+		bool isTarget = mBoss != null && mBoss.mBossTarget.activeSelf;
+		Vector2 target = isTarget ? GetBossTargetPosition() : Vector2.zero;
+		float right = cameraX + HALF_WIDTH / cameraScale;
+		for (int i = mDragonFlames.Count - 1; i >= 0; i--) {
+			Vector2 flame = mDragonFlames[i] + (isTarget ? (target - mDragonFlames[i]).normalized : new Vector2(1f, 0f)) * DRAGON_FLAME_SPEED;
+			mDragonFlames[i] = flame;
+			if (isTarget && (target - flame).sqrMagnitude < DRAGON_FLAME_HIT_RANGE * DRAGON_FLAME_HIT_RANGE) {
+				mDragonFlames.RemoveAt(i);
+				mBoss.DecreaseLife();
+				if (mBoss.GetId() == (int)Boss.BOSS_ID.BAJO) {
+					mBoss.SetParameter((int)Boss.PARTS_ID.BAJO_BROOM_HEAD2, 2, 1);	// 弱点を閉じる (Bajo.AnimationBAJO が読む)
+				}
+				isTarget = false;
+				Debug.Log("MainGame: the dragon's flame hit the boss (life " + mBoss.GetLife() + ")");
+			} else if (flame.x > right || mStage.DragonFireBallHitToMechanics(flame.x, flame.y)) {
+				mDragonFlames.RemoveAt(i);
+			}
+		}
+	}
+
+	/// <summary> ボスのターゲットの位置 (ばじゅはターゲットの下に弱点を置く) </summary>
+	private Vector2 GetBossTargetPosition() {
+		Transform t = mBoss.mBossTarget.transform;
+		Vector3 p = t.childCount > 0 ? t.GetChild(0).position : t.position;
+		return new Vector2(p.x, p.y);
 	}
 
 	/// <summary> 走った距離 (m) </summary>

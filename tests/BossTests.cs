@@ -1,5 +1,6 @@
 // The boss ride: DX1 1-1 course 5 is the series' first boss course (its row marked special in the master database),
-// so MainGame brings in boss 1 (Bajo); the shipped course is flat, with a boss attack trigger and the goal at 22000.
+// so MainGame brings in boss 1 (Bajo). The shipped course is flat, with Bajo's attack triggers, a dragon item 360 up
+// every 4000 (a jump takes it) and no goal; after each attack Bajo opens his weak point, which a dragon's flames hit.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -30,43 +31,32 @@ namespace Tests
         static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
 
         [Fact]
-        public void OnABossCourseTheBossAppearsAndItsAttackAddsItsCoursePatternToTheStage()
+        public void AsADragonTheBikeHitsTheBossThriceAndItsDefeatEndsTheRideInAClear()
         {
             try
             {
                 Boot();
                 Engine.RunSeconds(8);
                 var boss = StartBossRide();
-                var stage = Ride.GetComponentInChildren<StageData>();
+                var bike = Ride.GetMySeltabex();
                 Assert.Equal((int)Boss.BOSS_ID.BAJO, boss.GetBOSS_TYPEID());
-                Assert.DoesNotContain(9, MechanicIds(stage));
-                Assert.True(RunUntil(() => boss.mNowAttackFlag, 12), "the boss never attacks");
-                Assert.True(RunUntil(() => MechanicIds(stage).Contains(9), 10), "no running turtle from the attack");    // Bajo's pattern
-                Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
-            }
-            finally { MainGame.IsBoss = false; }    // a static of the game: the next test rides without a boss
-        }
-
-        [Fact]
-        public void TheBossFallsOnItsThirdHitAndItsDefeatEndsTheRideInAClear()
-        {
-            try
-            {
-                Boot();
-                Engine.RunSeconds(8);
-                var boss = StartBossRide();
-                Assert.True(RunUntil(() => Ride.IsCtrlEnable, 6));
-                boss.DecreaseLife();    // the hits the bike lands
-                boss.DecreaseLife();
-                Engine.RunSeconds(5);
-                Assert.Equal(1, boss.GetLife());
-                Assert.False(Ride.GetMySeltabex().IsGoal());
-                boss.DecreaseLife();
-                Assert.True(RunUntil(() => Ride.GetMySeltabex().IsGoal(), 6), "the boss's defeat does not end the ride");
-                Assert.True(Ride.GetMySeltabex().GetPosX() < 20000);    // before the course's own goal
+                for (int life = 2; life >= 0; life--)
+                {
+                    Assert.True(RunUntil(() => boss.mEnableDamageFlg, 30), "the weak point never opens");    // after an attack
+                    Assert.False(boss.mBossTarget.activeSelf);    // the target shows to a dragon only
+                    float item = Mathf.Ceil((bike.GetPosX() + 400) / 4000) * 4000;
+                    Assert.True(RunUntil(() => bike.GetPosX() >= item - 300, 5));
+                    Input.Press(KeyCode.Space);    // the jump takes the dragon item
+                    Engine.Step();
+                    Input.Release(KeyCode.Space);
+                    Assert.True(RunUntil(() => bike.GetDragonTimer() > 0, 1), "no dragon");
+                    Assert.True(RunUntil(() => boss.GetLife() == life, 4), "the flames never hit");
+                }
+                Assert.Contains(9, MechanicIds(Ride.GetComponentInChildren<StageData>()));    // the running turtles of Bajo's attacks
+                Assert.True(RunUntil(() => bike.IsGoal(), 10), "the boss's defeat does not end the ride");
                 Assert.True(RunUntil(() => DataManager.SaveData.GetTitle(1).IsClear(1, 5), 5));
             }
-            finally { MainGame.IsBoss = false; }
+            finally { MainGame.IsBoss = false; }    // a static of the game: the next test rides without a boss
         }
     }
 }

@@ -1,6 +1,8 @@
 // The DX ride (SceneMainGame's MainGame): started from the tour map's play confirm or as the confirm starts it, run on
-// the shipped course of DX1 1-1 course 1 (coins at x 1000, 2000, 4500, a gap from 3000 to 3400, the goal at 6000).
+// the shipped courses of DX1 stages 1 and 2 (1-1 course 1: coins at x 1000, 2000, 4500, a gap from 3000 to 3400, the
+// goal at 6000).
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -37,32 +39,74 @@ namespace Tests
             Input.Release(KeyCode.Space);
         }
 
+        /// <summary>Where Space clears each course (the gaps, steps and double jumps that the course bundles' README.txt
+        /// list; invented with the courses): two presses in a row are a double jump.</summary>
+        static readonly float[][] Jumps =
+        {
+            new float[] { 2820 }, new float[] { 2400, 4770 }, new float[] { 4200 }, new float[] { 2880, 3200 }, null,
+            new float[] { 1850, 3750, 5450 }, new float[] { 2380, 4080 }, new float[] { 1780, 3330 }, new float[] { 2400, 2720, 4450 }, new float[] { 3020, 5770, 6920 },
+        };
+
+        /// <summary>Waits for the tour map's play confirm and checks that it offers that course.</summary>
+        static void AssertOffered(int stage, int course)
+        {
+            Assert.True(RunUntil(() => GameObject.Find("PlayConfirmDialog(Clone)") != null, 10), "no course offered for " + stage + "-" + course);
+            Assert.Equal("# " + stage + "-" + course, Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
+        }
+
+        /// <summary>Rides the course that the tour map offers in its play confirm, Space at each jump position, back to the map.</summary>
+        void RideTheOfferedCourse(int stage, int course)
+        {
+            AssertOffered(stage, course);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3));
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+            foreach (float x in Jumps[(stage - 1) * 5 + course - 1])
+            {
+                Assert.True(RunUntil(() => Ride.GetMySeltabex().GetPosX() >= x, 12));
+                Input.Press(KeyCode.Space);
+                Engine.Step();
+                Input.Release(KeyCode.Space);
+            }
+            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20), stage + "-" + course + ": no way back to the tour map");
+        }
+
+        static GameObject Pane(int stageId) { return UnityEngine.Object.FindObjectsOfType<TourMapStagePane>().Single(p => p.Info.Id == stageId).gameObject; }
+
         [Fact]
-        public void FromThePlayConfirmAGoalSavesTheCoinsAndClearAndOpensTheNextCourse()
+        public void EveryCourseOfStages1And2IsRiddenInTurnAsTheTourMapOpensThemAndTheirClearsAreSaved()
         {
             Boot();
             Engine.RunSeconds(8);
             Send("SceneTitle", "OnStartClick_FromNGUI");
             Engine.RunSeconds(5);
-            Assert.NotNull(GameObject.Find("SceneTourMap"));    // shown over the title
             Send("Course01", "OnClick_FromNGUI");
-            Engine.RunSeconds(3);
-            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
-            Engine.RunSeconds(2);
-            Assert.Equal("SceneMainGame", ActiveScene);
-            Send("TransactionManager", "OnOkClick_FromNGUI");
-            JumpTheGap();
-            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20), "no way back to the tour map");
-            Assert.Contains(Log, l => l.Contains("MainGame: goal"));
+            for (int c = 1; c <= 4; c++) RideTheOfferedCourse(1, c);
 
-            // What the tour map reads back after a fresh start: three coins and the crown of 1-1 course 1, cleared, so course 2 opens.
+            // The map offers the boss course 1-5 (its ride: BossTests); as won, stage 2 opens for the medals of the coins taken.
+            AssertOffered(1, 5);
+            Send("PlayConfirmDialog(Clone)", "OnCloseClick_FromNGUI");
+            Send("PlayConfirmDialog(Clone)", "OnTweenFinish_FromNGUI");    // as its closing tween does when it ends
+            DataManager.SaveData.GetTitle(1).ClearCourse(1, 5);
+            Pane(1002).SendMessage("OnLockClick_FromNGUI");
+            Engine.RunFrames(1);
+            Send("TourStageUnlock(Clone)", "OnUnlockClick_FromNGUI");
+            Engine.RunSeconds(5);    // the map shown again, stage 2 open
+            Helper.FindChild(Pane(1002), "Course01", true).SendMessage("OnClick_FromNGUI");
+            for (int c = 1; c <= 5; c++) RideTheOfferedCourse(2, c);
+            Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
+
+            // What the tour map reads back after a fresh start: each course cleared with its three coins and crown.
             Boot();
             Engine.RunSeconds(1);
             var title = DataManager.SaveData.GetTitle(1);
-            Assert.Equal(3, title.GetCourseCoinCount(1, 1));
-            Assert.True(title.IsGetCrown(1, 1));
-            Assert.True(title.IsClear(1, 1));
-            Assert.False(title.IsClear(1, 2));
+            for (int i = 0; i < Jumps.Length; i++)
+            {
+                if (Jumps[i] == null) continue;
+                Assert.True(title.IsClear(i / 5 + 1, i % 5 + 1));
+                Assert.Equal(3, title.GetCourseCoinCount(i / 5 + 1, i % 5 + 1));
+                Assert.True(title.IsGetCrown(i / 5 + 1, i % 5 + 1));
+            }
         }
 
         [Fact]

@@ -35,8 +35,7 @@ namespace Tests
         {
             try
             {
-                Boot();
-                Engine.RunSeconds(8);
+                BootToTitle();
                 var boss = StartBossRide();
                 var bike = Ride.GetMySeltabex();
                 Assert.Equal((int)Boss.BOSS_ID.BAJO, boss.GetBOSS_TYPEID());

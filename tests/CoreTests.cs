@@ -9,13 +9,6 @@ namespace Tests
 {
     public class CoreTests : TestGame
     {
-        void BootToTitle()
-        {
-            Boot();
-            Engine.RunSeconds(4f);
-            Assert.Equal("SceneTitle", ActiveScene);
-        }
-
         /// <summary>The device clock moves on: lives count from a start time saved by the clock, which is set back as much.</summary>
         static void ClockMovesOn(TimeSpan span)
         {

@@ -6,16 +6,6 @@ namespace Tests
 {
     public class DialogTests : TestGame
     {
-        void BootToTitle()
-        {
-            Boot();
-            Engine.RunSeconds(4f);
-            Assert.Equal("SceneTitle", ActiveScene);
-            // CommonDialog keeps its open dialogs in a static list, which a fresh start of the program begins empty: the
-            // dialogs an earlier test left there (destroyed with its game) are taken out.
-            while (CommonDialog.GetForefront() is CommonDialog left) left.Close();
-        }
-
         [Fact]
         public void TheReviveLabelsConfirmClosesWhenItsTweenEndsOrMovesToTheSettings()
         {

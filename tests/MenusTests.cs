@@ -11,8 +11,6 @@ namespace Tests
     public class MenusTests : TestGame
     {
 
-        void BootToTitle() { Boot(); Engine.RunSeconds(6); Assert.Equal("SceneTitle", AppManager.CurrentSceneName); }
-
         void BootToTourMap()
         {
             BootToTitle();

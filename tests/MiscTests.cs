@@ -7,20 +7,6 @@ namespace Tests
 {
     public class MiscTests : TestGame
     {
-        void BootToTitle()
-        {
-            Boot();
-            Engine.RunSeconds(4f);
-            Assert.Equal("SceneTitle", ActiveScene);
-            Assert.True(DataManager.IsReadyDatabase);
-        }
-
-        void Restart()
-        {
-            Engine.Reset();
-            BootToTitle();
-        }
-
         [Fact]
         public void WhatARideAndTheShopSaveSurvivesARestartAndNeedsItsVersion()
         {
@@ -36,7 +22,7 @@ namespace Tests
             AppManager.ItemPurchasedEffect(DataManager.GetShopItemInfo(1301));
             DataManager.Save();
 
-            Restart();
+            BootToTitle();    // a restart
             save = DataManager.SaveData;
             Assert.True(save.DX1.IsClear(1, 2));
             Assert.False(save.DX1.IsClear(1, 3));
@@ -50,7 +36,7 @@ namespace Tests
             // without a version the store is not loaded: the game starts on its initial data
             PreviewLabs.PlayerPrefs.SetInt("version", 0);
             PreviewLabs.PlayerPrefs.Flush();
-            Restart();
+            BootToTitle();    // a restart
             save = DataManager.SaveData;
             Assert.False(save.DX1.IsClear(1, 2));
             Assert.Equal(0, save.Highscore);
@@ -60,20 +46,23 @@ namespace Tests
         [Fact]
         public void OldDX1KeysBecomeTheNewSaveAndExpiredMissionsAreSkipped()
         {
-            Boot();
-            Engine.RunFrames(1);
-            // the succession debug scene writes the old game's keys up to mission 10, course 4
-            Engine.LoadNow("SceneSuccessionDebug", UnityEngine.SceneManagement.LoadSceneMode.Single);
-            GUI.Click("10-4");
-            Engine.RunFrames(1);
-            Assert.Equal(1, PlayerPrefs.GetInt("City_10_4_unlock"));
-            // an extra mission still open, and one whose time ended (ExtraGiza, Extra_5)
+            // the keys that the old game left: missions 1-9 with three medals a course, mission 10 open to course 4; an extra
+            // mission still open, and one whose time ended (ExtraGiza, Extra_5)
+            Application.persistentDataPath = DataPath;
+            for (int m = 1; m <= 10; m++)
+            {
+                PlayerPrefs.SetInt("City_" + m + "_unlock", 1);
+                for (int c = 1; c <= (m < 10 ? 5 : 4); c++)
+                {
+                    PlayerPrefs.SetInt("City_" + m + "_" + c + "_unlock", 1);
+                    PlayerPrefs.SetInt("City_" + m + "_" + c + "_medal", 3);
+                }
+            }
             PlayerPrefs.SetInt("Extra_1_2_medal", 2);
             PlayerPrefs.SetInt("Extra_5_unlock", 1);
             PlayerPrefs.SetInt("Extra_5_1_medal", 3);
-            GUI.Click("ToSplash");
-            Engine.RunSeconds(4f);
-            Assert.Equal("SceneTitle", ActiveScene);
+            PlayerPrefs.Save();
+            BootToTitle();
 
             var dx1 = DataManager.SaveData.DX1;
             Assert.True(dx1.IsSuccessionCompleted);

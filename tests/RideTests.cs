@@ -1,4 +1,4 @@
-// The DX ride (SceneMainGame's MainGame): started from the tour map's play confirm or as the confirm starts it, run on
+// The DX ride (SceneMainGame's MainGame): started from the tour map's play confirm, run on
 // the shipped courses of DX1 stages 1 and 2 (1-1 course 1: coins at x 1000, 2000, 4500, a gap from 3000 to 3400, the
 // goal at 6000).
 using System;
@@ -13,30 +13,19 @@ namespace Tests
 
         static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
 
-        /// <summary>Boots to the title, then starts DX1 1-1 course 1 as the play confirm does (its course from the
-        /// course bundle) and presses OK on the help screen.</summary>
-        void StartRide()
+        /// <summary>Boots to the title (the save then set as earlier play left it), then starts DX1 1-1 course 1 from the
+        /// tour map's play confirm and presses OK on the help screen.</summary>
+        void StartRide(Action savedPlay = null)
         {
-            Boot();
-            Engine.RunSeconds(8);
-            Assert.Equal("SceneTitle", ActiveScene);
-            MainGame.IsGrandPrix = false;
-            MainGame.series = 1; MainGame.stageNo = 1; MainGame.courseNo = 1;
-            var loader = new CourseBundleLoader(DataManager.GetStageInfo(1, 1));
-            Assert.True(RunUntil(() => loader.IsDone, 2));
-            MainGame.thisCourseData = loader.Bundle.Course[0];
-            AppManager.StartGameScene(false);
-            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 2));
+            BootToTitle();
+            savedPlay?.Invoke();
+            Send("SceneTitle", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(3);
+            Send("Course01", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3));
             Send("TransactionManager", "OnOkClick_FromNGUI");
-        }
-
-        /// <summary>Jumps the gap: Space held for a moment once the bike is just before it.</summary>
-        void JumpTheGap()
-        {
-            Assert.True(RunUntil(() => Ride.GetMySeltabex().GetPosX() >= 2750, 12));
-            Input.Press(KeyCode.Space);
-            Engine.RunSeconds(0.3f);
-            Input.Release(KeyCode.Space);
         }
 
         /// <summary>Where Space clears each course (the gaps, steps and double jumps that the course bundles' README.txt
@@ -54,13 +43,16 @@ namespace Tests
             Assert.Equal("# " + stage + "-" + course, Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
         }
 
-        /// <summary>Rides the course that the tour map offers in its play confirm, Space at each jump position, back to the map.</summary>
+        /// <summary>Rides the course that the tour map offers in its play confirm, Space at each jump position, back to the
+        /// map; the ride takes a seltabex, the clear gives it back.</summary>
         void RideTheOfferedCourse(int stage, int course)
         {
             AssertOffered(stage, course);
+            int lives = LifeManager.Life();
             Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
             Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3));
             Send("TransactionManager", "OnOkClick_FromNGUI");
+            Assert.True(RunUntil(() => LifeManager.Life() == lives - 1, 3), "the ride took no seltabex");
             foreach (float x in Jumps[(stage - 1) * 5 + course - 1])
             {
                 Assert.True(RunUntil(() => Ride.GetMySeltabex().GetPosX() >= x, 12));
@@ -77,6 +69,7 @@ namespace Tests
                 Send("CommonDialog(Clone)", "OnClickClose_FromNGUI");
             }
             Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20), stage + "-" + course + ": no way back to the tour map");
+            Assert.True(RunUntil(() => LifeManager.Life() >= lives, 3), "the clear gave none back");
         }
 
         static GameObject Pane(int stageId) { return UnityEngine.Object.FindObjectsOfType<TourMapStagePane>().Single(p => p.Info.Id == stageId).gameObject; }
@@ -84,8 +77,7 @@ namespace Tests
         [Fact]
         public void EveryCourseOfStages1And2IsRiddenInTurnAsTheTourMapOpensThemTheStagesFirstClearShowsItsNoticeAndTheClearsAreSaved()
         {
-            Boot();
-            Engine.RunSeconds(8);
+            BootToTitle();
             Send("SceneTitle", "OnStartClick_FromNGUI");
             Engine.RunSeconds(5);
             Send("Course01", "OnClick_FromNGUI");
@@ -175,14 +167,7 @@ namespace Tests
         /// <summary>The GP menu's play, the name asked the first time, the confirm's start, OK on the help screen.</summary>
         static MainGame StartGrandPrix()
         {
-            UnityEngine.Random.InitState(1);    // not the one in five plays that goes to the Norvoria GP
-            Send("GrandprixRanking(Clone)", "OnPlayClick_FromNGUI");
-            if (GameObject.Find("_nameInput") != null)
-            {
-                GameObject.Find("_nameInput").GetComponent<UIInput>().value = "Rider";
-                UnityEngine.Random.InitState(1);
-                Send("UserConfigDialog(Clone)", "OnConfirmClick_FromNGUI");
-            }
+            OpenGrandPrixConfirm();
             Send("GPWindow(Clone)", "OnStartClick_FromNGUI");
             Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3), "no Grand Prix ride");
             Send("TransactionManager", "OnOkClick_FromNGUI");
@@ -194,8 +179,7 @@ namespace Tests
         {
             try
             {
-                Boot();
-                Engine.RunSeconds(8);
+                BootToTitle();
                 Send("SceneTitle", "OnStartClick_FromNGUI");
                 Engine.RunSeconds(3);
                 Send("CommonMenu", "OnGrandprixClick_FromNGUI");
@@ -225,16 +209,9 @@ namespace Tests
         }
 
         [Fact]
-        public void ARideTakesASeltabexAClearGivesItBackAndWithNoneLeftTheEmptyDialogLeadsToTheShop()
+        public void WithNoSeltabexLeftTheRideDoesNotStartAndTheEmptyDialogLeadsToTheShop()
         {
-            StartRide();
-            Assert.True(RunUntil(() => LifeManager.Life() == LifeManager.LifeMax() - 1, 3), "the ride took no seltabex");
-            JumpTheGap();
-            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20));
-            Assert.True(RunUntil(() => LifeManager.Life() == LifeManager.LifeMax(), 3), "the clear gave none back");
-
-            LifeManager.SetLife(0);
-            StartRide();
+            StartRide(() => LifeManager.SetLife(0));
             Engine.RunSeconds(1);
             Assert.Equal(0, LifeManager.Life());
             Assert.Null(UnityEngine.Object.FindObjectOfType<CountDownAndBanner>());    // no count-down: the ride did not start

@@ -10,14 +10,6 @@ namespace Tests
     {
         const string TourProduct = "com.solrefen.charisodx.galaxy_tour";
 
-        void BootToTitle()
-        {
-            Boot();
-            Engine.RunSeconds(4f);
-            Assert.Equal("SceneTitle", ActiveScene);
-            Assert.True(DataManager.IsReadyDatabase);
-        }
-
         static void Tap(string obj, string method, float wait = 1f)
         {
             var go = GameObject.Find(obj);
@@ -212,23 +204,8 @@ namespace Tests
             Assert.Equal("SceneShop", AppManager.CurrentSceneName);
         }
 
-        /// <summary>The GP menu's play button, once a name is given (the first time it asks for one).</summary>
-        void OpenGrandPrixConfirm()
-        {
-            UnityEngine.Random.InitState(1);   // not the one in five plays that goes to the Norvoria GP
-            Tap("GrandprixRanking(Clone)", "OnPlayClick_FromNGUI");
-            var name = GameObject.Find("_nameInput");
-            if (name != null)
-            {
-                name.GetComponent<UIInput>().value = "Rider";
-                UnityEngine.Random.InitState(1);
-                Tap("UserConfigDialog(Clone)", "OnConfirmClick_FromNGUI");
-            }
-            Assert.NotNull(GameObject.Find("GPWindow(Clone)"));
-        }
-
         [Fact]
-        public void TheGrandPrixMenuShowsTheCurrentGrandPrixAndItsConfirmStartsAGrandPrixRide()
+        public void TheGrandPrixMenuShowsTheCurrentGrandPrixAndItsConfirmAsksForANameFirst()
         {
             ToMenu("OnGrandprixClick_FromNGUI");
             Assert.Equal("SceneGrandprixMenu", AppManager.CurrentSceneName);
@@ -238,12 +215,6 @@ namespace Tests
             OpenGrandPrixConfirm();
             Assert.Equal("Rider", DataManager.SaveData.UserName);
             Assert.Equal(DataManager.CurrentGrandPrixInfo.Title, Label("GPWindow(Clone)/_grandprixTitleLabel"));
-
-            MainGame.IsGrandPrix = false;
-            Tap("GPWindow(Clone)", "OnStartClick_FromNGUI", 2f);
-            Assert.Equal("SceneMainGame", ActiveScene);
-            Assert.True(MainGame.IsGrandPrix);
-            Assert.Equal(3, MainGame.series);
         }
 
         [Fact]

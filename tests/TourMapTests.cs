@@ -12,8 +12,7 @@ namespace Tests
         /// <summary>Boots to the title, lets the save be set up as earlier play left it, then taps start.</summary>
         void BootToTourMap(System.Action savedPlay)
         {
-            Boot(); Engine.RunSeconds(6);
-            Assert.Equal("SceneTitle", AppManager.CurrentSceneName);
+            BootToTitle();
             savedPlay();
             Send("SceneTitle", "OnStartClick_FromNGUI");
             Engine.RunSeconds(3);

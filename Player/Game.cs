@@ -154,6 +154,8 @@ namespace Player
                 Engine.RegisterPrefabContent(dialog, c => ((UITweener)tweener.GetValue(c)).onFinished =
                     new System.Collections.Generic.List<EventDelegate> { new EventDelegate((EventDelegate.Callback)finish.CreateDelegate(typeof(EventDelegate.Callback), c)) });
             }
+            // A tour map stage pane's lock art is its button (OnLockClick_FromNGUI): the pane holds a collider.
+            Engine.RegisterPrefabContent(typeof(TourMapStagePane), c => c.gameObject.AddComponent<BoxCollider>());
             Engine.RegisterPrefabContent(typeof(SeltabexStockAnimator), c => ((MonoBehaviour)c).Invoke("OnAnimationFinished_FromNGUI", StockAnimationSeconds));
             // The scenes' content likewise: the credits' scroll plays as the scene loads and its last event calls
             // OnScrollFinised; the menu's back button starts hidden.

@@ -31,11 +31,16 @@ namespace Player
             return n >= 1 && n <= all.Length ? all[n - 1].gameObject : null;
         }
 
-        /// <summary>One typed command: wait SECONDS, send OBJECT[#N] METHOD (a tap: OnClick or a public method without parameters), click LABEL (an IMGUI button of a debug screen), type OBJECT TEXT (into an input field), key NAME [SECONDS] (hold a key), tree.</summary>
+        /// <summary>One typed command: wait SECONDS, send OBJECT[#N] METHOD (a tap on a button), click LABEL (an IMGUI button of a debug screen), type OBJECT TEXT (into an input field), key NAME [SECONDS] (hold a key), tree.</summary>
         public static void Command(string line)
         {
             var parts = line.Split(' ', 4, StringSplitOptions.RemoveEmptyEntries);
             if (parts.Length == 0 || parts[0].StartsWith("#")) return;
+            try { Run(parts, line); } catch (Exception ex) { Engine.LogException(ex); }    // printed as a script's; the Player reads on
+        }
+
+        static void Run(string[] parts, string line)
+        {
             switch (parts[0])
             {
                 case "wait":
@@ -43,22 +48,28 @@ namespace Player
                     Engine.RunSeconds(seconds);
                     break;
                 case "send":
-                    // a tap: the NGUI touch's message OnClick (whatever its access) or the buttons' handlers, public methods
-                    // without parameters, on the object's scripts
+                    // a tap, as a finger gives it: NGUI's click message OnClick (whatever its access) or a button's handler
+                    // that the game's script declares (public, no parameters, named as its buttons' handlers are:
+                    // …_FromNGUI, …Click, a dialog's Close), on an object whose colliders, its own and its children's, are
+                    // not all off (a locked course's flag)
                     if (parts.Length < 3) { Console.WriteLine("usage: send OBJECT METHOD"); break; }
                     if (parts.Length > 3) { Console.WriteLine("refused: send is a tap, it passes no argument"); break; }
                     var go = Nth(parts[1]);
                     if (go == null) { Console.WriteLine("no active object named " + parts[1]); break; }
+                    string method = parts[2];
+                    if (!method.EndsWith("_FromNGUI") && !method.EndsWith("Click") && method != "Close") { Console.WriteLine("refused: " + method + " is not a button's handler"); break; }
+                    var colliders = go.GetComponentsInChildren<Collider>(true);
+                    if (colliders.Length > 0 && !Array.Exists(colliders, c => c.enabled && c.gameObject.activeInHierarchy)) { Console.WriteLine("refused: " + parts[1] + " can't be tapped, its colliders are off"); break; }
                     bool tapped = false;
-                    var flags = BindingFlags.Instance | BindingFlags.Public | (parts[2] == "OnClick" ? BindingFlags.NonPublic : 0);
+                    var flags = BindingFlags.Instance | BindingFlags.Public | (method == "OnClick" ? BindingFlags.NonPublic : 0);
                     foreach (var b in go.GetComponents<MonoBehaviour>())
                     {
-                        var m = b.GetType().GetMethod(parts[2], flags, null, Type.EmptyTypes, null);
-                        if (m == null) continue;
+                        var m = b.GetType().GetMethod(method, flags, null, Type.EmptyTypes, null);
+                        if (m == null || (method != "OnClick" && m.DeclaringType.Assembly != typeof(AppManager).Assembly)) continue;
                         tapped = true;
                         try { m.Invoke(b, null); } catch (TargetInvocationException ex) { Engine.LogException(ex.InnerException ?? ex); }
                     }
-                    if (!tapped) { Console.WriteLine("refused: " + parts[1] + " has no public " + parts[2] + "() that a tap could call"); break; }
+                    if (!tapped) { Console.WriteLine("refused: " + parts[1] + " has no button handler " + method + "() that a tap could call"); break; }
                     Engine.RunFrames(1);
                     break;
                 case "click":

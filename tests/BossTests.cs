@@ -16,15 +16,21 @@ namespace Tests
             return Enumerable.Range(0, 1000).Select(stage.GetCourceMechanics).TakeWhile(m => m != null).Select(m => m.mechanicsId).ToArray();
         }
 
-        /// <summary>Starts DX1 1-1 course 5 from its play confirm, as the tour map's course button opens it, and
-        /// presses OK on the help screen; returns the boss that MainGame brought in.</summary>
-        static Boss StartBossRide()
+        /// <summary>Boots to the title with DX1 1-1 courses 1-4 cleared in the save, then on the tour map taps the stage
+        /// pane, course 5's flag, the play confirm's start and OK on the help screen; returns the boss that MainGame
+        /// brought in.</summary>
+        Boss StartBossRide()
         {
-            PlayConfirmDialog.Create(DataManager.GetCourseInfo(1, 1, 5));
-            Engine.RunFrames(1);
-            GameObject.Find("PlayConfirmDialog(Clone)").SendMessage("OnStartClick_FromNGUI");
+            BootToTitle();
+            for (int c = 1; c <= 4; c++) DataManager.SaveData.GetTitle(1).ClearCourse(1, c);
+            Send("SceneTitle", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(3);
+            OpenFirstStage();
+            Send("Course05", "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
             Assert.True(RunUntil(() => TransactionManager.IsHelp && UnityEngine.Object.FindObjectOfType<Boss>() != null, 3), "no boss");
-            GameObject.Find("TransactionManager").SendMessage("OnOkClick_FromNGUI");
+            Send("TransactionManager", "OnOkClick_FromNGUI");
             return UnityEngine.Object.FindObjectOfType<Boss>();
         }
 
@@ -35,7 +41,6 @@ namespace Tests
         {
             try
             {
-                BootToTitle();
                 var boss = StartBossRide();
                 var bike = Ride.GetMySeltabex();
                 Assert.Equal((int)Boss.BOSS_ID.BAJO, boss.GetBOSS_TYPEID());

@@ -51,8 +51,9 @@ namespace Tests
             Assert.False(below.transform.Find("ButtonPositive").gameObject.activeSelf);
             Assert.Same(top, CommonDialog.GetForefront());
 
-            top.SendMessage("OnClickPositive_FromNGUI");
-            Engine.RunSeconds(top.GetComponent<TweenScale>().duration + 0.1f);
+            float closing = top.GetComponent<TweenScale>().duration;
+            Send(top.gameObject, "OnClickPositive_FromNGUI");
+            Engine.RunSeconds(closing + 0.1f);
             Assert.True(top == null);
             Assert.True(below != null);
             Assert.Same(below, CommonDialog.GetForefront());

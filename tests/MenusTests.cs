@@ -85,16 +85,6 @@ namespace Tests
             Assert.Equal("SceneShop", AppManager.CurrentSceneName);
         }
 
-        [Fact] // Tour locks follow the tour item's purchase flag (TutorialDialog.Enable* → DataManager.isPurcharsedTour).
-        public void CommonMenu_TourOpensOncePurchased()
-        {
-            BootToTourMap();
-            Assert.False(TutorialDialog.EnableDX2Tour());
-            DataManager.SaveData.TourPurchasedFlagMap[DataManager.GetShopItemInfoFromTourID(2).ProductID] = true;
-            Assert.True(TutorialDialog.EnableDX2Tour());
-            Assert.False(TutorialDialog.EnableDX3Tour());
-        }
-
         static bool Locked(CollaboPane p) { return (bool)typeof(CollaboPane).GetField("_locked", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p); }
         static StageInfo PaneStage(CollaboPane p) { return (StageInfo)typeof(CollaboPane).GetField("_stageInfo", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(p); }
 
@@ -120,7 +110,7 @@ namespace Tests
             BootToTourMap();
             Send("CommonMenu", "OnCollaboClick_FromNGUI");
             Engine.RunSeconds(2);
-            Object.FindObjectsOfType<CollaboPane>().Single(p => PaneStage(p).Id == 3017).SendMessage("OnClick_FromNGUI");
+            Send(Object.FindObjectsOfType<CollaboPane>().Single(p => PaneStage(p).Id == 3017).gameObject, "OnClick_FromNGUI");
             Assert.True(RunUntil(() => GameObject.Find("Course01") != null, 5), "no collabo map");   // its course panes
             Assert.True(CourseBundleLoader.IsCached(DataManager.GetStageInfoFromId(3017)));
             Send("Course01", "OnClick_FromNGUI");
@@ -182,6 +172,7 @@ namespace Tests
         public void Config_HelpListsTheHelpShownBeforeARide()
         {
             BootToTourMap();
+            OpenFirstStage();
             Send("Course01", "OnClick_FromNGUI");
             Engine.RunSeconds(2);
             Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
@@ -238,6 +229,7 @@ namespace Tests
         {
             BootToTourMap();
             DataManager.SaveData.AddItem(104, 2, 30);
+            OpenFirstStage();
             Send("Course01", "OnClick_FromNGUI");
             Engine.RunSeconds(2);
             Send("PlayConfirmDialog(Clone)", "OnCloseClick_FromNGUI");

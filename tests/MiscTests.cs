@@ -136,7 +136,7 @@ namespace Tests
             var dialog = LoginBonusDialog.Create(days[1], () => closed = true);
             Engine.RunFrames(2);
             Assert.Contains("_messageLabel [UILabel \"「ジャンピングタイヤ」をプレゼント！\"]", Engine.Tree());
-            dialog.Close();
+            Send(dialog.gameObject, "Close");
             Engine.RunSeconds(1f);
             Assert.True(closed);
         }
@@ -149,8 +149,8 @@ namespace Tests
             // the Grand Prix result's LINE share takes the master database's message
             var result = GrandprixResultDialog.Create();
             Engine.RunFrames(1);
-            result.OnLineFeedClick_FromNGUI();
-            result.OnTwitterFeedClick_FromNGUI();                        // posted through TwitterUtils: nothing opens
+            Send(result.gameObject, "OnLineFeedClick_FromNGUI");
+            Send(result.gameObject, "OnTwitterFeedClick_FromNGUI");                        // posted through TwitterUtils: nothing opens
             Assert.Equal("http://line.naver.jp/R/msg/text/?" + WWW.EscapeURL(DataManager.GetLINE_AndroidMessage(), System.Text.Encoding.UTF8), Application.OpenedURLs.Single());
             // Sns: LINE at once; Twitter falls back to the intent URL when the post is not available
             var sns = new GameObject("Sns").AddComponent<Sns>();
@@ -178,7 +178,7 @@ namespace Tests
             var multi = WebViewDialogMulti.Create(new System.Collections.ArrayList { "http://a.example/1", "http://a.example/2" });
             Engine.RunFrames(2);
             Assert.Equal("http://a.example/1", multi.GetComponentInChildren<WebViewObject>().Url);
-            multi.OnCloseClick_FromNGUI();
+            Send(multi.gameObject, "OnCloseClick_FromNGUI");
             Engine.RunSeconds(1f);
             Assert.Contains(Object.FindObjectsOfType<WebViewDialogMulti>(), d => d.GetComponentInChildren<WebViewObject>().Url == "http://a.example/2");
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception") && (l.Contains("AppScheme") || l.Contains("WebViewDialog") || l.Contains("Sns")));

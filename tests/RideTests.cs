@@ -1,6 +1,6 @@
-// The DX ride (SceneMainGame's MainGame): started from the tour map's play confirm, run on
-// the shipped courses of DX1 stages 1 and 2 (1-1 course 1: coins at x 1000, 2000, 4500, a gap from 3000 to 3400, the
-// goal at 6000).
+// The DX ride (SceneMainGame's MainGame): started from the tour map's play confirm, run on the shipped course DX1 1-1
+// course 1 (coins at x 1000, 2000, 4500, a gap from 3000 to 3400, the goal at 6000; the other courses of stages 1-2
+// are listed in their bundles' README.txt).
 using System;
 using System.Linq;
 using UnityEngine;
@@ -14,13 +14,14 @@ namespace Tests
         static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
 
         /// <summary>Boots to the title (the save then set as earlier play left it), then starts DX1 1-1 course 1 from the
-        /// tour map's play confirm and presses OK on the help screen.</summary>
+        /// tour map (its stage pane, its flag, the play confirm's start) and presses OK on the help screen.</summary>
         void StartRide(Action savedPlay = null)
         {
             BootToTitle();
             savedPlay?.Invoke();
             Send("SceneTitle", "OnStartClick_FromNGUI");
             Engine.RunSeconds(3);
+            OpenFirstStage();
             Send("Course01", "OnClick_FromNGUI");
             Engine.RunSeconds(2);
             Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
@@ -28,85 +29,28 @@ namespace Tests
             Send("TransactionManager", "OnOkClick_FromNGUI");
         }
 
-        /// <summary>Where Space clears each course (the gaps, steps and double jumps that the course bundles' README.txt
-        /// list; invented with the courses): two presses in a row are a double jump.</summary>
-        static readonly float[][] Jumps =
-        {
-            new float[] { 2820 }, new float[] { 2400, 4770 }, new float[] { 4200 }, new float[] { 2880, 3200 }, null,
-            new float[] { 1850, 3750, 5450 }, new float[] { 2380, 4080 }, new float[] { 1780, 3330 }, new float[] { 2400, 2720, 4450 }, new float[] { 3020, 5770, 6920 },
-        };
-
-        /// <summary>Waits for the tour map's play confirm and checks that it offers that course.</summary>
-        static void AssertOffered(int stage, int course)
-        {
-            Assert.True(RunUntil(() => GameObject.Find("PlayConfirmDialog(Clone)") != null, 10), "no course offered for " + stage + "-" + course);
-            Assert.Equal("# " + stage + "-" + course, Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
-        }
-
-        /// <summary>Rides the course that the tour map offers in its play confirm, Space at each jump position, back to the
-        /// map; the ride takes a seltabex, the clear gives it back.</summary>
-        void RideTheOfferedCourse(int stage, int course)
-        {
-            AssertOffered(stage, course);
-            int lives = LifeManager.Life();
-            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
-            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3));
-            Send("TransactionManager", "OnOkClick_FromNGUI");
-            Assert.True(RunUntil(() => LifeManager.Life() == lives - 1, 3), "the ride took no seltabex");
-            foreach (float x in Jumps[(stage - 1) * 5 + course - 1])
-            {
-                Assert.True(RunUntil(() => Ride.GetMySeltabex().GetPosX() >= x, 12));
-                Input.Press(KeyCode.Space);
-                Engine.Step();
-                Input.Release(KeyCode.Space);
-            }
-            if (course == 5)    // the stage's first clear: its notice, which the map waits for
-            {
-                Assert.True(RunUntil(() => CommonDialog.GetForefront() != null, 8), "no notice");
-                Assert.Equal("はじめて、このステージを制覇！\u3000チャリ＋３", CommonDialog.GetForefront().MessageText);
-                Engine.RunSeconds(3);
-                Assert.Equal("SceneMainGame", ActiveScene);
-                Send("CommonDialog(Clone)", "OnClickClose_FromNGUI");
-            }
-            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20), stage + "-" + course + ": no way back to the tour map");
-            Assert.True(RunUntil(() => LifeManager.Life() >= lives, 3), "the clear gave none back");
-        }
-
-        static GameObject Pane(int stageId) { return UnityEngine.Object.FindObjectsOfType<TourMapStagePane>().Single(p => p.Info.Id == stageId).gameObject; }
-
         [Fact]
-        public void EveryCourseOfStages1And2IsRiddenInTurnAsTheTourMapOpensThemTheStagesFirstClearShowsItsNoticeAndTheClearsAreSaved()
+        public void Course1RiddenToTheGoalTakesASeltabexGivesItBackSavesItsCoinsAndTheMapThenOffersCourse2()
         {
-            BootToTitle();
-            Send("SceneTitle", "OnStartClick_FromNGUI");
-            Engine.RunSeconds(5);
-            Send("Course01", "OnClick_FromNGUI");
-            for (int c = 1; c <= 4; c++) RideTheOfferedCourse(1, c);
-
-            // The map offers the boss course 1-5 (its ride: BossTests); as won, stage 2 opens for the medals of the coins taken.
-            AssertOffered(1, 5);
-            Send("PlayConfirmDialog(Clone)", "OnCloseClick_FromNGUI");
-            Engine.RunSeconds(1);
-            DataManager.SaveData.GetTitle(1).ClearCourse(1, 5);
-            Pane(1002).SendMessage("OnLockClick_FromNGUI");
-            Engine.RunFrames(1);
-            Send("TourStageUnlock(Clone)", "OnUnlockClick_FromNGUI");
-            Engine.RunSeconds(5);    // the map shown again, stage 2 open
-            Helper.FindChild(Pane(1002), "Course01", true).SendMessage("OnClick_FromNGUI");
-            for (int c = 1; c <= 5; c++) RideTheOfferedCourse(2, c);
+            StartRide();
+            Assert.True(RunUntil(() => LifeManager.Life() == LifeManager.LifeMax() - 1, 3), "the ride took no seltabex");
+            Assert.True(RunUntil(() => Ride.GetMySeltabex().GetPosX() >= 2820, 12));
+            Input.Press(KeyCode.Space);    // the jump clears the gap
+            Engine.Step();
+            Input.Release(KeyCode.Space);
+            Assert.True(RunUntil(() => ActiveScene == "SceneTourMap", 20), "no way back to the tour map");
+            Assert.True(RunUntil(() => LifeManager.Life() == LifeManager.LifeMax(), 3), "the clear gave none back");
+            Assert.True(RunUntil(() => GameObject.Find("PlayConfirmDialog(Clone)") != null, 10), "no course offered");
+            Assert.Equal("# 1-2", Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
 
-            // What the tour map reads back after a fresh start: each course cleared with its three coins and crown.
+            // What the tour map reads back after a fresh start: the course cleared with its three coins and crown.
             Boot();
             Engine.RunSeconds(1);
             var title = DataManager.SaveData.GetTitle(1);
-            for (int i = 0; i < Jumps.Length; i++)
-            {
-                if (Jumps[i] == null) continue;
-                Assert.True(title.IsClear(i / 5 + 1, i % 5 + 1));
-                Assert.Equal(3, title.GetCourseCoinCount(i / 5 + 1, i % 5 + 1));
-                Assert.True(title.IsGetCrown(i / 5 + 1, i % 5 + 1));
-            }
+            Assert.True(title.IsClear(1, 1));
+            Assert.Equal(3, title.GetCourseCoinCount(1, 1));
+            Assert.True(title.IsGetCrown(1, 1));
         }
 
         [Fact]

@@ -12,9 +12,7 @@ namespace Tests
 
         static void Tap(string obj, string method, float wait = 1f)
         {
-            var go = GameObject.Find(obj);
-            Assert.True(go != null, "no active object " + obj);
-            go.SendMessage(method);
+            Send(obj, method);
             Engine.RunSeconds(wait);
         }
 
@@ -89,7 +87,7 @@ namespace Tests
             // a paid collabo stage: its purchase dialog (StagePurchaseDialog) buys it, the stage opens
             Tap("CommonMenu", "OnCollaboClick_FromNGUI", 2f);
             Assert.False(DataManager.SaveData.GetTitle(2).IsUnlockStage(22));
-            UnityEngine.Object.FindObjectsOfType<CollaboPane>()[2].SendMessage("OnClick_FromNGUI");
+            Send(UnityEngine.Object.FindObjectsOfType<CollaboPane>()[2].gameObject, "OnClick_FromNGUI");
             Engine.RunFrames(2);
             Assert.Equal("￥300", Label("StagePurchaseDialog(Clone)/PriceLabel"));
             AppStorePurchase.TestApproveNext("com.solrefen.charisodx.dx_shinchan");
@@ -139,6 +137,10 @@ namespace Tests
             Tap("NormalGatyaButton", "OnClick", 4f);
             Assert.Null(GameObject.Find("GetSeltabexDialog"));
             Assert.Equal(0, GatyaManager.GetCurrentGatyaTicketsSum());
+            // nor does a typed call of the ad reward's callback: the Player's send calls buttons' handlers only
+            Assert.StartsWith("refused", Command("send NormalGatyaButton StartGatyaAnimation"));
+            Engine.RunSeconds(4);
+            Assert.Single(UnlockedBikes());
 
             // eight hours later on the game's clock the ticket is back (one at most)
             long used = Convert.ToInt64(PlayerPrefs.GetString("gatyaTIcketReviveTime"));
@@ -152,12 +154,13 @@ namespace Tests
 
             // the bike select of a course's confirm dialog: the usual bike and the one drawn; the one tapped is ridden
             Tap("CommonMenu", "OnTourDx1Click_FromNGUI", 3f);
+            OpenFirstStage();
             Tap("Course01", "OnClick_FromNGUI");
             Tap("PlayConfirmDialog(Clone)", "OnBikeSelectClick_FromNGUI");
             var panes = UnityEngine.Object.FindObjectsOfType<BikeSelectPane>();
             Assert.Equal(new[] { GatyaManager.NORMAL, bike }, panes.Select(p => p.bikeId).OrderBy(i => i));
             Assert.Equal(GatyaManager.NORMAL, GatyaManager.GetCurrentBikeId());
-            panes.Single(p => p.bikeId == bike).SendMessage("OnClick");
+            Send(panes.Single(p => p.bikeId == bike).gameObject, "OnClick");
             Assert.Equal(bike, GatyaManager.GetCurrentBikeId());
             Assert.StartsWith(CharaDataBase.DataById(bike).name, Label("BikeSelectDialog/label"));
         }
@@ -247,7 +250,7 @@ namespace Tests
             Assert.Contains(panes, p => p.Info == null);                        // the random one
             Assert.DoesNotContain(panes, p => p.Info != null && p.Info.IsUnusableGrandprix);
             var theme = panes.First(p => p.Info != null);
-            theme.SendMessage("OnClick_FromNGUI");
+            Send(theme.gameObject, "OnClick_FromNGUI");
             Tap("GrandprixBgchange(Clone)", "OnSkinChangeClick_FromNGUI");
             Assert.Equal(theme.Info.Id, DataManager.SaveData.LastSelectSkin);
 

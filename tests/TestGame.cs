@@ -2,6 +2,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,14 +35,38 @@ namespace Tests
             while (CommonDialog.GetForefront() is CommonDialog left) left.Close();
         }
 
-        /// <summary>A tap: the handler called by message on the named active object, as NGUI and the Player's send do;
-        /// then a frame.</summary>
+        /// <summary>One of the Player's typed commands (Player.Program.Command); what it prints back.</summary>
+        protected static string Command(string line)
+        {
+            var reply = new StringWriter();
+            var console = Console.Out;
+            Console.SetOut(reply);
+            try { Player.Program.Command(line); }
+            finally { Console.SetOut(console); }
+            return reply.ToString();
+        }
+
+        /// <summary>A tap, as the player types it: the Player's send on the named active object (NAME#N: the N-th of
+        /// that name), which runs a frame. A refusal fails the test.</summary>
         protected static void Send(string obj, string method)
         {
-            var go = GameObject.Find(obj);
-            Assert.True(go != null, "no active object named " + obj);
-            go.SendMessage(method);
-            Engine.RunFrames(1);
+            string reply = Command("send " + obj + " " + method);
+            Assert.True(reply.Length == 0, reply);
+        }
+
+        /// <summary>A tap on that object: the Player's send with its NAME#N.</summary>
+        protected static void Send(GameObject go, string method)
+        {
+            var named = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == go.name).ToList();
+            Send(go.name + "#" + (named.IndexOf(go.transform) + 1), method);
+        }
+
+        /// <summary>The tour map's first stage pane tapped: its local bundles are read and its course flags open (on a
+        /// map just loaded from a fresh save they are closed).</summary>
+        protected static void OpenFirstStage()
+        {
+            Send("_panePrefab(Clone)", "OnLockClick_FromNGUI");
+            Engine.RunSeconds(2);
         }
 
         /// <summary>The GP menu's play button, once a name is given (the first time it asks for one).</summary>

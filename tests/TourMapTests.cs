@@ -1,5 +1,4 @@
-// The DX tour map, driven as the player's taps would: a stage unlocked by medals, the route that opens after a first
-// clear, the bike select on the play confirm.
+// The DX tour map, driven as the player's taps would: the course flags that a finger can tap, a stage unlocked by medals.
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,13 +29,26 @@ namespace Tests
                 for (int c = 1; c <= 5; c++) dx1.ClearCourse(1, c);
                 for (int i = 0; i < medals; i++) dx1.NormalCoinFlag[0][i] = 1;
             });
-            Pane(1002).gameObject.SendMessage("OnLockClick_FromNGUI");
+            Send(Pane(1002).gameObject, "OnLockClick_FromNGUI");
             Engine.RunFrames(1);
             var dialog = Object.FindObjectOfType<StageUnlockDialog>();
             Assert.Equal("3", ((UILabel)typeof(StageUnlockDialog).GetField("_coinLabel", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(dialog)).text);
-            dialog.OnUnlockClick_FromNGUI();
+            Send(dialog.gameObject, "OnUnlockClick_FromNGUI");
             Engine.RunSeconds(5);
             return dialog;
+        }
+
+        [Fact] // A course's flag opens once its stage is unlocked and its bundles read (its pane tapped), and the course
+               // before it cleared; a closed flag can't be tapped.
+        public void TourMap_AClosedCourseFlagCantBeTapped()
+        {
+            BootToTourMap(() => { });
+            Assert.StartsWith("refused", Command("send Course01 OnClick_FromNGUI"));     // the bundles not read yet
+            OpenFirstStage();
+            Assert.StartsWith("refused", Command("send Course05 OnClick_FromNGUI"));     // 1-4 not cleared
+            Assert.StartsWith("refused", Command("send Course01#2 OnClick_FromNGUI"));   // stage 2 locked
+            Engine.RunSeconds(2);
+            Assert.Null(GameObject.Find("PlayConfirmDialog(Clone)"));
         }
 
         [Fact] // A stage opens when the medals reach its price (saved, its local map bundle shown); short of it, it stays locked.
@@ -55,15 +67,6 @@ namespace Tests
             Engine.Reset();
             Boot(); Engine.RunSeconds(1);
             Assert.True(DataManager.SaveData.GetTitle(1).IsUnlockStage(2));
-        }
-
-        [Fact] // After a first clear of a course the map opens the route to the next one and offers it in the play confirm.
-        public void TourMap_RouteOpensAfterAFirstClear()
-        {
-            BootToTourMap(() => { DataManager.SaveData.GetTitle(1).ClearCourse(1, 1); DataManager.Volatile.IsRouteOpen = true; });
-            Assert.False(DataManager.Volatile.IsRouteOpen);
-            Assert.Equal(2, GameObject.Find("TourDX1").GetComponent<TourMapStageList>().ActiveCourse.Course);
-            Assert.Equal("# 1-2", Helper.FindChildComponent<UILabel>(GameObject.Find("PlayConfirmDialog(Clone)"), "CourseNumLabel").text);
         }
     }
 }

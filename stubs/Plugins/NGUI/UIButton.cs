@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UIButton, UIButtonScale and UIImageButton, written from the game's callers (no drawing).
-// A click is the NGUI message OnClick (e.g. SendMessage("OnClick") from the Player): an enabled button runs its onClick list.
+// A click is the NGUI message OnClick (e.g. the Player's send OBJECT OnClick): an enabled button runs its onClick list.
 using System.Collections.Generic;
 using UnityEngine;
 

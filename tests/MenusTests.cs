@@ -218,6 +218,7 @@ namespace Tests
             Send("BackButton", "OnClick");
             Engine.RunSeconds(1);
             Assert.Equal("SceneConfig", AppManager.CurrentSceneName);
+            Assert.Null(GameObject.Find("BackButton"));    // hidden as the credits close
         }
 
         [Fact] // Config → succession: Playgie answers a player who never logged in that no DX2 data is saved; the game says so.

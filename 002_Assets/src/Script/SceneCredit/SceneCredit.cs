@@ -22,6 +22,12 @@ public class SceneCredit : AbstractSceneBase
 	{
     }
 
+    // 戻るボタンや共通メニューで閉じる (HideScene) ときも、ChangeScene で消えるときも、戻るボタンを消す
+    void OnDisable()
+	{
+        AppManager.HideBackButton();
+    }
+
 	public void OnScrollFinished() {
 		IsEndingMode = false;
 		SeltabexStockButton.SetButtonEnable(true);

@@ -215,6 +215,7 @@ namespace Tests
             OpenGrandPrixConfirm();
             Assert.Equal("Rider", DataManager.SaveData.UserName);
             Assert.Equal(DataManager.CurrentGrandPrixInfo.Title, Label("GPWindow(Clone)/_grandprixTitleLabel"));
+            Assert.DoesNotContain(Log, l => l.Contains("LoadImage failed"));   // the random stage's title: image bytes
         }
 
         [Fact]

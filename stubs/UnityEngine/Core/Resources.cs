@@ -71,13 +71,13 @@ namespace UnityEngine
             if (last.StartsWith("Material")) return typeof(Material);
             if (first == "Fonts") return typeof(Font);
             if (first == "bgm" || first == "Sounds" || first == "Sound" || last.StartsWith("Sound")) return typeof(AudioClip);
-            if (first == "Help" || last.StartsWith("btn_GPstageselect")) return typeof(ImageBytes);   // help screens, GP skin thumbnails
+            if (first == "Help" || first == "Grandprix" || last.StartsWith("btn_GPstageselect")) return typeof(ImageBytes);   // help screens, GP art, GP skin thumbnails
             if (first == "Textures" || first == "Boss" || last.StartsWith("Texture")) return typeof(Texture2D);
-            if (first == "Data" || first == "Texts" || first == "stage" || first == "Grandprix") return typeof(TextAsset);
+            if (first == "Data" || first == "Texts" || first == "stage") return typeof(TextAsset);
             return typeof(GameObject);
         }
 
-        /// <summary>Art kept as the bytes of an image file (the help screens, the skin thumbnail bundles' thumbnails:
+        /// <summary>Art kept as the bytes of an image file (the help screens, the Grand Prix's art, the skin thumbnail bundles' thumbnails:
         /// Helper.TextureFromByte reads them as a TextAsset): its placeholder is a TextAsset holding a blank image.</summary>
         sealed class ImageBytes { }
 

@@ -193,6 +193,7 @@ namespace Tests
                 Assert.InRange(ride.GetMySeltabex().GetMissPosX(), 6000, 6400);
                 Assert.Equal(2, ride.GetComponentInChildren<StageData>().GetNowEndlessCourseTableNo1());
                 string runs = ride.GetRuns() + "m";
+                Assert.Equal(1, DataManager.SaveData.TryGrandPrixCount);
                 Assert.Equal(runs, GameObject.Find("_runsLabel").GetComponent<UILabel>().text);
                 Assert.NotNull(GameObject.Find("_highScoreRoot"));
 
@@ -200,6 +201,17 @@ namespace Tests
                 Assert.True(RunUntil(() => Ride != null && Ride != ride && TransactionManager.IsHelp, 3), "no retry");
                 Send("TransactionManager", "OnOkClick_FromNGUI");
                 Assert.True(RunUntil(() => GameObject.Find("GrandprixResult(Clone)") != null, 30));
+                // a revive goes on with the same ride from where it missed: one try, its distance once in the total
+                DataManager.SaveData.AddItem(102, 1);
+                Send("GrandprixResult(Clone)", "OnReviveClick_FromNGUI");
+                Assert.False(RunUntil(() => Ride.IsCtrlEnable, 3));
+                Input.Press(KeyCode.Space);
+                Engine.Step();
+                Input.Release(KeyCode.Space);
+                Assert.True(RunUntil(() => GameObject.Find("GrandprixResult(Clone)") != null, 30), "no miss after the revive");
+                Assert.Equal(2, DataManager.SaveData.TryGrandPrixCount);
+                Assert.Equal(ride.GetRuns() + Ride.GetRuns(), DataManager.SaveData.Totalscore);
+                runs = Ride.GetRuns() + "m";
                 Send("GrandprixResult(Clone)", "OnBackClick_FromNGUI");
                 Assert.True(RunUntil(() => ActiveScene == "SceneGrandprixMenu", 3));
                 Engine.RunFrames(2);

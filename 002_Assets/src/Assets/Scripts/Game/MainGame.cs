@@ -156,6 +156,8 @@ public class MainGame : MonoBehaviour {
 	private CountDownAndBanner mCountDown;
 	private TourFailedDialog mFailedDialog;
 	private GrandprixResultDialog mGrandprixResult;
+	/// <summary> グランプリ: この走りの前のミスで記録した距離 (まだミスしていなければ -1) </summary>
+	private int mMissRuns = -1;
 
 	private int mState = STATE_LOADING;
 	private int mFrame;
@@ -896,6 +898,12 @@ public class MainGame : MonoBehaviour {
 			PlayingData.Write(true);
 			// 距離の記録: ベストと合計を残し、挑戦回数と一緒にフレンドランキングへ送る
 			int runs = GetRuns();
+			// 復活して続けた走りは一回の挑戦: 前のミスで足した距離と挑戦回数を戻す (復活した走りの距離はスタートから)
+			if (mMissRuns >= 0) {
+				DataManager.SaveData.Totalscore -= mMissRuns;
+				DataManager.SaveData.TryGrandPrixCount--;
+			}
+			mMissRuns = runs;
 			bool isHighScore = DataManager.SaveData.PushHighscoreAndTotal(runs);
 			DataManager.SaveData.TryGrandPrixCount++;
 			DataManager.Save();

@@ -425,7 +425,7 @@ public class MainGame : MonoBehaviour {
 		for (int i = 0; i < mGrandPrixData.Length; i++) {
 			mGrandPrixData[i] = ReadBigEndianInt(bytes, ref pos);
 		}
-		mGrandPrixStarts = index[DataManager.CurrentGrandPrixInfo.Table - 1];	// invented: the tables are numbered from 1
+		mGrandPrixStarts = index[DataManager.CurrentGrandPrixInfo.Table - 1];	// テーブルの番号は 1 から (仮の値)
 	}
 
 	private static int ReadBigEndianInt(byte[] bytes, ref int pos) {
@@ -435,7 +435,7 @@ public class MainGame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// グランプリのテーブルの次のコース片を、これまでの片の後ろに繋ぐ (invented: after the table's last piece, its first again)
+	/// グランプリのテーブルの次のコース片を、これまでの片の後ろに繋ぐ (テーブルの最後の片の次はまた最初の片: 仮の決まり)
 	/// </summary>
 	private void AddGrandPrixPiece() {
 		mStage.AddStage(mGrandPrixData, mGrandPrixStarts[mGrandPrixPieces % mGrandPrixStarts.Length], 1);

@@ -156,6 +156,8 @@ public class MainGame : MonoBehaviour {
 	private CountDownAndBanner mCountDown;
 	private TourFailedDialog mFailedDialog;
 	private GrandprixResultDialog mGrandprixResult;
+	/// <summary> グランプリ: この走りの前のミスで記録した距離 (まだミスしていなければ -1) </summary>
+	private int mMissRuns = -1;
 
 	private int mState = STATE_LOADING;
 	private int mFrame;
@@ -423,7 +425,7 @@ public class MainGame : MonoBehaviour {
 		for (int i = 0; i < mGrandPrixData.Length; i++) {
 			mGrandPrixData[i] = ReadBigEndianInt(bytes, ref pos);
 		}
-		mGrandPrixStarts = index[DataManager.CurrentGrandPrixInfo.Table - 1];	// invented: the tables are numbered from 1
+		mGrandPrixStarts = index[DataManager.CurrentGrandPrixInfo.Table - 1];	// テーブルの番号は 1 から (仮の値)
 	}
 
 	private static int ReadBigEndianInt(byte[] bytes, ref int pos) {
@@ -433,7 +435,7 @@ public class MainGame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// グランプリのテーブルの次のコース片を、これまでの片の後ろに繋ぐ (invented: after the table's last piece, its first again)
+	/// グランプリのテーブルの次のコース片を、これまでの片の後ろに繋ぐ (テーブルの最後の片の次はまた最初の片: 仮の決まり)
 	/// </summary>
 	private void AddGrandPrixPiece() {
 		mStage.AddStage(mGrandPrixData, mGrandPrixStarts[mGrandPrixPieces % mGrandPrixStarts.Length], 1);
@@ -896,6 +898,12 @@ public class MainGame : MonoBehaviour {
 			PlayingData.Write(true);
 			// 距離の記録: ベストと合計を残し、挑戦回数と一緒にフレンドランキングへ送る
 			int runs = GetRuns();
+			// 復活して続けた走りは一回の挑戦: 前のミスで足した距離と挑戦回数を戻す (復活した走りの距離はスタートから)
+			if (mMissRuns >= 0) {
+				DataManager.SaveData.Totalscore -= mMissRuns;
+				DataManager.SaveData.TryGrandPrixCount--;
+			}
+			mMissRuns = runs;
 			bool isHighScore = DataManager.SaveData.PushHighscoreAndTotal(runs);
 			DataManager.SaveData.TryGrandPrixCount++;
 			DataManager.Save();

@@ -20,11 +20,6 @@ public class SceneCredit : AbstractSceneBase
 
     public override void CloseScene()
 	{
-    }
-
-    // 戻るボタンや共通メニューで閉じる (HideScene) ときも、ChangeScene で消えるときも、戻るボタンを消す
-    void OnDisable()
-	{
         AppManager.HideBackButton();
     }
 

@@ -16,24 +16,6 @@ namespace Tests
             return Enumerable.Range(0, 1000).Select(stage.GetCourceMechanics).TakeWhile(m => m != null).Select(m => m.mechanicsId).ToArray();
         }
 
-        /// <summary>Boots to the title with DX1 1-1 courses 1-4 cleared in the save, then on the tour map taps the stage
-        /// pane, course 5's flag, the play confirm's start and OK on the help screen; returns the boss that MainGame
-        /// brought in.</summary>
-        Boss StartBossRide()
-        {
-            BootToTitle();
-            for (int c = 1; c <= 4; c++) DataManager.SaveData.GetTitle(1).ClearCourse(1, c);
-            Send("SceneTitle", "OnStartClick_FromNGUI");
-            Engine.RunSeconds(3);
-            OpenFirstStage();
-            Send("Course05", "OnClick_FromNGUI");
-            Engine.RunSeconds(2);
-            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
-            Assert.True(RunUntil(() => TransactionManager.IsHelp && UnityEngine.Object.FindObjectOfType<Boss>() != null, 3), "no boss");
-            Send("TransactionManager", "OnOkClick_FromNGUI");
-            return UnityEngine.Object.FindObjectOfType<Boss>();
-        }
-
         static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
 
         [Fact]
@@ -41,7 +23,9 @@ namespace Tests
         {
             try
             {
-                var boss = StartBossRide();
+                StartRide(() => { for (int c = 1; c <= 4; c++) DataManager.SaveData.GetTitle(1).ClearCourse(1, c); }, 5);    // 1-4 cleared: course 5 open
+                var boss = UnityEngine.Object.FindObjectOfType<Boss>();
+                Assert.True(boss != null, "no boss");
                 var bike = Ride.GetMySeltabex();
                 Assert.Equal((int)Boss.BOSS_ID.BAJO, boss.GetBOSS_TYPEID());
                 for (int life = 2; life >= 0; life--)

@@ -13,22 +13,6 @@ namespace Tests
 
         static MainGame Ride { get { return UnityEngine.Object.FindObjectOfType<MainGame>(); } }
 
-        /// <summary>Boots to the title (the save then set as earlier play left it), then starts DX1 1-1 course 1 from the
-        /// tour map (its stage pane, its flag, the play confirm's start) and presses OK on the help screen.</summary>
-        void StartRide(Action savedPlay = null)
-        {
-            BootToTitle();
-            savedPlay?.Invoke();
-            Send("SceneTitle", "OnStartClick_FromNGUI");
-            Engine.RunSeconds(3);
-            OpenFirstStage();
-            Send("Course01", "OnClick_FromNGUI");
-            Engine.RunSeconds(2);
-            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
-            Assert.True(RunUntil(() => Ride != null && TransactionManager.IsHelp, 3));
-            Send("TransactionManager", "OnOkClick_FromNGUI");
-        }
-
         [Fact]
         public void Course1RiddenToTheGoalTakesASeltabexGivesItBackSavesItsCoinsAndTheMapThenOffersCourse2()
         {

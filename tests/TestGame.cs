@@ -69,6 +69,22 @@ namespace Tests
             Engine.RunSeconds(2);
         }
 
+        /// <summary>Boots to the title (the save then set as earlier play left it), then starts that course of DX1 1-1
+        /// from the tour map (its stage pane, its flag, the play confirm's start) and presses OK on the help screen.</summary>
+        protected void StartRide(Action savedPlay = null, int course = 1)
+        {
+            BootToTitle();
+            savedPlay?.Invoke();
+            Send("SceneTitle", "OnStartClick_FromNGUI");
+            Engine.RunSeconds(3);
+            OpenFirstStage();
+            Send("Course0" + course, "OnClick_FromNGUI");
+            Engine.RunSeconds(2);
+            Send("PlayConfirmDialog(Clone)", "OnStartClick_FromNGUI");
+            Assert.True(RunUntil(() => UnityEngine.Object.FindObjectOfType<MainGame>() != null && TransactionManager.IsHelp, 3), "no ride");
+            Send("TransactionManager", "OnOkClick_FromNGUI");
+        }
+
         /// <summary>The GP menu's play button, once a name is given (the first time it asks for one).</summary>
         protected static void OpenGrandPrixConfirm()
         {

@@ -11,14 +11,6 @@ namespace Tests
     public class MenusTests : TestGame
     {
 
-        void BootToTourMap()
-        {
-            BootToTitle();
-            Send("SceneTitle", "OnStartClick_FromNGUI");
-            Engine.RunSeconds(3);
-            Assert.Equal("SceneTourMap", AppManager.CurrentSceneName);
-        }
-
         bool Logged(string text) { lock (Log) return Log.Any(l => l.Contains(text)); }
 
         [Fact] // Title: background theme from the database, version label, start → tour map of the last tour.

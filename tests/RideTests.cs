@@ -107,9 +107,7 @@ namespace Tests
         {
             try
             {
-                BootToTitle();
-                Send("SceneTitle", "OnStartClick_FromNGUI");
-                Engine.RunSeconds(3);
+                BootToTourMap();
                 Send("CommonMenu", "OnGrandprixClick_FromNGUI");
                 Engine.RunSeconds(2);
                 Assert.Equal("0m", GameObject.Find("_myBestLabel").GetComponent<UILabel>().text);

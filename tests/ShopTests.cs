@@ -28,8 +28,7 @@ namespace Tests
         /// <summary>Title, start, then a menu button of the common menu.</summary>
         void ToMenu(string click)
         {
-            BootToTitle();
-            Tap("SceneTitle", "OnStartClick_FromNGUI", 3f);
+            BootToTourMap();
             Tap("CommonMenu", click, 2f);
         }
 
@@ -99,10 +98,11 @@ namespace Tests
         [Fact]
         public void ASetSellsOutWhenItWouldPassTheStockLimitOrItsUnlimitedItemIsOwned()
         {
-            BootToTitle();
-            DataManager.SaveData.AddItem(104, 27, 999);   // 27 + 3 = 30: the limit, still on sale
-            DataManager.SaveData.AddItem(107, 1, 999);    // the unlimited hand power: no hand power set
-            Tap("SceneTitle", "OnStartClick_FromNGUI", 3f);
+            BootToTourMap(() =>
+            {
+                DataManager.SaveData.AddItem(104, 27, 999);   // 27 + 3 = 30: the limit, still on sale
+                DataManager.SaveData.AddItem(107, 1, 999);    // the unlimited hand power: no hand power set
+            });
             Tap("CommonMenu", "OnShopClick_FromNGUI", 2f);
             Assert.Equal("￥250", Label("ShopItemPane112/PriceLabel"));
             Assert.Equal("  SOLD OUT", Label("ShopItemPane113/PriceLabel"));

@@ -69,14 +69,21 @@ namespace Tests
             Engine.RunSeconds(2);
         }
 
-        /// <summary>Boots to the title (the save then set as earlier play left it), then starts that course of DX1 1-1
-        /// from the tour map (its stage pane, its flag, the play confirm's start) and presses OK on the help screen.</summary>
-        protected void StartRide(Action savedPlay = null, int course = 1)
+        /// <summary>Boots to the title, lets the save be set up as earlier play left it, then taps start: the tour map.</summary>
+        protected void BootToTourMap(Action savedPlay = null)
         {
             BootToTitle();
             savedPlay?.Invoke();
             Send("SceneTitle", "OnStartClick_FromNGUI");
             Engine.RunSeconds(3);
+            Assert.Equal("SceneTourMap", AppManager.CurrentSceneName);
+        }
+
+        /// <summary>From the tour map (the save set as BootToTourMap's), starts that course of DX1 1-1 (its stage pane,
+        /// its flag, the play confirm's start) and presses OK on the help screen.</summary>
+        protected void StartRide(Action savedPlay = null, int course = 1)
+        {
+            BootToTourMap(savedPlay);
             OpenFirstStage();
             Send("Course0" + course, "OnClick_FromNGUI");
             Engine.RunSeconds(2);

@@ -8,16 +8,6 @@ namespace Tests
     public class TourMapTests : TestGame
     {
 
-        /// <summary>Boots to the title, lets the save be set up as earlier play left it, then taps start.</summary>
-        void BootToTourMap(System.Action savedPlay)
-        {
-            BootToTitle();
-            savedPlay();
-            Send("SceneTitle", "OnStartClick_FromNGUI");
-            Engine.RunSeconds(3);
-            Assert.Equal("SceneTourMap", AppManager.CurrentSceneName);
-        }
-
         static TourMapStagePane Pane(int stageId) { return Object.FindObjectsOfType<TourMapStagePane>().Single(p => p.Info.Id == stageId); }
 
         /// <summary>DX1 1-1 cleared with that many coins, then the locked 1-2 (3 medals) tapped and its dialog's button.</summary>
@@ -42,7 +32,7 @@ namespace Tests
                // before it cleared; a closed flag can't be tapped.
         public void TourMap_AClosedCourseFlagCantBeTapped()
         {
-            BootToTourMap(() => { });
+            BootToTourMap();
             Assert.StartsWith("refused", Command("send Course01 OnClick_FromNGUI"));     // the bundles not read yet
             OpenFirstStage();
             Assert.StartsWith("refused", Command("send Course05 OnClick_FromNGUI"));     // 1-4 not cleared

@@ -11,7 +11,7 @@ public class AttachedFilterMesh : MonoBehaviour
 		if (thisMeshFilter == null) {
 			return;
 		}
-		if (thisMeshFilter.mesh != null) {
+		if (thisMeshFilter.sharedMesh != null) {
 			return;
 		}
 		if (filterMeshName == string.Empty) {

@@ -166,6 +166,7 @@ public class ResourceManager : MonoBehaviour
 					}
 					byte[] bytes = asset.bytes;
 					File.WriteAllBytes(dataPath + info.name, bytes);
+					PlayerPrefs.SetInt( prefixVersionKey + info.name, info.version );
 					if( bytes.Length > 0 ) {
 						PlayerPrefs.SetInt( prefixExistsKey + info.name, 1 );
 					}
@@ -210,7 +211,6 @@ public class ResourceManager : MonoBehaviour
 		}
 
 		
-		PlayerPrefs.SetInt(versionKey, info.version);
 		downloadQueue.Enqueue(info);
 	}
 

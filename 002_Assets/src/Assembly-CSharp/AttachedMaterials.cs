@@ -22,6 +22,7 @@ public class AttachedMaterials : MonoBehaviour {
 			if(materialNames[i] == string.Empty){
 				return;
 			}
+			materials[i] = Resources.Load<Material> (materialNames[i]);
 		}
 		thisRenderer.sharedMaterials = materials;
 		thisRenderer.sharedMaterial = materials[0];

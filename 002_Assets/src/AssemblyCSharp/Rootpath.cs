@@ -15,8 +15,8 @@ public static class RootPath {
 			// to　/var/mobile/Applications/12345678-ABCD-EFGH-IJKL-MNOPQRSTUVWXYZ
 			var split = Application.dataPath.Split ('/');
 			string backPath = "";
-			for(int i = 0; i < split.Length - 1;i++){
-				if(i != split.Length-2){
+			for(int i = 0; i < split.Length - 2;i++){
+				if(i != split.Length-3){
 					backPath += split[i] + "/";
 				}else{
 					backPath += split[i];

@@ -6,7 +6,7 @@ public partial class MechanicsController : MonoBehaviour {
 
 	public IEnumerator ResetParts() {
 		int bottomY = 0;
-		if( thisMecha == null ) yield return null;
+		if( thisMecha == null ) yield break;
 		float posZ = 0.95f;
 		float dx = thisMecha.topRight.x - thisMecha.topLeft.x;
 		float posY, posX;

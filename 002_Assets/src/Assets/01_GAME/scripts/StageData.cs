@@ -199,7 +199,7 @@ public partial class StageData : MonoBehaviour {
 
         if( mecha.mechanicsId == 10 && mecha.parameters[0] == 0 ) // 通常のロックブロックの場合は固くてぶつかる
         {
-          if( mecha.topRight.x >= startX && mecha.topRight.x <= endX && mecha.topRight.y - (mecha.topRight.x - mecha.topRight.x) <= y_border5 && mecha.topRight.y >= y_border5 )
+          if( mecha.topRight.x >= startX && mecha.topRight.x <= endX && mecha.topRight.y - (mecha.topRight.x - mecha.topLeft.x) <= y_border5 && mecha.topRight.y >= y_border5 )
           {
             return mecha.topRight.x;
           }
@@ -211,7 +211,7 @@ public partial class StageData : MonoBehaviour {
             return mecha.topRight.x;
           }
           // 動くロックブロックだった場合は、プレイヤーがそっち側に当たった時の衝突判定
-          else if( mecha.parameters[5] != 0 && mecha.topRight.x <= endX && mecha.topRight.x >= endX &&
+          else if( mecha.parameters[5] != 0 && mecha.topLeft.x <= endX && mecha.topRight.x >= endX &&
                    mecha.topRight.y-150 <= y+100 && mecha.topRight.y+10 >= y )
           {
             return (startX+endX)/2;
@@ -226,7 +226,7 @@ public partial class StageData : MonoBehaviour {
         }
         else if( ( mecha.mechanicsId == 30 && mecha.parameters[0] == 1 ) || mecha.mechanicsId == PRINCESS_PRECURE_MERMAID )
         {
-          if( mecha.topRight.y == mecha.topRight.y && mecha.topRight.x >= startX && mecha.topRight.x <= endX &&
+          if( mecha.topLeft.y == mecha.topRight.y && mecha.topRight.x >= startX && mecha.topRight.x <= endX &&
               mecha.topRight.y - mecha.parameters[1] <= y && mecha.topRight.y >= y_border5 )
           {
             return mecha.topRight.x;
@@ -249,7 +249,7 @@ public partial class StageData : MonoBehaviour {
         }
         else if( mecha.mechanicsId == 2002 ) // ブランコ
         {
-          if( mecha.topRight.y == mecha.topRight.y && mecha.topRight.x-100 >= startX && mecha.topRight.x-100 <= endX &&
+          if( mecha.topLeft.y == mecha.topRight.y && mecha.topRight.x-100 >= startX && mecha.topRight.x-100 <= endX &&
           (mecha.topRight.y  - mecha.parameters[1] - 80) <= y && mecha.topRight.y >= y_border5 )
           {
             return mecha.topRight.x;

@@ -206,7 +206,7 @@ public class WorldTourManager : FlickPanelManager
 				preStage = stage;
 			}
 			
-			GameObject stagePanel = GameObject.Find (WORLD_TOUR_PREFAB + stage);
+			GameObject stagePanel = FindStagePanel (WORLD_TOUR_PREFAB + stage);
 			GameObject icon = Instantiate (Resources.Load ("Prefabs/WorldTour/PlaygieTourIconMedal") as GameObject) as GameObject;
 			icon.name = "icon_" + playgieId;
 			icon.transform.parent = stagePanel.transform;
@@ -221,6 +221,16 @@ public class WorldTourManager : FlickPanelManager
 	private void Update ()
 	{
 		this.pagePointer.nowPage = this.flick.pageXID;
+	}
+	
+	private GameObject FindStagePanel (string panelName)
+	{
+		foreach (Transform t in this.GetComponentsInChildren<Transform> ()) {
+			if (t.name == panelName) {
+				return t.gameObject;
+			}
+		}
+		return null;
 	}
 	
 	private void setupPanel (WorldTourData worldTourData)

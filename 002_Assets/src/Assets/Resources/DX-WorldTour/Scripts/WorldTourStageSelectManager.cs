@@ -137,7 +137,7 @@ public class WorldTourStageSelectManager : MonoBehaviour
 					GameObject icon = Instantiate (Resources.Load ("Prefabs/WorldTour/PlaygieTourIconMedal") as GameObject) as GameObject;
 					icon.transform.parent = iconBase.transform;
 					icon.transform.localPosition = new Vector3 (0, -0.05f * i, -i * 0.1f);
-					icon.name = "playgieIconBase/" + stageID + "/" + i;
+					icon.name = "playgieIconBase_" + stageID + "_" + i;
 					icon.renderer.enabled = false;
 					
 					// inactive raycast
@@ -149,7 +149,7 @@ public class WorldTourStageSelectManager : MonoBehaviour
 				
 				sum.transform.parent = iconBase.transform;
 				sum.transform.localPosition = new Vector3 (0, -0.19f, 0);
-				sum.name = "playgieTextBase/" + stageID;
+				sum.name = "playgieTextBase_" + stageID;
 			}
 		} else {
 			if ((cityType.CompareTo ("Extra") == 0) && (cityID.CompareTo ("5") == 0)) {
@@ -231,15 +231,15 @@ public class WorldTourStageSelectManager : MonoBehaviour
 		int n = 0;
 		int preStage = 0;
 		for (int i = 1; i <= 5; i++) {
-			if (GameObject.Find ("playgieIconBase/" + i + "/0") == null)
+			if (GameObject.Find ("playgieIconBase_" + i + "_0") == null)
 				break;
 			
-			GameObject.Find ("playgieIconBase/" + i + "/0").renderer.enabled = false;
-			GameObject.Find ("playgieIconBase/" + i + "/1").renderer.enabled = false;
-			GameObject.Find ("playgieIconBase/" + i + "/2").renderer.enabled = false;
+			GameObject.Find ("playgieIconBase_" + i + "_0").renderer.enabled = false;
+			GameObject.Find ("playgieIconBase_" + i + "_1").renderer.enabled = false;
+			GameObject.Find ("playgieIconBase_" + i + "_2").renderer.enabled = false;
 			
-			if (GameObject.Find ("playgieTextBase/" + i).GetComponent<GOString> ().str.Length > 0) {
-				GameObject.Find ("playgieTextBase/" + i).GetComponent<GOString> ().ResetString ();
+			if (GameObject.Find ("playgieTextBase_" + i).GetComponent<GOString> ().str.Length > 0) {
+				GameObject.Find ("playgieTextBase_" + i).GetComponent<GOString> ().ResetString ();
 			}
 		}
 	
@@ -265,47 +265,47 @@ public class WorldTourStageSelectManager : MonoBehaviour
 			if (preStage == 0 && n < 3) {
 				preStage = stageStep;
 				
-				if (GameObject.Find ("playgieIconBase/" + stageStep + "/" + n) == null)
+				if (GameObject.Find ("playgieIconBase_" + stageStep + "_" + n) == null)
 					continue;
 				
-				GameObject.Find ("playgieIconBase/" + stageStep + "/" + n).renderer.material.mainTexture = getAppropriateIconById (playgieId);
-				GameObject.Find ("playgieIconBase/" + stageStep + "/" + n).renderer.enabled = true;
+				GameObject.Find ("playgieIconBase_" + stageStep + "_" + n).renderer.material.mainTexture = getAppropriateIconById (playgieId);
+				GameObject.Find ("playgieIconBase_" + stageStep + "_" + n).renderer.enabled = true;
 				
 				n += 1;
 			} else if (preStage == stageStep) {
 				
 				if (i + 1 == rankingLength && n > 3) {
-					if (GameObject.Find ("playgieTextBase/" + stageStep) == null)
+					if (GameObject.Find ("playgieTextBase_" + stageStep) == null)
 						continue;
 					
-					GameObject.Find ("playgieTextBase/" + stageStep).GetComponent<GOString> ().str = "+" + (n - 3);
-					GameObject.Find ("playgieTextBase/" + stageStep).GetComponent<GOString> ().Start ();
+					GameObject.Find ("playgieTextBase_" + stageStep).GetComponent<GOString> ().str = "+" + (n - 3);
+					GameObject.Find ("playgieTextBase_" + stageStep).GetComponent<GOString> ().Start ();
 				} else {
-					if (GameObject.Find ("playgieIconBase/" + stageStep + "/" + n) == null)
+					if (GameObject.Find ("playgieIconBase_" + stageStep + "_" + n) == null)
 						continue;
 					
-					GameObject.Find ("playgieIconBase/" + stageStep + "/" + n).renderer.material.mainTexture = getAppropriateIconById (playgieId);
-					GameObject.Find ("playgieIconBase/" + stageStep + "/" + n).renderer.enabled = true;
+					GameObject.Find ("playgieIconBase_" + stageStep + "_" + n).renderer.material.mainTexture = getAppropriateIconById (playgieId);
+					GameObject.Find ("playgieIconBase_" + stageStep + "_" + n).renderer.enabled = true;
 				}
 				
 				n += 1;
 			} else if (preStage > stageStep) {
 				n += 1;
 				if (n > 3) {
-					if (GameObject.Find ("playgieTextBase/" + stageStep) == null)
+					if (GameObject.Find ("playgieTextBase_" + stageStep) == null)
 						continue;
 					
-					GameObject.Find ("playgieTextBase/" + stageStep).GetComponent<GOString> ().str = "+" + (n - 3);
-					GameObject.Find ("playgieTextBase/" + stageStep).GetComponent<GOString> ().Start ();
+					GameObject.Find ("playgieTextBase_" + stageStep).GetComponent<GOString> ().str = "+" + (n - 3);
+					GameObject.Find ("playgieTextBase_" + stageStep).GetComponent<GOString> ().Start ();
 				}
 				
 				preStage = stageStep;
 				
-				if (GameObject.Find ("playgieIconBase/" + stageStep + "/" + n) == null)
+				if (GameObject.Find ("playgieIconBase_" + stageStep + "_" + n) == null)
 					continue;
 				
-				GameObject.Find ("playgieIconBase/" + stageStep + "/0").renderer.material.mainTexture = getAppropriateIconById (playgieId);
-				GameObject.Find ("playgieIconBase/" + stageStep + "/0").renderer.enabled = true;
+				GameObject.Find ("playgieIconBase_" + stageStep + "_0").renderer.material.mainTexture = getAppropriateIconById (playgieId);
+				GameObject.Find ("playgieIconBase_" + stageStep + "_0").renderer.enabled = true;
 				
 				n = 1;
 			}

@@ -48,6 +48,7 @@ public class CollaboDialog : ScaleInDialog
 
         int webLeft = (int)(((width - _window.width)/2 + 42) / ratio);
         int webTop = (int)(((height - _window.height)/2 + 42) / ratio);
+        _webView.SetMargins(webLeft, webTop, webLeft, webTop);
     }
     #endregion
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class BlockController : MonoBehaviour {
@@ -120,7 +121,7 @@ public class BlockController : MonoBehaviour {
 		Vector3 mouse = Input.mousePosition;
 		if (110f <= mouse.x && mouse.x <= Screen.width - 170
 		    && 0 <= mouse.y && mouse.y <= Screen.height - 100) {
-		} else {
+		} else if (!(clicked && Input.GetButtonUp ("Fire1"))) {
 			return;
 		}
 
@@ -204,11 +205,12 @@ public class BlockController : MonoBehaviour {
 			}
 		}
 		if (Input.GetButtonUp ("Fire1")) {
+			List<Block> selectBlocks = new List<Block>(gui.getSelectBlocks());
 			release (selectMode);
 			if(selectMode == 2 || selectMode == 6){
-				if(gui.getSelectBlocks().Count > 1){
-					for(int i = 0; i < gui.getSelectBlocks().Count; i++){
-						Block block = gui.getSelectBlocks()[i];
+				if(selectBlocks.Count > 1){
+					for(int i = 0; i < selectBlocks.Count; i++){
+						Block block = selectBlocks[i];
 						if(block.name != this.name){
 							GameObject obj1 = GameObject.Find(block.name);
 							BlockController controller = obj1.GetComponent<BlockController>();
@@ -535,7 +537,7 @@ public class BlockController : MonoBehaviour {
 			break;
 		case 20:
 			if(currentPosition.x > base.transform.position.x + vertex[0].x + (vertex[3].x - vertex[0].x) * 2/3f){
-				if(!isCollisionRight(delta.x) && (vertex[3].x - vertex[0].x) >= BASE_GRID){
+				if(!isCollisionRight(delta.x) && (vertex[3].x - vertex[0].x + delta.x) >= BASE_GRID){
 					vertex[3].x += delta.x;
 					vertex[2].x += delta.x;
 					points[1].GetComponent<PointController>().setPosition(transform.position.x + vertex[3].x, transform.position.y + vertex[3].y, 10*layer - 0.5f);
@@ -550,7 +552,7 @@ public class BlockController : MonoBehaviour {
 					points[5].transform.position = points[1].transform.position + new Vector3(0, -200f, 0);
 				} 
 			} else if(currentPosition.x < base.transform.position.x + vertex[0].x + (vertex[3].x - vertex[0].x) * 1/3f
-			          && !isCollisionLeft(delta.x) && (vertex[3].x - vertex[0].x) >= BASE_GRID){
+			          && !isCollisionLeft(delta.x) && (vertex[3].x - vertex[0].x - delta.x) >= BASE_GRID){
 				delta.y = 0;
 				delta.z = 0;
 				base.transform.position += delta;
@@ -574,7 +576,7 @@ public class BlockController : MonoBehaviour {
 			break;
 		case 21:
 			if(currentPosition.x > base.transform.position.x + vertex[0].x + (vertex[3].x - vertex[0].x) * 2/3f){
-				if(!isCollisionRight(delta.x) && (vertex[3].x - vertex[0].x) >= BASE_GRID){
+				if(!isCollisionRight(delta.x) && (vertex[3].x - vertex[0].x + delta.x) >= BASE_GRID){
 					vertex[3].x += delta.x;
 					vertex[2].x += delta.x;
 					points[1].GetComponent<PointController>().setPosition(transform.position.x + vertex[3].x, transform.position.y + vertex[3].y, 10*layer - 0.5f);
@@ -589,7 +591,7 @@ public class BlockController : MonoBehaviour {
 					points[5].transform.position = points[1].transform.position + new Vector3(0, -200f, 0);
 				} 
 			} else if(currentPosition.x < base.transform.position.x + vertex[0].x + (vertex[3].x - vertex[0].x) * 1/3f
-			          && !isCollisionLeft(delta.x) && (vertex[3].x - vertex[0].x) >= BASE_GRID){
+			          && !isCollisionLeft(delta.x) && (vertex[3].x - vertex[0].x - delta.x) >= BASE_GRID){
 				delta.y = 0;
 				delta.z = 0;
 				base.transform.position += delta;

@@ -4,6 +4,7 @@ public class CountDownGo : MonoBehaviour
 {
 	public float delay = 0;
 	public float stayTime = 1.0f;
+	private bool completed = false;
 	
 	void Start()
 	{
@@ -22,6 +23,9 @@ public class CountDownGo : MonoBehaviour
 	
 	private void Complete()
 	{
+		if(completed)
+			return;
+		completed = true;
 		Destroy(GameObject.Find("CountDown"), stayTime);
 		Destroy(GameObject.Find("Opening"), stayTime);
 		GameObject.Find("GameUI").GetComponent<GameUIManager>().StartGame();

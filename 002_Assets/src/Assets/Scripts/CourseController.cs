@@ -60,7 +60,7 @@ public partial class CourseController : MonoBehaviour
 			if(mecha[i].changeID != mecha[i].id)
 			{
 				// 設置物の数だけリピート
-				for(int j=0;j<mechaSize-1;j++)
+				for(int j=0;j<mechaSize;j++)
 				{
 					switch(mecha[j].mechanicsId)
 					{

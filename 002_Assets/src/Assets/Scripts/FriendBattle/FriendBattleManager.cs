@@ -106,8 +106,11 @@ public class FriendBattleManager : FlickPanelManager
     // Update is called once per frame
     void Update()
     {
-        pagePointer.nowPage = flick.pageXID;
-        selectingGranPrixID = grandPrixIDList[pagePointer.nowPage];
+        if (grandPrixIDList.Length > 0)
+        {
+            pagePointer.nowPage = flick.pageXID;
+            selectingGranPrixID = grandPrixIDList[pagePointer.nowPage];
+        }
         GameObject.Find("LifeTextMesh").GetComponent<TextMesh>().text
             = LifeManager.GetLifeIncrementalRestTimeString();
     }

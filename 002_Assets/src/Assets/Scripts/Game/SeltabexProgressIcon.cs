@@ -80,8 +80,7 @@ public class SeltabexProgressIcon : MonoBehaviour {
 	}
 	
 	public void MoveOrder(int move) {
-		_order += move;
-		SetOrder(_order);
+		SetOrder(_order + move);
 	}
 	
 	public void UpdateFromScript(float seltabexX, float cameraX, float cameraY) {

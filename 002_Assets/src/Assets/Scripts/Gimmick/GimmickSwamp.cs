@@ -146,11 +146,11 @@ public class GimmickSwamp : MonoBehaviour
             uvs[i] = new Vector2(u, v);
         }
 
-        meshFilter.sharedMesh.Clear();
-        meshFilter.sharedMesh.vertices = vertices.ToArray();
-        meshFilter.sharedMesh.uv = uvs.ToArray();
-        meshFilter.sharedMesh.SetTriangles(triangles.ToArray(), 0);
-        meshFilter.sharedMesh.RecalculateNormals();
+        meshFilter.mesh.Clear();
+        meshFilter.mesh.vertices = vertices.ToArray();
+        meshFilter.mesh.uv = uvs.ToArray();
+        meshFilter.mesh.SetTriangles(triangles.ToArray(), 0);
+        meshFilter.mesh.RecalculateNormals();
 
     }
 }

@@ -70,6 +70,13 @@ public class FlickCollider : MonoBehaviour
 			}
 			else
 			{
+				if(Input.GetTouch(0).phase == TouchPhase.Began)
+				{
+					for(int i = 0; i < _inputLog.Length; i++)
+					{
+						_inputLog[i] = Input.GetTouch(0).position;
+					}
+				}
 				_inputLog[_logPointer] = Input.GetTouch(0).position;
 				_logPointer = _logPointer == _inputLog.Length - 1 ? 0 : _logPointer + 1;
 			}

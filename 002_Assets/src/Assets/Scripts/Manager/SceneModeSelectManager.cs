@@ -116,6 +116,8 @@ public class SceneModeSelectManager : FlickPanelManager
 		}
 		panelXDiff = 0.0f;
 		pageSize = 0;
+		x = 0f;
+		isPanelTop = true;
 		panelXList.Clear();
 	}
 

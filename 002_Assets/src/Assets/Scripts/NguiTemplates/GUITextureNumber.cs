@@ -30,6 +30,11 @@ public class GUITextureNumber : MonoBehaviour {
 		for(int i = 0; i < maxDigits; i++){
 			int keta = number / (int)Mathf.Pow(10,i);
 			if(keta == 0 && i > 0 && !fillWithZero){
+				for(int j = i; j < maxDigits; j++){
+					if(numberObjects[j]!=null){
+						numberObjects[j].guiTexture.enabled = false;
+					}
+				}
 				break;
 			}
 			

@@ -105,7 +105,7 @@ public class SimpleSeltabex : MonoBehaviour {
 	}
 
 	void updateFrame ( int jumpKey ) {
-		
+		mJumpResetTimer --;
 		if(jumpKey == 1){
 			jump();
 		}

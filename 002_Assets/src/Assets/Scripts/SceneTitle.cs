@@ -112,8 +112,12 @@ public class SceneTitle : SceneBase
 
             if ( isNorvoriaAvailable )
             {
-                var bannerSprite = GameObject.Find( "CollaboBanner" ).GetComponent<UITexture>();
-                bannerSprite.mainTexture = norvoriaTexture;
+                var bannerObject = GameObject.Find( "CollaboBanner" );
+                if ( bannerObject != null )
+                {
+                    var bannerSprite = bannerObject.GetComponent<UITexture>();
+                    bannerSprite.mainTexture = norvoriaTexture;
+                }
             }
         }
 

@@ -126,6 +126,7 @@ public class SoundPack : MonoBehaviour {
 	}
 	
 	public void BgmPicth(float pitchValue){
+		nowPitch = pitchValue;
 		if (bgm != null && bgm.GetComponent<AudioSource> () != null) {
 			bgm.GetComponent<AudioSource> ().pitch = pitchValue;
 		}

@@ -79,6 +79,7 @@ public class Stage {
 		
 		int index = 0;		// 書き込みインデックス
 		string packDataSource = string.Empty;
+		loadedData = -1;
 		
 		// リトルエンディアンならそのまま表示
 		if (BitConverter.IsLittleEndian) {

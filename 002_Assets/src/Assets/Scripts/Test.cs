@@ -35,7 +35,7 @@ public class Test : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if(testFlag){
+		if(testFlag && sprite[4] != null){
 			sprite[4].GetComponent<SimpleSprite>().SetVertices(vertices);
 			sprite[4].GetComponent<SimpleSprite>().SetUVS(uvs);
 			testFlag = false;

@@ -61,6 +61,11 @@ public class Block : ICloneable {
 
     public object Clone()
     {
+        return cloneLinked(null, null);
+    }
+
+    private Block cloneLinked(Block from, Block fromClone)
+    {
         Block temp = new Block();
         temp.name = this.name;
         temp.position.x = this.position.x;
@@ -80,11 +85,11 @@ public class Block : ICloneable {
         temp.vertex[3].z = this.vertex[3].z;
         if (this.preBlock != null)
         {
-            temp.preBlock = (Block)this.preBlock.Clone();
+            temp.preBlock = (this.preBlock == from) ? fromClone : this.preBlock.cloneLinked(this, temp);
         }
         if (this.nextBlock != null)
         {
-            temp.nextBlock = (Block)this.nextBlock.Clone();
+            temp.nextBlock = (this.nextBlock == from) ? fromClone : this.nextBlock.cloneLinked(this, temp);
         }
         return temp;
     }

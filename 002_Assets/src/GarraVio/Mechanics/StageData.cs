@@ -2255,9 +2255,9 @@ public partial class StageData : MonoBehaviour {
                                 mechanics.parameters[3] = 150;
                             }
                             mechanics.parameters[4] += 12;
-                            if (mechanics.parameters[4] > 200)
+                            if (mechanics.parameters[4] > 255)
                             {
-                                mechanics.parameters[4] = 200;
+                                mechanics.parameters[4] = 255;
                             }
                             if (mechanics.parameters[3] >= 150 && mechanics.parameters[4] >= 255)
                             {

@@ -449,7 +449,7 @@ public class Helper : MonoBehaviour {
 					h = _kw  * c3.r + _kw1 * c4.r;
 					r = _kh  * w    + _kh1 * h;
 
-					Color color = new Color( r, g, b );
+					Color color = new Color( r, g, b, _kh * ( _kw * c1.a + _kw1 * c2.a ) + _kh1 * ( _kw * c3.a + _kw1 * c4.a ) );
 					dst.SetPixel( i, j, color );
 				}
 			}

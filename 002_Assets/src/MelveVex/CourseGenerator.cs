@@ -265,9 +265,11 @@ public class CourseGenerator : MonoBehaviour {
             Destroy(o); 
         }
         if(first.skinObject != null){ 
+            Destroy(first.skinObject.GetComponent<MeshFilter>().sharedMesh);
             Destroy(first.skinObject); 
         }
         if(first.colliderObject != null){ 
+            Destroy(first.colliderObject.GetComponent<MeshFilter>().sharedMesh);
             Destroy(first.colliderObject); 
         }
 

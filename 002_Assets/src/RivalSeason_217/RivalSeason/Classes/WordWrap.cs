@@ -9,7 +9,7 @@ public class WordWrap : MonoBehaviour
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("java/util/Locale");
 		AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault", new object[0]);
 		string text2 = androidJavaObject.Call<string>("getISO3Language", new object[0]);
-		if (text2 == "jpn" || text2 == "chi")
+		if (text2 == "jpn" || text2 == "chi" || text2 == "zho")
 		{
 			return WordWrapJapanese(text, oneLineLength);
 		}

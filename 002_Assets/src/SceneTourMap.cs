@@ -414,7 +414,7 @@ public class SceneTourMap : SceneBase
 
         if (AppManager.IsPortrait())
         {
-            _targetX = -1 * AppManager.GameWidth * 1.375f * (1.0f / _mapScaleRate) * page;
+            _targetX = -1 * AppManager.GameWidth * 1.3333334f * (1.0f / _mapScaleRate) * page;
         }
         else
         {

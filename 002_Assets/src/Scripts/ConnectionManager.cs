@@ -313,7 +313,7 @@ public class ConnectionManager : MonoBehaviour {
 			string sysLang = "English";
 			if (jlang == "jpn") {
 				sysLang = "Japanese";
-			} else if (jlang == "chi") {
+			} else if (jlang == "zho") {
 				sysLang = "Chinese";
 			}
 			
@@ -483,7 +483,7 @@ public class ConnectionManager : MonoBehaviour {
 			string sysLang = "English";
 			if (jlang == "jpn") {
 				sysLang = "Japanese";
-			} else if (jlang == "chi") {
+			} else if (jlang == "zho") {
 				sysLang = "Chinese";
 			}
 			// textジャパンはjaデフォは英語を表示する

@@ -84,7 +84,10 @@ public class GrandPrixManager : FlickPanelManager
 	{
 		
 		pagePointer.nowPage = flick.pageXID;
-		selectingGranPrixID = grandPrixIDList[pagePointer.nowPage];
+		if(pagePointer.nowPage >= 0 && pagePointer.nowPage < grandPrixIDList.Length)
+		{
+			selectingGranPrixID = grandPrixIDList[pagePointer.nowPage];
+		}
 	}
 	
 	

@@ -601,6 +601,8 @@ public partial class StageData : MonoBehaviour {
 
 
 					if( sx1 < x && x < sx2 && addY <= y + 25 && y - addY < minDistance) {
+						useMechaIndex = i;
+						useLayer = 4;
 								
 						
 						minDistance = y - addY;	
@@ -635,6 +637,8 @@ public partial class StageData : MonoBehaviour {
 
 						
 						if (ex < x && x < ex2 && addY <= y + 25 && y - addY < minDistance) {
+							useMechaIndex = i;
+							useLayer = 4;
 							
 							
 							minDistance = y - addY;	

@@ -531,7 +531,7 @@ public abstract class Vehicle : MonoBehaviour
 		}
 		else if(frictionCombineWheel == PhysicMaterialCombine.Average || frictionCombineLand == PhysicMaterialCombine.Average)
 		{
-			friction = frontWheelProperty.gameObject.collider.material.dynamicFriction * collision.collider.material.dynamicFriction / 2;
+			friction = (frontWheelProperty.gameObject.collider.material.dynamicFriction + collision.collider.material.dynamicFriction) / 2;
 		}
 		
 		balancedForce = friction * (thisRigidbody.mass * -1 * Physics.gravity.y + -1 * inUseVerticalForceProperty) * Mathf.Cos(collisionAngle * Mathf.Deg2Rad);

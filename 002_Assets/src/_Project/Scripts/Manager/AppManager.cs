@@ -404,6 +404,7 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 			return;
 		
 		IsSceneChanging = true;
+		SingletonMonoBehaviour<AppManager>.Instance._selectedSceneName = scene;
 		HideStackFlag = false;
 		DeleteStackFlag = false;
 		SceneObjects.Clear();
@@ -453,8 +454,6 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 		{
 			return;
 		}
-		SingletonMonoBehaviour<AppManager>.Instance._selectedSceneName = sceneName;
-		
 		if (withHideCurrent) {
 			if (CurrentSceneObject == null) { 
 				AppManager.ChangeScene(sceneName);
@@ -465,11 +464,12 @@ public class AppManager : SingletonMonoBehaviour<AppManager> {
 			}
 			IsSceneChanging = true;
 		}
+		SingletonMonoBehaviour<AppManager>.Instance._selectedSceneName = sceneName;
 		
 		GameObject target = null;
 		foreach(GameObject obj in AppManager.SceneObjects) {
 			if (obj.name == sceneName) {
-				if (forceUpdate) {
+				if (forceUpdate && CurrentSceneName != sceneName) {
 					AppManager.SceneObjects.Remove(obj);
 					break;
 				}

@@ -85,13 +85,17 @@ float newY, newX;
 			
 			newY = thisMecha.topLeft.y + 50;
 			newX = thisMecha.topLeft.x;
+			Destroy(mechaParts[0]);
 			mechaParts[0] = (GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET), Quaternion.identity);
 			mechaParts[0].GetComponent<PartsSet>().SetParts(0, 61);
+			mechaParts[0].transform.parent = this.transform;
 			
 			newX = thisMecha.topRight.x;
 			this.mechaParts.Add((GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET + 0.1f), Quaternion.identity));
+			Destroy(mechaParts[i]);
 			mechaParts[i] = (GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET), Quaternion.identity);
 			mechaParts[i].GetComponent<PartsSet>().SetParts(0, 61);
+			mechaParts[i].transform.parent = this.transform;
 			
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y + 76 + 38, Mecha_width, 152);
 			
@@ -524,11 +528,11 @@ float newY, newX;
 				mechaParts.Add((GameObject)Instantiate(prefabPartsSets[0], new Vector3(startPos + islandNo*50, thisMecha.topLeft.y, Z_OFFSET), Quaternion.identity));
 				mechaParts[islandNo].GetComponent<PartsSet>().SetAnchor(SpriteRoot.ANCHOR_METHOD.UPPER_CENTER);
 				mechaParts[islandNo].GetComponent<PartsSet>().SetParts(0, 101+((thisMecha.parameters[9]/6+islandNo)&3), 0, 64, 128, 616, 1232);
+				mechaParts[islandNo].transform.parent = this.transform;
 			}
 			if(thisMecha.parameters[0] == 0) {
 				thisMecha.parameters[0] = 1;
 			}
-			this.mechaParts[0].transform.parent = this.transform;
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y, 100, 400);
 			break;
 		
@@ -561,8 +565,8 @@ float newY, newX;
 				mechaParts.Add((GameObject)Instantiate(prefabPartsSets[0], new Vector3(startPos + islandNo*100, thisMecha.topLeft.y, Z_OFFSET), Quaternion.identity));
 				mechaParts[islandNo].GetComponent<PartsSet>().SetAnchor(SpriteRoot.ANCHOR_METHOD.BOTTOM_CENTER);
 				mechaParts[islandNo].GetComponent<PartsSet>().SetParts(0, 122);
+				mechaParts[islandNo].transform.parent = this.transform;
 			}
-			this.mechaParts[0].transform.parent = this.transform;
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y+100, numOfKousizaa*100, 100);
 			break;
 		
@@ -577,8 +581,8 @@ float newY, newX;
 				mechaParts[islandNo].GetComponent<PartsSet>().SetAnchor(SpriteRoot.ANCHOR_METHOD.BOTTOM_CENTER);
 				mechaParts[islandNo].GetComponent<PartsSet>().SetParts(0, 122);
 				this.mechaParts[islandNo].GetComponent<PartsSet>().SetColor(ITEM_COLOR_6);
+				mechaParts[islandNo].transform.parent = this.transform;
 			}
-			this.mechaParts[0].transform.parent = this.transform;
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y+100, numOfKousizaa*100, 100);
 		break;
 		
@@ -590,8 +594,8 @@ float newY, newX;
 				mechaParts[islandNo].GetComponent<PartsSet>().SetAnchor(SpriteRoot.ANCHOR_METHOD.UPPER_CENTER);
 				mechaParts[islandNo].GetComponent<PartsSet>().SetParts(0, 122);
 				mechaParts[islandNo].transform.eulerAngles = new Vector3(0, 0, 180);
+				mechaParts[islandNo].transform.parent = this.transform;
 			}
-			this.mechaParts[0].transform.parent = this.transform;
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y+100, numOfKousizaa*100, 100);
 		break;
 		
@@ -1384,13 +1388,17 @@ float newY, newX;
 			
 			newY = thisMecha.topLeft.y + 50;
 			newX = thisMecha.topLeft.x;
+			Destroy(mechaParts[0]);
 			mechaParts[0] = (GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET), Quaternion.identity);
 			mechaParts[0].GetComponent<PartsSet>().SetParts(0, 169, 0, 50, 50, 0, 110, 110);
+			mechaParts[0].transform.parent = this.transform;
 			
 			newX = thisMecha.topRight.x;
 			this.mechaParts.Add((GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET + 0.1f), Quaternion.identity));
+			Destroy(mechaParts[i]);
 			mechaParts[i] = (GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET), Quaternion.identity);
 			mechaParts[i].GetComponent<PartsSet>().SetParts(0, 169, 0, 50, 50, 0, 110, 110);
+			mechaParts[i].transform.parent = this.transform;
 			
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y + 76 + 38, thisMecha.topRight.x - thisMecha.topLeft.x, 152);		
 		break;
@@ -1426,13 +1434,17 @@ float newY, newX;
 			
 			newY = thisMecha.topLeft.y + 50;
 			newX = thisMecha.topLeft.x;
+			Destroy(mechaParts[0]);
 			mechaParts[0] = (GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET), Quaternion.identity);
 			mechaParts[0].GetComponent<PartsSet>().SetParts(0, 169, 0, 50, 50, 0, 110, 110);
+			mechaParts[0].transform.parent = this.transform;
 			
 			newX = thisMecha.topRight.x;
 			this.mechaParts.Add((GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET + 0.1f), Quaternion.identity));
+			Destroy(mechaParts[i]);
 			mechaParts[i] = (GameObject)Instantiate(prefabPartsSets[0], new Vector3(newX, newY, Z_OFFSET), Quaternion.identity);
 			mechaParts[i].GetComponent<PartsSet>().SetParts(0, 169, 0, 50, 50, 0, 110, 110);
+			mechaParts[i].transform.parent = this.transform;
 			
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y + 76 + 38, thisMecha.topRight.x - thisMecha.topLeft.x, 152);		
 		break;
@@ -1522,11 +1534,11 @@ float newY, newX;
 				mechaParts.Add((GameObject)Instantiate(prefabPartsSets[0], new Vector3(startPos + islandNo*50, thisMecha.topLeft.y, Z_OFFSET), Quaternion.identity));
 				mechaParts[islandNo].GetComponent<PartsSet>().SetAnchor(SpriteRoot.ANCHOR_METHOD.UPPER_CENTER);
 				mechaParts[islandNo].GetComponent<PartsSet>().SetParts(0, 101+((thisMecha.parameters[9]/6+islandNo)&3), 0, 64, 128, 616, -1232);
+				mechaParts[islandNo].transform.parent = this.transform;
 			}
 			if(thisMecha.parameters[0] == 0) {
 				thisMecha.parameters[0] = 1;
 			}
-			this.mechaParts[0].transform.parent = this.transform;
 			
 			this.rect = new Rect(thisMecha.topLeft.x, thisMecha.topLeft.y + 400, 100, 400);
 			break;

@@ -440,8 +440,8 @@ public partial class MechanicsController : MonoBehaviour {
 					tmpX = Mathf.Floor(rect.x/depth+0.5f)*depth;
 					tmpY = Mathf.Floor(rect.y/depth+0.5f)*depth;
 				
-					rect.x = thisMecha.topRight.x-thisMecha.topLeft.x;
-					rect.y = thisMecha.topRight.y-thisMecha.topLeft.y;
+					rect.x = tmpX;
+					rect.y = tmpY;
 				
 					tmpX = Mathf.Floor(base.gameObject.transform.position.x/depth+0.5f)*depth;
 					tmpY = Mathf.Floor(base.gameObject.transform.position.y/depth+0.5f)*depth;
@@ -523,8 +523,8 @@ public partial class MechanicsController : MonoBehaviour {
 					tmpX = Mathf.Floor(rect.x/depth+0.5f)*depth;
 					tmpY = Mathf.Floor(rect.y/depth+0.5f)*depth;
 					
-					rect.x = thisMecha.topRight.x-thisMecha.topLeft.x;
-					rect.y = thisMecha.topRight.y-thisMecha.topLeft.y;
+					rect.x = tmpX;
+					rect.y = tmpY;
 					
 					tmpX = Mathf.Floor(base.gameObject.transform.position.x/depth+0.5f)*depth;
 					tmpY = Mathf.Floor(base.gameObject.transform.position.y/depth+0.5f)*depth;

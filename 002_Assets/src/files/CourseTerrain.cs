@@ -81,7 +81,7 @@ public class CourseTerrain : MonoBehaviour
         float x = courseGenerator.GetLastPosition() + courseDefinition.piece;
         float y = courseGenerator.GetLastHeight() * courseDefinition.heightPerMeter;
 
-        Transform[] terrains = form.preset.gameObject.GetComponents<Transform>();
+        Transform[] terrains = form.preset.gameObject.GetComponentsInChildren<Transform>();
 
         foreach (Transform t in terrains)
         {

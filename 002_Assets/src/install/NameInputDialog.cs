@@ -66,6 +66,7 @@ public class NameInputDialog : MonoBehaviour {
         else if( AppManager.CheckOnline() ) {
             AudioManager.SeOut( SeDataIndex.SE_KETTEI );
             // クラウド上に名前変更を送信
+            TempName = NameInput.value;
             PlaygieController.asyncUpdateDisplayName( NameInput.value );
         
             PlaygieController.asyncUpdateDisplayNameCallback += OnUpdateDisplayName;

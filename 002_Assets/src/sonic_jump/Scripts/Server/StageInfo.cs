@@ -137,7 +137,9 @@ public class StageInfo
 			PackID,
 			StageMax)
 		{
-			HelpIDs = new List<int>(HelpIDs) // ヘルプIDリストをコピー	
+			HelpIDs = new List<int>(HelpIDs), // ヘルプIDリストをコピー	
+			Themes = Themes == null ? null : new List<int>(Themes),
+			CourseDifficulties = CourseDifficulties == null ? null : new List<int>(CourseDifficulties)
 		};
 	}
 	

@@ -14,7 +14,7 @@ public class AttachedColliderMesh : MonoBehaviour
 		if (thisMeshCollider.sharedMesh == null && colliderMeshName != string.Empty) {
 			thisMeshCollider.sharedMesh = ResourceManager.GetResource(colliderMeshName) as Mesh;
 		}
-		if (thisMeshCollider.material == null && physicsMaterialName != string.Empty) {
+		if (thisMeshCollider.sharedMaterial == null && physicsMaterialName != string.Empty) {
 			thisMeshCollider.material = ResourceManager.GetResource(physicsMaterialName) as PhysicMaterial;
 		}
 	}

@@ -37,6 +37,9 @@ namespace UnityEngine
             set { m_Material = value; SetInstanced(true); }
         }
 
+        // The material as set, shared or this collider's copy; null when none was set.
+        public PhysicMaterial sharedMaterial => m_Material;
+
         // The shape's box in local space; empty for a bare collider.
         internal virtual Bounds LocalBounds => new Bounds(Vector3.zero, Vector3.zero);
 

@@ -493,7 +493,7 @@ public class SettingManager : MonoBehaviour {
 					
 					fixColorR = b * fixColurA + yPos * fixColorB;
 					
-					result.SetPixel(x1pixel,y1pixel, new Color(fixColorR, fixColorG, fixColorBlue)); 
+					result.SetPixel(x1pixel,y1pixel, new Color(fixColorR, fixColorG, fixColorBlue, b * (a * ab.a + xPos * abx1y1.a) + yPos * (a * abx.a + xPos * abx1.a))); 
 				}
 			}
 			result.Apply ();

@@ -98,7 +98,7 @@ public class LogRecord : MonoBehaviour {
             {
                 lang = "Japanese";
             }
-            else if (language == "chi")
+            else if (language == "chi" || language == "zho")
             {
                 lang = "Chinese";
             }

@@ -246,7 +246,7 @@ public partial class MechanicsController:MonoBehaviour{
 		Vector3 mpos = Input.mousePosition;
 		
 		if(110 <= mpos.x && mpos.x <= _sw - 170 && 0 <= mpos.y && mpos.y <= _sh - 100 ){
-		}else{
+		}else if(!(clicked && Input.GetButtonUp("Fire1"))){
 			return;
 		}
 		

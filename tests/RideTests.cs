@@ -155,6 +155,10 @@ namespace Tests
             Assert.Null(UnityEngine.Object.FindObjectOfType<CountDownAndBanner>());    // no count-down: the ride did not start
             Send("SeltabexEmptyDialog(Clone)", "OnShopClick_FromNGUI");    // its close tween ends in the shop
             Assert.True(RunUntil(() => ActiveScene == "SceneShop", 2));
+            Send("CommonMenu", "OnTourClick_FromNGUI");    // while the shop still loads: refused
+            Engine.RunSeconds(1);
+            Send("CommonMenu", "OnTourClick_FromNGUI");    // then the menu's tour button goes back to the map
+            Assert.True(RunUntil(() => AppManager.CurrentSceneName == "SceneTourMap", 3));
         }
 }
 }

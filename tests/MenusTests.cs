@@ -28,6 +28,19 @@ namespace Tests
             Assert.DoesNotContain(Log, l => l.StartsWith("Exception"));
         }
 
+        [Fact] // Title, with the database's Q collabo over and the Norvoria gatya on: the banner goes, the start still ends.
+        public void Title_WithoutTheQBannerStillHidesTheOverlay()
+        {
+            Boot();
+            Assert.True(RunUntil(() => ActiveScene == "SceneSplash" && DataManager.IsReadyDatabase, 10), "no splash");
+            DataManager.FlagChecker["Q"] = 0;
+            Assert.True(RunUntil(() => ActiveScene == "SceneTitle", 10), "no title");
+            Engine.RunSeconds(2);
+            Assert.True(DataManager.GetDxGatya("Norvoria"));
+            Assert.Null(GameObject.Find("CollaboBanner"));
+            Assert.False(TransactionManager.IsShow);
+        }
+
         [Fact] // Title: the banner goes to the gatya; a Q-collabo deep-link file unlocks DX3 stage 17.
         public void Title_BannerAndQCollaboFile()
         {

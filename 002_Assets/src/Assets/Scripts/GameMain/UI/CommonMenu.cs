@@ -203,10 +203,10 @@ public class CommonMenu : SingletonMonoBehaviour<CommonMenu> {
     }
 
     public static void UpdateReviveLabel() {
-        int piece_count = DataManager.SaveData.GetItemCount((int)ItemID.REVIVE);
-        int present_count = DataManager.SaveData.GetItemCount((int)ItemID.PRESENT_FOR_FRIEND);
+        int revive_count = DataManager.SaveData.GetItemCount((int)ItemID.REVIVE);
+        int piece_count = DataManager.SaveData.GetItemCount((int)ItemID.PRESENT_FOR_FRIEND);
 
-        Instance.RevivePiecesSprite.spriteName = string.Format("btn_kakera{0:D2}", present_count);
+        Instance.RevivePiecesSprite.spriteName = string.Format("btn_kakera{0:D2}", piece_count);
 
         bool is_add_present = PresentManager.hasRequest() || PresentManager.hasPresent();
         Instance.NoticeIconSprite.gameObject.SetActive(is_add_present);

@@ -616,12 +616,12 @@ public class SaveData
 	// （チケットに引き換え可能なカケラがない場合、チケットを付与しても completion には 0 が入る。）
 	public void AddRevivePiece(int value, out int completion)
 	{
-		var nowPiece = DataManager.SaveData.GetItemCount(101);
+		var nowPiece = DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE_FRAGMENT);
 		var afterPiece = (nowPiece + value) % 6;
 		completion = (nowPiece + value) / 6;
 		
-		DataManager.SaveData.SetItemCount(101, afterPiece);
-		DataManager.SaveData.AddItem(102, completion, 99);
+		DataManager.SaveData.SetItemCount(ItemData.ID_REVIVE_FRAGMENT, afterPiece);
+		DataManager.SaveData.AddItem(ItemData.ID_REVIVE, completion, 99);
 		DataManager.Save();
 		CommonMenu.UpdateReviveLabel();
 	}

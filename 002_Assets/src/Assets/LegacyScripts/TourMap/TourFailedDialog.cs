@@ -40,7 +40,7 @@ public class TourFailedDialog : ScaleInDialog {
 	}
 
 	void Awake(){
-		if(DataManager.SaveData.GetItemCount(102) < 1){
+		if(DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE) < 1){
 			Helper.FindChildComponent<UISprite>(gameObject,"btnkumo",true).color = new Color(0.3f,0.3f,0.3f,1.0f);
 			Helper.FindChildComponent<UILabel>(gameObject,"kumolabel",true).color = new Color(0.3f,0.3f,0.3f,1.0f);
 		}
@@ -69,7 +69,7 @@ public class TourFailedDialog : ScaleInDialog {
 		}
 		_isReviveTutorial = TutorialDialog.CheckAndPopDialog(TutorialID.Miss);
 		if(_isReviveTutorial) {
-			DataManager.SaveData.AddItem(102, 1, 99);
+			DataManager.SaveData.AddItem(ItemData.ID_REVIVE, 1, 99);
 			DataManager.Save();
 		}
 		var sprSufix = _isReviveTutorial ? "_g" : string.Empty;
@@ -92,8 +92,8 @@ public class TourFailedDialog : ScaleInDialog {
 	}
 
 	public void UpdateState(){
-		_reviveLabel.text = "" + DataManager.SaveData.GetItemCount(102);
-		if(DataManager.SaveData.GetItemCount(102) < 1){
+		_reviveLabel.text = "" + DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE);
+		if(DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE) < 1){
 			Helper.FindChildComponent<UISprite>(gameObject,"btnkumo",true).color = new Color(0.3f,0.3f,0.3f,1.0f);
 			Helper.FindChildComponent<UILabel>(gameObject,"kumolabel",true).color = new Color(0.3f,0.3f,0.3f,1.0f);
 		}
@@ -116,7 +116,7 @@ public class TourFailedDialog : ScaleInDialog {
     * @brief NGUIから呼ばれる、「 」ボタン押下時のイベントハンドラ
     */
 	public void OnReviveClick_FromNGUI() {
-		if(DataManager.SaveData.GetItemCount(102) < 1){
+		if(DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE) < 1){
 			return;
 		}
 

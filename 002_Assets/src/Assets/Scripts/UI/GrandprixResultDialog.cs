@@ -69,7 +69,7 @@ public class GrandprixResultDialog : ScaleInDialog
 
 	void Awake()
 	{
-		if (DataManager.SaveData.GetItemCount(102) < 1) {
+		if (DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE) < 1) {
 			Helper.FindChildComponent<UISprite>(this.gameObject, "ReviveButton").color = new Color(0.3f, 0.3f, 0.3f, 1);
 			Helper.FindChildComponent<UILabel>(this.gameObject, "ReviveLabel").color = new Color(0.3f, 0.3f, 0.3f, 1);
 		}
@@ -165,10 +165,10 @@ public class GrandprixResultDialog : ScaleInDialog
 
 	public void UpdateState()
 	{
-		_reviveLabel.text = string.Empty + DataManager.SaveData.GetItemCount(102);
+		_reviveLabel.text = string.Empty + DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE);
 		_behindRoot.SetActive(_hasBehindTarget);
 
-		if (DataManager.SaveData.GetItemCount(102) < 1) {
+		if (DataManager.SaveData.GetItemCount(ItemData.ID_REVIVE) < 1) {
 			Helper.FindChildComponent<UISprite>(this.gameObject, "ReviveButton").color = new Color(0.3f, 0.3f, 0.3f, 1);
 			Helper.FindChildComponent<UILabel>(this.gameObject, "ReviveLabel").color = new Color(0.3f, 0.3f, 0.3f, 1);
 		}

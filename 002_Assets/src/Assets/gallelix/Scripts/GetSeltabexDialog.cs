@@ -59,7 +59,7 @@ public class GetSeltabexDialog : ScaleInDialog {
         if (num > 0)
         {
             this.reviveTicketLabel.text = "おめでとう！復活券が" + num + "枚当たりました!";
-            DataManager.SaveData.AddItem(102, num, 99);
+            DataManager.SaveData.AddItem(ItemData.ID_REVIVE, num, 99);
             DataManager.Save();
         }
         else

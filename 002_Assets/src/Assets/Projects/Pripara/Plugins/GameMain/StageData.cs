@@ -18,18 +18,14 @@ public partial class StageData : MonoBehaviour
                 Mechanics mechanics = this.mechanics[i];
                 if(mechanics.mechanicsId >= 20 && mechanics.mechanicsId <= 22 && mechanics.topLeft.x <= x && mechanics.topRight.x >= x && mechanics.parameters[0] != 1)
                 {
-                    bool flag = mechanics.mechanicsId == 20;
-                    if(flag)
+                    if(mechanics.mechanicsId == 20)
                     {
                         n = mechanics.topLeft.y;
-                        bool flag2 = n <= y + 25f && n >= y - 25f;
-                        if(flag2)
+                        if(n <= y + 25f && n >= y - 25f)
                         {
-                            bool flag3 = mechanics.parameters[0] == 0;
-                            if(flag3)
+                            if(mechanics.parameters[0] == 0)
                             {
-                                bool flag4 = !isRival;
-                                if(flag4)
+                                if(!isRival)
                                 {
                                     this.mMainGame.PlayingData.NumberOfControlSwitch++;
                                 }
@@ -38,8 +34,7 @@ public partial class StageData : MonoBehaviour
                                 for(int j = 0; j < 8; j++)
                                 {
                                     int num3 = mechanics.parameters[j + 1];
-                                    bool flag5 = num3 < 0;
-                                    if(flag5)
+                                    if(num3 < 0)
                                     {
                                         break;
                                     }
@@ -48,11 +43,9 @@ public partial class StageData : MonoBehaviour
                             }
                             else
                             {
-                                bool flag6 = mechanics.parameters[0] == -1;
-                                if(flag6)
+                                if(mechanics.parameters[0] == -1)
                                 {
-                                    bool flag7 = !isRival;
-                                    if(flag7)
+                                    if(!isRival)
                                     {
                                         this.mMainGame.PlayingData.NumberOfControlSwitch++;
                                     }
@@ -61,8 +54,7 @@ public partial class StageData : MonoBehaviour
                                     for(int k = 0; k < 8; k++)
                                     {
                                         int id = mechanics.parameters[k + 1];
-                                        bool flag8 = id < 0;
-                                        if(flag8)
+                                        if(id < 0)
                                         {
                                             break;
                                         }
@@ -74,25 +66,20 @@ public partial class StageData : MonoBehaviour
                     }
                     else
                     {
-                        bool flag9 = !isRival;
-                        if(flag9)
+                        if(!isRival)
                         {
-                            bool flag10 = mechanics.mechanicsId == 21;
-                            if(flag10)
+                            if(mechanics.mechanicsId == 21)
                             {
                                 n = mechanics.topLeft.y;
-                                bool flag11 = n <= y + 100f && n >= y;
-                                if(flag11)
+                                if(n <= y + 100f && n >= y)
                                 {
-                                    bool flag12 = mechanics.parameters[0] == 0;
-                                    if(flag12)
+                                    if(mechanics.parameters[0] == 0)
                                     {
                                         mechanics.parameters[0] = 1;
                                         for(int l = 0; l < 8; l++)
                                         {
                                             int num4 = mechanics.parameters[l + 1];
-                                            bool flag13 = num4 < 0;
-                                            if(flag13)
+                                            if(num4 < 0)
                                             {
                                                 break;
                                             }
@@ -101,15 +88,13 @@ public partial class StageData : MonoBehaviour
                                     }
                                     else
                                     {
-                                        bool flag14 = mechanics.parameters[0] == -1;
-                                        if(flag14)
+                                        if(mechanics.parameters[0] == -1)
                                         {
                                             mechanics.parameters[0] = 1;
                                             for(int m = 0; m < 8; m++)
                                             {
                                                 int id2 = mechanics.parameters[m + 1];
-                                                bool flag15 = id2 < 0;
-                                                if(flag15)
+                                                if(id2 < 0)
                                                 {
                                                     break;
                                                 }
@@ -121,22 +106,18 @@ public partial class StageData : MonoBehaviour
                             }
                             else
                             {
-                                bool flag16 = mechanics.mechanicsId == 22;
-                                if(flag16)
+                                if(mechanics.mechanicsId == 22)
                                 {
-                                    bool flag17 = mechanics.parameters[0] == 0;
-                                    if(flag17)
+                                    if(mechanics.parameters[0] == 0)
                                     {
                                         mechanics.parameters[0] = 1;
-                                        bool flag18 = mechanics.parameters[1] == -20000;
-                                        if(flag18)
+                                        if(mechanics.parameters[1] == -20000)
                                         {
                                             this.mMainGame.ChangeCamera(mechanics.parameters[2], mechanics.parameters[3]);
                                         }
                                         else
                                         {
-                                            bool flag19 = mechanics.parameters[1] == -20001;
-                                            if(flag19)
+                                            if(mechanics.parameters[1] == -20001)
                                             {
                                                 this.mMainGame.SetCameraPath(mechanics.topLeft.y, mechanics.parameters[2]);
                                             }
@@ -145,8 +126,7 @@ public partial class StageData : MonoBehaviour
                                                 for(int n3 = 0; n3 < 8; n3++)
                                                 {
                                                     int num5 = mechanics.parameters[n3 + 1];
-                                                    bool flag20 = num5 < 0;
-                                                    if(flag20)
+                                                    if(num5 < 0)
                                                     {
                                                         break;
                                                     }
@@ -157,15 +137,13 @@ public partial class StageData : MonoBehaviour
                                     }
                                     else
                                     {
-                                        bool flag21 = mechanics.parameters[0] == -1;
-                                        if(flag21)
+                                        if(mechanics.parameters[0] == -1)
                                         {
                                             mechanics.parameters[0] = 1;
                                             for(int n4 = 0; n4 < 8; n4++)
                                             {
                                                 int id3 = mechanics.parameters[n4 + 1];
-                                                bool flag22 = id3 < 0;
-                                                if(flag22)
+                                                if(id3 < 0)
                                                 {
                                                     break;
                                                 }
@@ -178,8 +156,7 @@ public partial class StageData : MonoBehaviour
                         }
                     }
                 }
-                bool flag23 = mechanics.skipOkay && mechanics.topLeft.x > x + 110f;
-                if(flag23)
+                if(mechanics.skipOkay && mechanics.topLeft.x > x + 110f)
                 {
                     break;
                 }
@@ -189,41 +166,34 @@ public partial class StageData : MonoBehaviour
             for(int n5 = mechaPtr; n5 < mechanics.Count; n5++)
             {
                 Mechanics mechanics2 = this.mechanics[n5];
-                bool flag24 = mechanics2.mechanicsId == 32 || mechanics2.mechanicsId == 132;
-                if(flag24)
+                if(mechanics2.mechanicsId == 32 || mechanics2.mechanicsId == 132)
                 {
                     for(int n6 = 0; n6 < 4; n6++)
                     {
-                        bool flag25 = mechanics2.parameters[4 + n6] != 0 && mechanics2.paraf[n6 * 3] <= x && mechanics2.paraf[n6 * 3] + mechanics2.paraf[n6 * 3 + 2] >= x && mechanics2.paraf[n6 * 3 + 1] - 10f < y + 100f && mechanics2.paraf[n6 * 3 + 1] + 10f > y;
-                        if(flag25)
+                        if(mechanics2.parameters[4 + n6] != 0 && mechanics2.paraf[n6 * 3] <= x && mechanics2.paraf[n6 * 3] + mechanics2.paraf[n6 * 3 + 2] >= x && mechanics2.paraf[n6 * 3 + 1] - 10f < y + 100f && mechanics2.paraf[n6 * 3 + 1] + 10f > y)
                         {
                             return mechanics2;
                         }
                     }
-                    bool flag26 = mechanics2.mechanicsId == 32 && mechanics2.topLeft.x <= x + 30f && mechanics2.topRight.x >= x - 30f && mechanics2.topLeft.y <= y + 100f && mechanics2.topLeft.y >= y;
-                    if(flag26)
+                    if(mechanics2.mechanicsId == 32 && mechanics2.topLeft.x <= x + 30f && mechanics2.topRight.x >= x - 30f && mechanics2.topLeft.y <= y + 100f && mechanics2.topLeft.y >= y)
                     {
                         return mechanics2;
                     }
                 }
                 else
                 {
-                    bool flag27 = mechanics2.mechanicsId == 11;
-                    if(flag27)
+                    if(mechanics2.mechanicsId == 11)
                     {
-                        bool flag28 = mechanics2.parameters[5] != 0;
-                        if(flag28)
+                        if(mechanics2.parameters[5] != 0)
                         {
-                            bool flag29 = mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && mechanics2.topLeft.y - 125f < y + 100f && mechanics2.topLeft.y + 25f > y;
-                            if(flag29)
+                            if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && mechanics2.topLeft.y - 125f < y + 100f && mechanics2.topLeft.y + 25f > y)
                             {
                                 return mechanics2;
                             }
                         }
                         else
                         {
-                            bool flag30 = mechanics2.topLeft.x - 15f <= x && mechanics2.topRight.x + 15f >= x && mechanics2.topLeft.y - 90f < y + 90f && mechanics2.topLeft.y - 10f > y + 10f;
-                            if(flag30)
+                            if(mechanics2.topLeft.x - 15f <= x && mechanics2.topRight.x + 15f >= x && mechanics2.topLeft.y - 90f < y + 90f && mechanics2.topLeft.y - 10f > y + 10f)
                             {
                                 return mechanics2;
                             }
@@ -231,24 +201,20 @@ public partial class StageData : MonoBehaviour
                     }
                     else
                     {
-                        bool flag31 = mechanics2.mechanicsId == 9 || mechanics2.mechanicsId == 37 || mechanics2.mechanicsId == 38 || mechanics2.mechanicsId == 39 || mechanics2.mechanicsId == 60;
-                        if(flag31)
+                        if(mechanics2.mechanicsId == 9 || mechanics2.mechanicsId == 37 || mechanics2.mechanicsId == 38 || mechanics2.mechanicsId == 39 || mechanics2.mechanicsId == 60)
                         {
                             num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                             num = num2;
                             n = mechanics2.topLeft.y;
-                            bool flag32 = mechanics2.mechanicsId == 60;
-                            if(flag32)
+                            if(mechanics2.mechanicsId == 60)
                             {
                                 n += num2 * 0.5f;
                                 num *= 2f;
                             }
-                            bool flag33 = mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f;
-                            if(flag33)
+                            if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                             {
                                 n2 = x - mechanics2.topLeft.x;
-                                bool flag34 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                if(flag34)
+                                if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                 {
                                     MonoBehaviour.print(string.Concat(new object[]
                                     {
@@ -265,15 +231,12 @@ public partial class StageData : MonoBehaviour
                                     return mechanics2;
                                 }
                             }
-                            bool flag35 = mechanics2.mechanicsId != 39;
-                            if(flag35)
+                            if(mechanics2.mechanicsId != 39)
                             {
-                                bool flag36 = mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n;
-                                if(flag36)
+                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                 {
                                     n2 = x + wx - mechanics2.topLeft.x;
-                                    bool flag37 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                    if(flag37)
+                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
                                         MonoBehaviour.print(string.Concat(new object[]
                                         {
@@ -290,12 +253,10 @@ public partial class StageData : MonoBehaviour
                                         return mechanics2;
                                     }
                                 }
-                                bool flag38 = mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n;
-                                if(flag38)
+                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                 {
                                     n2 = x - wx - mechanics2.topLeft.x;
-                                    bool flag39 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                    if(flag39)
+                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
                                         MonoBehaviour.print(string.Concat(new object[]
                                         {
@@ -315,23 +276,19 @@ public partial class StageData : MonoBehaviour
                             }
                             else
                             {
-                                bool flag40 = mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n - num * 0.25f - 50f;
-                                if(flag40)
+                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n - num * 0.25f - 50f)
                                 {
                                     n2 = x + wx - mechanics2.topLeft.x;
-                                    bool flag41 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                    if(flag41)
+                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
                                         mechanics2.parameters[7] = 1;
                                         return mechanics2;
                                     }
                                 }
-                                bool flag42 = mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n - num * 0.25f - 50f;
-                                if(flag42)
+                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n - num * 0.25f - 50f)
                                 {
                                     n2 = x - wx - mechanics2.topLeft.x;
-                                    bool flag43 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                    if(flag43)
+                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
                                         mechanics2.parameters[7] = 1;
                                         return mechanics2;
@@ -341,37 +298,30 @@ public partial class StageData : MonoBehaviour
                         }
                         else
                         {
-                            bool flag44 = mechanics2.mechanicsId == 0 || mechanics2.mechanicsId == 70;
-                            if(flag44)
+                            if(mechanics2.mechanicsId == 0 || mechanics2.mechanicsId == 70)
                             {
                                 n = mechanics2.topLeft.y;
-                                bool flag45 = mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f;
-                                if(flag45)
+                                if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                 {
                                     return mechanics2;
                                 }
-                                bool flag46 = mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f;
-                                if(flag46)
+                                if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                 {
                                     return mechanics2;
                                 }
                             }
                             else
                             {
-                                bool flag47 = mechanics2.mechanicsId == 1512;
-                                if(flag47)
+                                if(mechanics2.mechanicsId == 1512)
                                 {
-                                    bool flag48 = mechanics2.parameters[1] >= 0;
-                                    if(flag48)
+                                    if(mechanics2.parameters[1] >= 0)
                                     {
                                         n = mechanics2.topLeft.y;
-                                        bool flag49 = mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f;
-                                        if(flag49)
+                                        if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                         {
                                             return mechanics2;
                                         }
-                                        bool flag50 = mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f;
-                                        if(flag50)
+                                        if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                         {
                                             return mechanics2;
                                         }
@@ -379,23 +329,18 @@ public partial class StageData : MonoBehaviour
                                 }
                                 else
                                 {
-                                    bool flag51 = (mechanics2.mechanicsId < HANAMIZU_DEPTH || mechanics2.isSameAsUnder100) && mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x;
-                                    if(flag51)
+                                    if((mechanics2.mechanicsId < HANAMIZU_DEPTH || mechanics2.isSameAsUnder100) && mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x)
                                     {
                                         n = -100000f;
-                                        bool flag53 = mechanics2.mechanicsId == 1;
-                                        if(flag53)
+                                        if(mechanics2.mechanicsId == 1)
                                         {
                                             for(int n7 = 0; n7 < mechanics2.parameters[3]; n7++)
                                             {
-                                                bool flag54 = x >= mechanics2.paraf[4 + n7 * 3] && x <= mechanics2.paraf[7 + n7 * 3];
-                                                if(flag54)
+                                                if(x >= mechanics2.paraf[4 + n7 * 3] && x <= mechanics2.paraf[7 + n7 * 3])
                                                 {
-                                                    bool flag55 = n7 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1;
-                                                    if(flag55)
+                                                    if(n7 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1)
                                                     {
-                                                        bool flag56 = x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f;
-                                                        if(flag56)
+                                                        if(x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f)
                                                         {
                                                             n = mechanics2.paraf[8 + mechanics2.parameters[3] * 3];
                                                         }
@@ -404,8 +349,7 @@ public partial class StageData : MonoBehaviour
                                                     {
                                                         num2 = mechanics2.paraf[7 + n7 * 3] - mechanics2.paraf[4 + n7 * 3];
                                                         num = mechanics2.paraf[8 + n7 * 3] - mechanics2.paraf[5 + n7 * 3];
-                                                        bool flag57 = num2 < 1f;
-                                                        if(flag57)
+                                                        if(num2 < 1f)
                                                         {
                                                             n = mechanics2.paraf[5 + n7 * 3];
                                                         }
@@ -417,30 +361,26 @@ public partial class StageData : MonoBehaviour
                                                     break;
                                                 }
                                             }
-                                            bool flag58 = !isJump && n <= y + 25f && n >= y - 25f;
-                                            if(flag58)
+                                            if(!isJump && n <= y + 25f && n >= y - 25f)
                                             {
                                                 num6 = n5;
                                             }
                                         }
                                         else
                                         {
-                                            bool flag59 = mechanics2.mechanicsId == StageData.PRINCESS_PRECURE_MERMAID || mechanics2.mechanicsId == 71;
-                                            if(flag59)
+                                            if(mechanics2.mechanicsId == StageData.PRINCESS_PRECURE_MERMAID || mechanics2.mechanicsId == 71)
                                             {
                                                 num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                                                 num = mechanics2.topRight.y - mechanics2.topLeft.y;
                                                 n = mechanics2.topLeft.y + num * (x - mechanics2.topLeft.x) / num2;
-                                                bool flag60 = !isJump && n <= y + 5f && n >= y - 5f;
-                                                if(flag60)
+                                                if(!isJump && n <= y + 5f && n >= y - 5f)
                                                 {
                                                     num6 = n5;
                                                 }
                                             }
                                             else
                                             {
-                                                bool flag61 = mechanics2.mechanicsId == 34 || mechanics2.mechanicsId == 36 || mechanics2.mechanicsId == 47;
-                                                if(flag61)
+                                                if(mechanics2.mechanicsId == 34 || mechanics2.mechanicsId == 36 || mechanics2.mechanicsId == 47)
                                                 {
                                                     n = -100000f;
                                                 }
@@ -450,40 +390,33 @@ public partial class StageData : MonoBehaviour
                                                 }
                                             }
                                         }
-                                        bool flag62 = mechanics2.mechanicsId == 6;
-                                        if(flag62)
+                                        if(mechanics2.mechanicsId == 6)
                                         {
-                                            bool flag63 = y <= n && y >= n - 100f;
-                                            if(flag63)
+                                            if(y <= n && y >= n - 100f)
                                             {
                                                 return mechanics2;
                                             }
                                         }
                                         else
                                         {
-                                            bool flag64 = mechanics2.mechanicsId == 7;
-                                            if(flag64)
+                                            if(mechanics2.mechanicsId == 7)
                                             {
-                                                bool flag65 = y + 2f > n && y <= n + 160f;
-                                                if(flag65)
+                                                if(y + 2f > n && y <= n + 160f)
                                                 {
                                                     return mechanics2;
                                                 }
                                             }
                                             else
                                             {
-                                                bool flag66 = mechanics2.mechanicsId == 8 || mechanics2.mechanicsId == 60 || (mechanics2.mechanicsId == 1508 && mechanics2.parameters[0] == 1);
-                                                if(flag66)
+                                                if(mechanics2.mechanicsId == 8 || mechanics2.mechanicsId == 60 || (mechanics2.mechanicsId == 1508 && mechanics2.parameters[0] == 1))
                                                 {
                                                     num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                    bool flag67 = y < n && y >= n - num2 * 0.5f - 4f;
-                                                    if(flag67)
+                                                    if(y < n && y >= n - num2 * 0.5f - 4f)
                                                     {
                                                         num = y + 50f - mechanics2.topLeft.y;
                                                         n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
                                                         num2 = num2 * 0.5f + 20f;
-                                                        bool flag68 = n2 * n2 + num * num < num2 * num2;
-                                                        if(flag68)
+                                                        if(n2 * n2 + num * num < num2 * num2)
                                                         {
                                                             return mechanics2;
                                                         }
@@ -491,8 +424,7 @@ public partial class StageData : MonoBehaviour
                                                 }
                                                 else
                                                 {
-                                                    bool flag69 = mechanics2.mechanicsId == 72;
-                                                    if(flag69)
+                                                    if(mechanics2.mechanicsId == 72)
                                                     {
                                                         num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                                                         MonoBehaviour.print(string.Concat(new object[]
@@ -507,8 +439,7 @@ public partial class StageData : MonoBehaviour
                                                             " ",
                                                             num2
                                                         }));
-                                                        bool flag70 = y <= n + num2 * 0.5f + 4f && y >= n - num2 * 0.5f - 4f;
-                                                        if(flag70)
+                                                        if(y <= n + num2 * 0.5f + 4f && y >= n - num2 * 0.5f - 4f)
                                                         {
                                                             num = y + 30f - mechanics2.topLeft.y;
                                                             n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
@@ -523,8 +454,7 @@ public partial class StageData : MonoBehaviour
                                                                 " ",
                                                                 n2 * n2 + num * num < num2 * num2
                                                             }));
-                                                            bool flag71 = n2 * n2 + num * num < num2 * num2;
-                                                            if(flag71)
+                                                            if(n2 * n2 + num * num < num2 * num2)
                                                             {
                                                                 return mechanics2;
                                                             }
@@ -532,18 +462,15 @@ public partial class StageData : MonoBehaviour
                                                     }
                                                     else
                                                     {
-                                                        bool flag72 = mechanics2.mechanicsId == 14;
-                                                        if(flag72)
+                                                        if(mechanics2.mechanicsId == 14)
                                                         {
-                                                            bool flag73 = !isRival && mechanics2.parameters[4] == 1;
-                                                            if(flag73)
+                                                            if(!isRival && mechanics2.parameters[4] == 1)
                                                             {
                                                                 num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                                                                 num = num2 * 0.45f;
                                                                 n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
                                                                 n = y + 50f - (mechanics2.topLeft.y - num2 * 0.5f);
-                                                                bool flag74 = n2 * n2 + n * n <= num * num;
-                                                                if(flag74)
+                                                                if(n2 * n2 + n * n <= num * num)
                                                                 {
                                                                     return mechanics2;
                                                                 }
@@ -551,95 +478,77 @@ public partial class StageData : MonoBehaviour
                                                         }
                                                         else
                                                         {
-                                                            bool flag75 = mechanics2.mechanicsId == 32;
-                                                            if(flag75)
+                                                            if(mechanics2.mechanicsId == 32)
                                                             {
-                                                                bool flag76 = y < n + 30f && y + 100f > n - 30f;
-                                                                if(flag76)
+                                                                if(y < n + 30f && y + 100f > n - 30f)
                                                                 {
                                                                     return mechanics2;
                                                                 }
                                                             }
                                                             else
                                                             {
-                                                                bool flag77 = mechanics2.mechanicsId == 36;
-                                                                if(flag77)
+                                                                if(mechanics2.mechanicsId == 36)
                                                                 {
-                                                                    bool flag78 = y < n;
-                                                                    if(flag78)
+                                                                    if(y < n)
                                                                     {
                                                                         return mechanics2;
                                                                     }
                                                                 }
                                                                 else
                                                                 {
-                                                                    bool flag79 = mechanics2.mechanicsId == 46;
-                                                                    if(flag79)
+                                                                    if(mechanics2.mechanicsId == 46)
                                                                     {
-                                                                        bool flag80 = y < n + 80f;
-                                                                        if(flag80)
+                                                                        if(y < n + 80f)
                                                                         {
                                                                             return mechanics2;
                                                                         }
                                                                     }
                                                                     else
                                                                     {
-                                                                        bool flag81 = mechanics2.mechanicsId == 47;
-                                                                        if(flag81)
+                                                                        if(mechanics2.mechanicsId == 47)
                                                                         {
-                                                                            bool flag82 = y <= n;
-                                                                            if(flag82)
+                                                                            if(y <= n)
                                                                             {
                                                                                 return mechanics2;
                                                                             }
                                                                         }
                                                                         else
                                                                         {
-                                                                            bool flag83 = mechanics2.mechanicsId == 48;
-                                                                            if(flag83)
+                                                                            if(mechanics2.mechanicsId == 48)
                                                                             {
-                                                                                bool flag84 = y + 80f >= n;
-                                                                                if(flag84)
+                                                                                if(y + 80f >= n)
                                                                                 {
                                                                                     return mechanics2;
                                                                                 }
                                                                             }
                                                                             else
                                                                             {
-                                                                                bool flag85 = mechanics2.mechanicsId == 50;
-                                                                                if(flag85)
+                                                                                if(mechanics2.mechanicsId == 50)
                                                                                 {
                                                                                     num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                                                    bool flag86 = (y <= n && y >= n - num2 * 0.5f) || (y <= n && y + 140f >= n - num2 * 0.5f);
-                                                                                    if(flag86)
+                                                                                    if((y <= n && y >= n - num2 * 0.5f) || (y <= n && y + 140f >= n - num2 * 0.5f))
                                                                                     {
                                                                                         return mechanics2;
                                                                                     }
                                                                                 }
                                                                                 else
                                                                                 {
-                                                                                    bool flag87 = !isJump && n <= y + 5f && n >= y - 5f;
-                                                                                    if(flag87)
+                                                                                    if(!isJump && n <= y + 5f && n >= y - 5f)
                                                                                     {
-                                                                                        bool flag88 = mechanics2.mechanicsId == 2 || mechanics2.mechanicsId == 3 || mechanics2.mechanicsId == 19;
-                                                                                        if(flag88)
+                                                                                        if(mechanics2.mechanicsId == 2 || mechanics2.mechanicsId == 3 || mechanics2.mechanicsId == 19)
                                                                                         {
-                                                                                            bool flag89 = mechanics2.parameters[0] == 0;
-                                                                                            if(flag89)
+                                                                                            if(mechanics2.parameters[0] == 0)
                                                                                             {
                                                                                                 mechanics2.parameters[0] = 1;
                                                                                             }
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            bool flag90 = mechanics2.mechanicsId == 1502 || mechanics2.mechanicsId == 1503;
-                                                                                            if(flag90)
+                                                                                            if(mechanics2.mechanicsId == 1502 || mechanics2.mechanicsId == 1503)
                                                                                             {
-                                                                                                bool flag91 = mechanics2.parameters[1] >= 0;
-                                                                                                if(flag91)
+                                                                                                if(mechanics2.parameters[1] >= 0)
                                                                                                 {
-                                                                                                    bool flag92 = !isRival || mechanics2.parameters[1] == 1;
-                                                                                                    if(flag92)
+                                                                                                    if(!isRival || mechanics2.parameters[1] == 1)
                                                                                                     {
                                                                                                         mechanics2.parameters[1] = -1;
                                                                                                     }
@@ -661,52 +570,43 @@ public partial class StageData : MonoBehaviour
                                     }
                                     else
                                     {
-                                        bool flag93 = mechanics2.mechanicsId == 2000;
-                                        if(flag93)
+                                        if(mechanics2.mechanicsId == 2000)
                                         {
-                                            bool flag94 = x > mechanics2.topLeft.x && x < mechanics2.topRight.x && y > mechanics2.topLeft.y - 100f && y < mechanics2.topLeft.y + mechanics2.parameters[7] - 30f;
-                                            if(flag94)
+                                            if(x > mechanics2.topLeft.x && x < mechanics2.topRight.x && y > mechanics2.topLeft.y - 100f && y < mechanics2.topLeft.y + mechanics2.parameters[7] - 30f)
                                             {
                                                 return mechanics2;
                                             }
                                         }
                                         else
                                         {
-                                            bool flag97 = mechanics2.mechanicsId == 2003;
-                                            if(flag97)
+                                            if(mechanics2.mechanicsId == 2003)
                                             {
                                                 num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                                                 num = num2 * 5f;
                                                 n = mechanics2.topLeft.y;
                                                 n += num2 * 0.5f;
-                                                bool flag98 = mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f;
-                                                if(flag98)
+                                                if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                                                 {
                                                     n2 = x - mechanics2.topLeft.x;
-                                                    bool flag99 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                    if(flag99)
+                                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                     {
                                                         mechanics2.parameters[7] = 0;
                                                         return mechanics2;
                                                     }
                                                 }
-                                                bool flag100 = mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n;
-                                                if(flag100)
+                                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                                 {
                                                     n2 = x + wx - mechanics2.topLeft.x;
-                                                    bool flag101 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                    if(flag101)
+                                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                     {
                                                         mechanics2.parameters[7] = 1;
                                                         return mechanics2;
                                                     }
                                                 }
-                                                bool flag102 = mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n;
-                                                if(flag102)
+                                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                                 {
                                                     n2 = x - wx - mechanics2.topLeft.x;
-                                                    bool flag103 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                    if(flag103)
+                                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                     {
                                                         mechanics2.parameters[7] = 2;
                                                         return mechanics2;
@@ -715,41 +615,34 @@ public partial class StageData : MonoBehaviour
                                             }
                                             else
                                             {
-                                                bool flag104 = mechanics2.mechanicsId == 2004;
-                                                if(flag104)
+                                                if(mechanics2.mechanicsId == 2004)
                                                 {
                                                     num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                                                     num = num2 * 4f;
                                                     n = mechanics2.topLeft.y;
                                                     n += num2 * 0.5f;
-                                                    bool flag105 = mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f;
-                                                    if(flag105)
+                                                    if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                                                     {
                                                         n2 = x - mechanics2.topLeft.x;
-                                                        bool flag106 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                        if(flag106)
+                                                        if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                         {
                                                             mechanics2.parameters[7] = 0;
                                                             return mechanics2;
                                                         }
                                                     }
-                                                    bool flag107 = mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n;
-                                                    if(flag107)
+                                                    if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                                     {
                                                         n2 = x + wx - mechanics2.topLeft.x;
-                                                        bool flag108 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                        if(flag108)
+                                                        if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                         {
                                                             mechanics2.parameters[7] = 1;
                                                             return mechanics2;
                                                         }
                                                     }
-                                                    bool flag109 = mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n;
-                                                    if(flag109)
+                                                    if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                                     {
                                                         n2 = x - wx - mechanics2.topLeft.x;
-                                                        bool flag110 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                        if(flag110)
+                                                        if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                         {
                                                             mechanics2.parameters[7] = 2;
                                                             return mechanics2;
@@ -758,17 +651,14 @@ public partial class StageData : MonoBehaviour
                                                 }
                                                 else
                                                 {
-                                                    bool flag111 = mechanics2.mechanicsId == 2006;
-                                                    if(flag111)
+                                                    if(mechanics2.mechanicsId == 2006)
                                                     {
-                                                        bool flag112 = mechanics2.parameters[7] == 0 && mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y - 30f < y && y < mechanics2.topLeft.y + 96f;
-                                                        if(flag112)
+                                                        if(mechanics2.parameters[7] == 0 && mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y - 30f < y && y < mechanics2.topLeft.y + 96f)
                                                         {
                                                             mechanics2.parameters[7] = 1;
                                                             return mechanics2;
                                                         }
-                                                        bool flag113 = mechanics2.parameters[7] == 0 && mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y + 134.4f < y && y < mechanics2.topLeft.y + 192f;
-                                                        if(flag113)
+                                                        if(mechanics2.parameters[7] == 0 && mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y + 134.4f < y && y < mechanics2.topLeft.y + 192f)
                                                         {
                                                             mechanics2.parameters[7] = 2;
                                                             return mechanics2;
@@ -776,22 +666,19 @@ public partial class StageData : MonoBehaviour
                                                     }
                                                     else
                                                     {
-                                                        bool flag114 = mechanics2.mechanicsId == 2007;
-                                                        if(flag114)
+                                                        if(mechanics2.mechanicsId == 2007)
                                                         {
                                                             float x2 = mechanics2.topLeft.x;
                                                             float x3 = mechanics2.topRight.x;
                                                             float y2 = mechanics2.topLeft.y;
                                                             float y3 = mechanics2.topRight.y;
-                                                            bool flag115 = x2 < x3;
-                                                            if(flag115)
+                                                            if(x2 < x3)
                                                             {
                                                                 float num8 = x2;
                                                                 x2 = x3;
                                                                 x3 = num8;
                                                             }
-                                                            bool flag116 = y2 < y3;
-                                                            if(flag116)
+                                                            if(y2 < y3)
                                                             {
                                                                 float num9 = y2;
                                                                 y2 = y3;
@@ -802,38 +689,32 @@ public partial class StageData : MonoBehaviour
                                                             float num12 = x3 + num10 * 0.5f;
                                                             float num13 = y3 + num11 * 0.5f;
                                                             float num14 = (num12 - x) * (num12 - x) + (num13 - (y + 20f)) * (num13 - (y + 20f));
-                                                            bool flag117 = num14 >= 0f && Mathf.Sqrt(num14) < 100f && mechanics2.parameters[7] == 1;
-                                                            if(flag117)
+                                                            if(num14 >= 0f && Mathf.Sqrt(num14) < 100f && mechanics2.parameters[7] == 1)
                                                             {
                                                                 return mechanics2;
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            bool flag119 = mechanics2.mechanicsId == 2009;
-                                                            if(flag119)
+                                                            if(mechanics2.mechanicsId == 2009)
                                                             {
-                                                                bool flag120 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x;
-                                                                if(flag120)
+                                                                if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x)
                                                                 {
                                                                     return mechanics2;
                                                                 }
                                                             }
                                                             else
                                                             {
-                                                                bool flag121 = mechanics2.mechanicsId == 2010;
-                                                                if(flag121)
+                                                                if(mechanics2.mechanicsId == 2010)
                                                                 {
                                                                     n = mechanics2.topLeft.y;
                                                                     num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                                    bool flag122 = y < n && y >= n - num2 * 0.5f - 4f;
-                                                                    if(flag122)
+                                                                    if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                     {
                                                                         num = y + 50f - mechanics2.topLeft.y;
                                                                         n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
                                                                         num2 = num2 * 0.5f + 20f;
-                                                                        bool flag123 = n2 * n2 + num * num < num2 * num2;
-                                                                        if(flag123)
+                                                                        if(n2 * n2 + num * num < num2 * num2)
                                                                         {
                                                                             return mechanics2;
                                                                         }
@@ -841,37 +722,32 @@ public partial class StageData : MonoBehaviour
                                                                 }
                                                                 else
                                                                 {
-                                                                    bool flag126 = mechanics2.mechanicsId == 2013;
-                                                                    if(flag126)
+                                                                    if(mechanics2.mechanicsId == 2013)
                                                                     {
                                                                         for(int n8 = 0; n8 < 10; n8++)
                                                                         {
                                                                             float num15 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 180f)) * (720f - n8 * 50f);
                                                                             float num16 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 180f)) * (720f - n8 * 50f);
-                                                                            bool flag127 = Mathf.Sqrt((x - num15) * (x - num15) + (y - num16) * (y - num16)) < 50f;
-                                                                            if(flag127)
+                                                                            if(Mathf.Sqrt((x - num15) * (x - num15) + (y - num16) * (y - num16)) < 50f)
                                                                             {
                                                                                 return mechanics2;
                                                                             }
                                                                         }
                                                                         float num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 180f)) * 230f;
                                                                         float num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 180f)) * 230f;
-                                                                        bool flag128 = Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f;
-                                                                        if(flag128)
+                                                                        if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                         {
                                                                             return mechanics2;
                                                                         }
                                                                         num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 320f + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 180f)) * 120f;
                                                                         num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 320f + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 180f)) * 120f;
-                                                                        bool flag129 = Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 100f;
-                                                                        if(flag129)
+                                                                        if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 100f)
                                                                         {
                                                                             return mechanics2;
                                                                         }
                                                                         num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * mechanics2.paraf[2]) * 380f;
                                                                         num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * mechanics2.paraf[2]) * 380f;
-                                                                        bool flag130 = Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f;
-                                                                        if(flag130)
+                                                                        if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                         {
                                                                             return mechanics2;
                                                                         }
@@ -884,8 +760,7 @@ public partial class StageData : MonoBehaviour
                                                                         float num20 = x - num17;
                                                                         float num21 = num20 / num2;
                                                                         float num22 = num18 + num * num21;
-                                                                        bool flag131 = num17 < x && x < n2 && num22 - 30f < y && y < num22 + 30f;
-                                                                        if(flag131)
+                                                                        if(num17 < x && x < n2 && num22 - 30f < y && y < num22 + 30f)
                                                                         {
                                                                             return mechanics2;
                                                                         }
@@ -893,8 +768,7 @@ public partial class StageData : MonoBehaviour
                                                                         {
                                                                             num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * mechanics2.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * (n9 * 50f);
                                                                             num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * mechanics2.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * (n9 * 50f);
-                                                                            bool flag132 = Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f;
-                                                                            if(flag132)
+                                                                            if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                             {
                                                                                 return mechanics2;
                                                                             }
@@ -902,50 +776,42 @@ public partial class StageData : MonoBehaviour
                                                                     }
                                                                     else
                                                                     {
-                                                                        bool flag133 = mechanics2.mechanicsId == 2014;
-                                                                        if(flag133)
+                                                                        if(mechanics2.mechanicsId == 2014)
                                                                         {
                                                                             for(int n10 = 0; n10 < 10; n10++)
                                                                             {
                                                                                 float num23 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[1] + 180f)) * (720f - n10 * 50f);
                                                                                 float num24 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[1] + 180f)) * (720f - n10 * 50f);
-                                                                                bool flag134 = Mathf.Sqrt((x - num23) * (x - num23) + (y - num24) * (y - num24)) < 50f;
-                                                                                if(flag134)
+                                                                                if(Mathf.Sqrt((x - num23) * (x - num23) + (y - num24) * (y - num24)) < 50f)
                                                                                 {
                                                                                     return mechanics2;
                                                                                 }
                                                                             }
                                                                             float num25 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[1] + 90f)) * 400f + Mathf.Cos(0.017453292f * (mechanics2.paraf[1] + 180f)) * 680f;
                                                                             float num26 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[1] + 90f)) * 400f + Mathf.Sin(0.017453292f * (mechanics2.paraf[1] + 180f)) * 680f;
-                                                                            bool flag135 = Mathf.Sqrt((x - num25) * (x - num25) + (y - num26) * (y - num26)) < 30f;
-                                                                            if(flag135)
+                                                                            if(Mathf.Sqrt((x - num25) * (x - num25) + (y - num26) * (y - num26)) < 30f)
                                                                             {
                                                                                 return mechanics2;
                                                                             }
                                                                             float num27 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * mechanics2.paraf[1]) * 720f;
                                                                             float num28 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * mechanics2.paraf[1]) * 720f;
-                                                                            bool flag136 = Mathf.Sqrt((x - num27) * (x - num27) + (y - num28) * (y - num28)) < 50f;
-                                                                            if(flag136)
+                                                                            if(Mathf.Sqrt((x - num27) * (x - num27) + (y - num28) * (y - num28)) < 50f)
                                                                             {
                                                                                 return mechanics2;
                                                                             }
                                                                         }
                                                                         else
                                                                         {
-                                                                            bool flag137 = mechanics2.mechanicsId == 2015;
-                                                                            if(flag137)
+                                                                            if(mechanics2.mechanicsId == 2015)
                                                                             {
                                                                                 n = -100000f;
                                                                                 for(int n11 = 0; n11 < mechanics2.parameters[3]; n11++)
                                                                                 {
-                                                                                    bool flag138 = x >= mechanics2.paraf[4 + n11 * 3] && x <= mechanics2.paraf[7 + n11 * 3];
-                                                                                    if(flag138)
+                                                                                    if(x >= mechanics2.paraf[4 + n11 * 3] && x <= mechanics2.paraf[7 + n11 * 3])
                                                                                     {
-                                                                                        bool flag139 = n11 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1;
-                                                                                        if(flag139)
+                                                                                        if(n11 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1)
                                                                                         {
-                                                                                            bool flag140 = x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f;
-                                                                                            if(flag140)
+                                                                                            if(x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f)
                                                                                             {
                                                                                                 n = mechanics2.paraf[8 + mechanics2.parameters[3] * 3];
                                                                                             }
@@ -954,8 +820,7 @@ public partial class StageData : MonoBehaviour
                                                                                         {
                                                                                             num2 = mechanics2.paraf[7 + n11 * 3] - mechanics2.paraf[4 + n11 * 3];
                                                                                             num = mechanics2.paraf[8 + n11 * 3] - mechanics2.paraf[5 + n11 * 3];
-                                                                                            bool flag141 = num2 < 1f;
-                                                                                            if(flag141)
+                                                                                            if(num2 < 1f)
                                                                                             {
                                                                                                 n = mechanics2.paraf[5 + n11 * 3];
                                                                                             }
@@ -967,28 +832,23 @@ public partial class StageData : MonoBehaviour
                                                                                         break;
                                                                                     }
                                                                                 }
-                                                                                bool flag142 = !isJump && n <= y + 25f && n >= y - 25f;
-                                                                                if(flag142)
+                                                                                if(!isJump && n <= y + 25f && n >= y - 25f)
                                                                                 {
                                                                                     num6 = n5;
                                                                                 }
                                                                             }
                                                                             else
                                                                             {
-                                                                                bool flag143 = mechanics2.mechanicsId == 2016;
-                                                                                if(flag143)
+                                                                                if(mechanics2.mechanicsId == 2016)
                                                                                 {
                                                                                     n = -100000f;
                                                                                     for(int n12 = 0; n12 < mechanics2.parameters[3]; n12++)
                                                                                     {
-                                                                                        bool flag144 = x >= mechanics2.paraf[4 + n12 * 3] && x <= mechanics2.paraf[7 + n12 * 3];
-                                                                                        if(flag144)
+                                                                                        if(x >= mechanics2.paraf[4 + n12 * 3] && x <= mechanics2.paraf[7 + n12 * 3])
                                                                                         {
-                                                                                            bool flag145 = n12 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1;
-                                                                                            if(flag145)
+                                                                                            if(n12 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1)
                                                                                             {
-                                                                                                bool flag146 = x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f;
-                                                                                                if(flag146)
+                                                                                                if(x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f)
                                                                                                 {
                                                                                                     n = mechanics2.paraf[8 + mechanics2.parameters[3] * 3];
                                                                                                 }
@@ -997,8 +857,7 @@ public partial class StageData : MonoBehaviour
                                                                                             {
                                                                                                 num2 = mechanics2.paraf[7 + n12 * 3] - mechanics2.paraf[4 + n12 * 3];
                                                                                                 num = mechanics2.paraf[8 + n12 * 3] - mechanics2.paraf[5 + n12 * 3];
-                                                                                                bool flag147 = num2 < 1f;
-                                                                                                if(flag147)
+                                                                                                if(num2 < 1f)
                                                                                                 {
                                                                                                     n = mechanics2.paraf[5 + n12 * 3];
                                                                                                 }
@@ -1010,28 +869,23 @@ public partial class StageData : MonoBehaviour
                                                                                             break;
                                                                                         }
                                                                                     }
-                                                                                    bool flag148 = !isJump && n <= y + 25f && n >= y - 25f;
-                                                                                    if(flag148)
+                                                                                    if(!isJump && n <= y + 25f && n >= y - 25f)
                                                                                     {
                                                                                         num6 = n5;
                                                                                     }
                                                                                 }
                                                                                 else
                                                                                 {
-                                                                                    bool flag151 = mechanics2.mechanicsId == 2019;
-                                                                                    if(flag151)
+                                                                                    if(mechanics2.mechanicsId == 2019)
                                                                                     {
-                                                                                        bool flag152 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x + 100f && mechanics2.topLeft.y + 30f > y;
-                                                                                        if(flag152)
+                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x + 100f && mechanics2.topLeft.y + 30f > y)
                                                                                         {
                                                                                             float num29 = (mechanics2.topLeft.y + 30f - y) * 0.01f;
-                                                                                            bool flag153 = num29 > 4f;
-                                                                                            if(flag153)
+                                                                                            if(num29 > 4f)
                                                                                             {
                                                                                                 num29 = 4f;
                                                                                             }
-                                                                                            bool flag154 = num29 < 2f;
-                                                                                            if(flag154)
+                                                                                            if(num29 < 2f)
                                                                                             {
                                                                                                 num29 = 2f;
                                                                                             }
@@ -1041,34 +895,29 @@ public partial class StageData : MonoBehaviour
                                                                                     }
                                                                                     else
                                                                                     {
-                                                                                        bool flag155 = mechanics2.mechanicsId == 2020;
-                                                                                        if(flag155)
+                                                                                        if(mechanics2.mechanicsId == 2020)
                                                                                         {
                                                                                             num2 = mechanics2.topLeft.x + 50f;
                                                                                             num = mechanics2.topLeft.y - 50f;
                                                                                             float num30 = num2 - x;
                                                                                             float num31 = num - y;
-                                                                                            bool flag156 = Mathf.Sqrt(num30 * num30 + num31 * num31) < 100f;
-                                                                                            if(flag156)
+                                                                                            if(Mathf.Sqrt(num30 * num30 + num31 * num31) < 100f)
                                                                                             {
                                                                                                 return mechanics2;
                                                                                             }
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            bool flag157 = mechanics2.mechanicsId == 2021;
-                                                                                            if(flag157)
+                                                                                            if(mechanics2.mechanicsId == 2021)
                                                                                             {
                                                                                                 n = mechanics2.topLeft.y;
                                                                                                 num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                                                                bool flag158 = y < n && y >= n - num2 * 0.5f - 4f;
-                                                                                                if(flag158)
+                                                                                                if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                                                 {
                                                                                                     num = y + 50f - mechanics2.topLeft.y;
                                                                                                     n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
                                                                                                     num2 = num2 * 0.5f + 20f;
-                                                                                                    bool flag159 = n2 * n2 + num * num < num2 * num2;
-                                                                                                    if(flag159)
+                                                                                                    if(n2 * n2 + num * num < num2 * num2)
                                                                                                     {
                                                                                                         return mechanics2;
                                                                                                     }
@@ -1076,41 +925,34 @@ public partial class StageData : MonoBehaviour
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                bool flag160 = mechanics2.mechanicsId == 2022;
-                                                                                                if(flag160)
+                                                                                                if(mechanics2.mechanicsId == 2022)
                                                                                                 {
-                                                                                                    bool flag161 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y - 918f < y && y < mechanics2.topLeft.y + 200f;
-                                                                                                    if(flag161)
+                                                                                                    if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y - 918f < y && y < mechanics2.topLeft.y + 200f)
                                                                                                     {
                                                                                                         return mechanics2;
                                                                                                     }
                                                                                                 }
                                                                                                 else
                                                                                                 {
-                                                                                                    bool flag162 = mechanics2.mechanicsId == 2023;
-                                                                                                    if(flag162)
+                                                                                                    if(mechanics2.mechanicsId == 2023)
                                                                                                     {
                                                                                                         n = mechanics2.topLeft.y;
-                                                                                                        bool flag163 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y > n;
-                                                                                                        if(flag163)
+                                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y > n)
                                                                                                         {
                                                                                                             return mechanics2;
                                                                                                         }
                                                                                                     }
                                                                                                     else
                                                                                                     {
-                                                                                                        bool flag164 = mechanics2.mechanicsId == 2024;
-                                                                                                        if(flag164)
+                                                                                                        if(mechanics2.mechanicsId == 2024)
                                                                                                         {
-                                                                                                            bool flag165 = mechanics2.parameters[1] == 1;
-                                                                                                            if(flag165)
+                                                                                                            if(mechanics2.parameters[1] == 1)
                                                                                                             {
                                                                                                                 num2 = mechanics2.topLeft.x + 50f;
                                                                                                                 num = mechanics2.topLeft.y + 50f;
                                                                                                                 num2 -= x;
                                                                                                                 num -= y;
-                                                                                                                bool flag166 = Mathf.Sqrt(num2 * num2 + num * num) < 100f;
-                                                                                                                if(flag166)
+                                                                                                                if(Mathf.Sqrt(num2 * num2 + num * num) < 100f)
                                                                                                                 {
                                                                                                                     return mechanics2;
                                                                                                                 }
@@ -1118,41 +960,34 @@ public partial class StageData : MonoBehaviour
                                                                                                         }
                                                                                                         else
                                                                                                         {
-                                                                                                            bool flag167 = mechanics2.mechanicsId == 2026;
-                                                                                                            if(flag167)
+                                                                                                            if(mechanics2.mechanicsId == 2026)
                                                                                                             {
                                                                                                                 num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
                                                                                                                 num = num2 * 5f;
                                                                                                                 n = mechanics2.topLeft.y;
                                                                                                                 n += num2 * 0.5f;
-                                                                                                                bool flag168 = mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f;
-                                                                                                                if(flag168)
+                                                                                                                if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                                                                                                                 {
                                                                                                                     n2 = x - mechanics2.topLeft.x;
-                                                                                                                    bool flag169 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.9f + 30f;
-                                                                                                                    if(flag169)
+                                                                                                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.9f + 30f)
                                                                                                                     {
                                                                                                                         mechanics2.parameters[7] = 0;
                                                                                                                         return mechanics2;
                                                                                                                     }
                                                                                                                 }
-                                                                                                                bool flag170 = mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n;
-                                                                                                                if(flag170)
+                                                                                                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                                                                                                 {
                                                                                                                     n2 = x + wx - mechanics2.topLeft.x;
-                                                                                                                    bool flag171 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                                                                                    if(flag171)
+                                                                                                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                                                                                     {
                                                                                                                         mechanics2.parameters[7] = 1;
                                                                                                                         return mechanics2;
                                                                                                                     }
                                                                                                                 }
-                                                                                                                bool flag172 = mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n;
-                                                                                                                if(flag172)
+                                                                                                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                                                                                                 {
                                                                                                                     n2 = x - wx - mechanics2.topLeft.x;
-                                                                                                                    bool flag173 = n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f;
-                                                                                                                    if(flag173)
+                                                                                                                    if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                                                                                     {
                                                                                                                         mechanics2.parameters[7] = 2;
                                                                                                                         return mechanics2;
@@ -1161,120 +996,100 @@ public partial class StageData : MonoBehaviour
                                                                                                             }
                                                                                                             else
                                                                                                             {
-                                                                                                                bool flag177 = mechanics2.mechanicsId == 2032;
-                                                                                                                if(flag177)
+                                                                                                                if(mechanics2.mechanicsId == 2032)
                                                                                                                 {
                                                                                                                     n = mechanics2.topLeft.y;
-                                                                                                                    bool flag178 = mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f;
-                                                                                                                    if(flag178)
+                                                                                                                    if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                                                                                                     {
                                                                                                                         return mechanics2;
                                                                                                                     }
-                                                                                                                    bool flag179 = mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f;
-                                                                                                                    if(flag179)
+                                                                                                                    if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                                                                                                     {
                                                                                                                         return mechanics2;
                                                                                                                     }
                                                                                                                 }
                                                                                                                 else
                                                                                                                 {
-                                                                                                                    bool flag180 = mechanics2.mechanicsId == 2033;
-                                                                                                                    if(flag180)
+                                                                                                                    if(mechanics2.mechanicsId == 2033)
                                                                                                                     {
                                                                                                                         n = mechanics2.topLeft.y;
-                                                                                                                        bool flag181 = mechanics2.topLeft.x <= x && x <= mechanics2.topRight.x && y <= n && y >= n - 105f;
-                                                                                                                        if(flag181)
+                                                                                                                        if(mechanics2.topLeft.x <= x && x <= mechanics2.topRight.x && y <= n && y >= n - 105f)
                                                                                                                         {
                                                                                                                             return mechanics2;
                                                                                                                         }
                                                                                                                     }
                                                                                                                     else
                                                                                                                     {
-                                                                                                                        bool flag183 = mechanics2.mechanicsId == 2036;
-                                                                                                                        if(flag183)
+                                                                                                                        if(mechanics2.mechanicsId == 2036)
                                                                                                                         {
                                                                                                                             n = mechanics2.topLeft.y - 10f;
-                                                                                                                            bool flag184 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n;
-                                                                                                                            if(flag184)
+                                                                                                                            if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
                                                                                                                             {
                                                                                                                                 return mechanics2;
                                                                                                                             }
                                                                                                                         }
                                                                                                                         else
                                                                                                                         {
-                                                                                                                            bool flag185 = mechanics2.mechanicsId == 2037;
-                                                                                                                            if(flag185)
+                                                                                                                            if(mechanics2.mechanicsId == 2037)
                                                                                                                             {
                                                                                                                                 n = mechanics2.topLeft.y - 10f;
-                                                                                                                                bool flag186 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n;
-                                                                                                                                if(flag186)
+                                                                                                                                if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                 {
                                                                                                                                     return mechanics2;
                                                                                                                                 }
                                                                                                                             }
                                                                                                                             else
                                                                                                                             {
-                                                                                                                                bool flag187 = mechanics2.mechanicsId == 2038;
-                                                                                                                                if(flag187)
+                                                                                                                                if(mechanics2.mechanicsId == 2038)
                                                                                                                                 {
                                                                                                                                     n = mechanics2.topLeft.y - 10f;
-                                                                                                                                    bool flag188 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n;
-                                                                                                                                    if(flag188)
+                                                                                                                                    if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                     {
                                                                                                                                         return mechanics2;
                                                                                                                                     }
                                                                                                                                 }
                                                                                                                                 else
                                                                                                                                 {
-                                                                                                                                    bool flag189 = mechanics2.mechanicsId == 2040;
-                                                                                                                                    if(flag189)
+                                                                                                                                    if(mechanics2.mechanicsId == 2040)
                                                                                                                                     {
                                                                                                                                         n = mechanics2.topLeft.y - 10f;
-                                                                                                                                        bool flag190 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n;
-                                                                                                                                        if(flag190)
+                                                                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                         {
                                                                                                                                             return mechanics2;
                                                                                                                                         }
                                                                                                                                     }
                                                                                                                                     else
                                                                                                                                     {
-                                                                                                                                        bool flag191 = mechanics2.mechanicsId == 2043;
-                                                                                                                                        if(flag191)
+                                                                                                                                        if(mechanics2.mechanicsId == 2043)
                                                                                                                                         {
                                                                                                                                             n = mechanics2.topLeft.y - 10f;
-                                                                                                                                            bool flag192 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n;
-                                                                                                                                            if(flag192)
+                                                                                                                                            if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                             {
                                                                                                                                                 return mechanics2;
                                                                                                                                             }
                                                                                                                                         }
                                                                                                                                         else
                                                                                                                                         {
-                                                                                                                                            bool flag193 = mechanics2.mechanicsId == 2039;
-                                                                                                                                            if(flag193)
+                                                                                                                                            if(mechanics2.mechanicsId == 2039)
                                                                                                                                             {
                                                                                                                                                 n = mechanics2.topLeft.y;
-                                                                                                                                                bool flag194 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n - 50f;
-                                                                                                                                                if(flag194)
+                                                                                                                                                if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n - 50f)
                                                                                                                                                 {
                                                                                                                                                     return mechanics2;
                                                                                                                                                 }
                                                                                                                                             }
                                                                                                                                             else
                                                                                                                                             {
-                                                                                                                                                bool flag195 = mechanics2.mechanicsId == 2041;
-                                                                                                                                                if(flag195)
+                                                                                                                                                if(mechanics2.mechanicsId == 2041)
                                                                                                                                                 {
                                                                                                                                                     n = mechanics2.topLeft.y;
                                                                                                                                                     num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                                                                                                                    bool flag196 = y < n && y >= n - num2 * 0.5f - 4f;
-                                                                                                                                                    if(flag196)
+                                                                                                                                                    if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                                                                                                     {
                                                                                                                                                         num = y + 50f - mechanics2.topLeft.y;
                                                                                                                                                         n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
                                                                                                                                                         num2 = num2 * 0.5f + 20f;
-                                                                                                                                                        bool flag197 = n2 * n2 + num * num < num2 * num2;
-                                                                                                                                                        if(flag197)
+                                                                                                                                                        if(n2 * n2 + num * num < num2 * num2)
                                                                                                                                                         {
                                                                                                                                                             return mechanics2;
                                                                                                                                                         }
@@ -1282,46 +1097,39 @@ public partial class StageData : MonoBehaviour
                                                                                                                                                 }
                                                                                                                                                 else
                                                                                                                                                 {
-                                                                                                                                                    bool flag198 = mechanics2.mechanicsId == 2042;
-                                                                                                                                                    if(flag198)
+                                                                                                                                                    if(mechanics2.mechanicsId == 2042)
                                                                                                                                                     {
                                                                                                                                                         num2 = mechanics2.topLeft.x + 50f;
                                                                                                                                                         num = mechanics2.topLeft.y - 50f;
                                                                                                                                                         float num32 = num2 - x;
                                                                                                                                                         float num33 = num - y;
-                                                                                                                                                        bool flag199 = Mathf.Sqrt(num32 * num32 + num33 * num33) < 100f;
-                                                                                                                                                        if(flag199)
+                                                                                                                                                        if(Mathf.Sqrt(num32 * num32 + num33 * num33) < 100f)
                                                                                                                                                         {
                                                                                                                                                             return mechanics2;
                                                                                                                                                         }
                                                                                                                                                     }
                                                                                                                                                     else
                                                                                                                                                     {
-                                                                                                                                                        bool flag200 = mechanics2.mechanicsId == 2044;
-                                                                                                                                                        if(flag200)
+                                                                                                                                                        if(mechanics2.mechanicsId == 2044)
                                                                                                                                                         {
                                                                                                                                                             n = mechanics2.topLeft.y;
-                                                                                                                                                            bool flag201 = mechanics2.topLeft.x <= x && x <= mechanics2.topRight.x && y <= n && y >= n - 105f;
-                                                                                                                                                            if(flag201)
+                                                                                                                                                            if(mechanics2.topLeft.x <= x && x <= mechanics2.topRight.x && y <= n && y >= n - 105f)
                                                                                                                                                             {
                                                                                                                                                                 return mechanics2;
                                                                                                                                                             }
                                                                                                                                                         }
                                                                                                                                                         else
                                                                                                                                                         {
-                                                                                                                                                            bool flag205 = mechanics2.mechanicsId == 2048;
-                                                                                                                                                            if(flag205)
+                                                                                                                                                            if(mechanics2.mechanicsId == 2048)
                                                                                                                                                             {
                                                                                                                                                                 n = mechanics2.topLeft.y;
                                                                                                                                                                 num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                                                                                                                                bool flag206 = y < n && y >= n - num2 * 0.5f - 4f;
-                                                                                                                                                                if(flag206)
+                                                                                                                                                                if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                                                                                                                 {
                                                                                                                                                                     num = y + 50f - mechanics2.topLeft.y;
                                                                                                                                                                     n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
                                                                                                                                                                     num2 = num2 * 0.5f + 20f;
-                                                                                                                                                                    bool flag207 = n2 * n2 + num * num < num2 * num2;
-                                                                                                                                                                    if(flag207)
+                                                                                                                                                                    if(n2 * n2 + num * num < num2 * num2)
                                                                                                                                                                     {
                                                                                                                                                                         return mechanics2;
                                                                                                                                                                     }
@@ -1329,28 +1137,23 @@ public partial class StageData : MonoBehaviour
                                                                                                                                                             }
                                                                                                                                                             else
                                                                                                                                                             {
-                                                                                                                                                                bool flag208 = mechanics2.mechanicsId == 2051;
-                                                                                                                                                                if(flag208)
+                                                                                                                                                                if(mechanics2.mechanicsId == 2051)
                                                                                                                                                                 {
                                                                                                                                                                     n = mechanics2.topLeft.y;
-                                                                                                                                                                    bool flag209 = mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f;
-                                                                                                                                                                    if(flag209)
+                                                                                                                                                                    if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                                                                                                                                                     {
                                                                                                                                                                         return mechanics2;
                                                                                                                                                                     }
-                                                                                                                                                                    bool flag210 = mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f;
-                                                                                                                                                                    if(flag210)
+                                                                                                                                                                    if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                                                                                                                                                     {
                                                                                                                                                                         return mechanics2;
                                                                                                                                                                     }
                                                                                                                                                                 }
                                                                                                                                                                 else
                                                                                                                                                                 {
-                                                                                                                                                                    bool flag211 = mechanics2.mechanicsId == 2055;
-                                                                                                                                                                    if(flag211)
+                                                                                                                                                                    if(mechanics2.mechanicsId == 2055)
                                                                                                                                                                     {
-                                                                                                                                                                        bool flag212 = mechanics2.topLeft.x < x && x < mechanics2.topRight.x;
-                                                                                                                                                                        if(flag212)
+                                                                                                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x)
                                                                                                                                                                         {
                                                                                                                                                                             return mechanics2;
                                                                                                                                                                         }
@@ -1392,19 +1195,16 @@ public partial class StageData : MonoBehaviour
                         }
                     }
                 }
-                bool isBeam = mechanics2.isBeam;
-                if(isBeam)
+                if(mechanics2.isBeam)
                 {
                     num7--;
                 }
-                bool flag215 = num7 <= 0 && mechanics2.skipOkay && mechanics2.topLeft.x > x + 110f;
-                if(flag215)
+                if(num7 <= 0 && mechanics2.skipOkay && mechanics2.topLeft.x > x + 110f)
                 {
                     break;
                 }
             }
-            bool flag216 = num6 >= 0;
-            if(flag216)
+            if(num6 >= 0)
             {
                 return this.mechanics[num6];
             }

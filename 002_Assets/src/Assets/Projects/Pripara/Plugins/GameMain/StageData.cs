@@ -165,55 +165,55 @@ public partial class StageData : MonoBehaviour
             int num7 = this.mMainGame.beamMechaCount;
             for(int n5 = mechaPtr; n5 < mechanics.Count; n5++)
             {
-                Mechanics mechanics2 = this.mechanics[n5];
-                if(mechanics2.mechanicsId == 32 || mechanics2.mechanicsId == 132)
+                Mechanics mecha = this.mechanics[n5];
+                if(mecha.mechanicsId == 32 || mecha.mechanicsId == 132)
                 {
                     for(int n6 = 0; n6 < 4; n6++)
                     {
-                        if(mechanics2.parameters[4 + n6] != 0 && mechanics2.paraf[n6 * 3] <= x && mechanics2.paraf[n6 * 3] + mechanics2.paraf[n6 * 3 + 2] >= x && mechanics2.paraf[n6 * 3 + 1] - 10f < y + 100f && mechanics2.paraf[n6 * 3 + 1] + 10f > y)
+                        if(mecha.parameters[4 + n6] != 0 && mecha.paraf[n6 * 3] <= x && mecha.paraf[n6 * 3] + mecha.paraf[n6 * 3 + 2] >= x && mecha.paraf[n6 * 3 + 1] - 10f < y + 100f && mecha.paraf[n6 * 3 + 1] + 10f > y)
                         {
-                            return mechanics2;
+                            return mecha;
                         }
                     }
-                    if(mechanics2.mechanicsId == 32 && mechanics2.topLeft.x <= x + 30f && mechanics2.topRight.x >= x - 30f && mechanics2.topLeft.y <= y + 100f && mechanics2.topLeft.y >= y)
+                    if(mecha.mechanicsId == 32 && mecha.topLeft.x <= x + 30f && mecha.topRight.x >= x - 30f && mecha.topLeft.y <= y + 100f && mecha.topLeft.y >= y)
                     {
-                        return mechanics2;
+                        return mecha;
                     }
                 }
                 else
                 {
-                    if(mechanics2.mechanicsId == 11)
+                    if(mecha.mechanicsId == 11)
                     {
-                        if(mechanics2.parameters[5] != 0)
+                        if(mecha.parameters[5] != 0)
                         {
-                            if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && mechanics2.topLeft.y - 125f < y + 100f && mechanics2.topLeft.y + 25f > y)
+                            if(mecha.topLeft.x <= x && mecha.topRight.x >= x && mecha.topLeft.y - 125f < y + 100f && mecha.topLeft.y + 25f > y)
                             {
-                                return mechanics2;
+                                return mecha;
                             }
                         }
                         else
                         {
-                            if(mechanics2.topLeft.x - 15f <= x && mechanics2.topRight.x + 15f >= x && mechanics2.topLeft.y - 90f < y + 90f && mechanics2.topLeft.y - 10f > y + 10f)
+                            if(mecha.topLeft.x - 15f <= x && mecha.topRight.x + 15f >= x && mecha.topLeft.y - 90f < y + 90f && mecha.topLeft.y - 10f > y + 10f)
                             {
-                                return mechanics2;
+                                return mecha;
                             }
                         }
                     }
                     else
                     {
-                        if(mechanics2.mechanicsId == 9 || mechanics2.mechanicsId == 37 || mechanics2.mechanicsId == 38 || mechanics2.mechanicsId == 39 || mechanics2.mechanicsId == 60)
+                        if(mecha.mechanicsId == 9 || mecha.mechanicsId == 37 || mecha.mechanicsId == 38 || mecha.mechanicsId == 39 || mecha.mechanicsId == 60)
                         {
-                            num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                            num2 = mecha.topRight.x - mecha.topLeft.x;
                             num = num2;
-                            n = mechanics2.topLeft.y;
-                            if(mechanics2.mechanicsId == 60)
+                            n = mecha.topLeft.y;
+                            if(mecha.mechanicsId == 60)
                             {
                                 n += num2 * 0.5f;
                                 num *= 2f;
                             }
-                            if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
+                            if(mecha.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                             {
-                                n2 = x - mechanics2.topLeft.x;
+                                n2 = x - mecha.topLeft.x;
                                 if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                 {
                                     MonoBehaviour.print(string.Concat(new object[]
@@ -223,19 +223,19 @@ public partial class StageData : MonoBehaviour
                                         " ",
                                         num2,
                                         " ",
-                                        (int)mechanics2.topLeft.x,
+                                        (int)mecha.topLeft.x,
                                         " ",
-                                        (int)mechanics2.topLeft.y
+                                        (int)mecha.topLeft.y
                                     }));
-                                    mechanics2.parameters[7] = 0;
-                                    return mechanics2;
+                                    mecha.parameters[7] = 0;
+                                    return mecha;
                                 }
                             }
-                            if(mechanics2.mechanicsId != 39)
+                            if(mecha.mechanicsId != 39)
                             {
-                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
+                                if(mecha.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                 {
-                                    n2 = x + wx - mechanics2.topLeft.x;
+                                    n2 = x + wx - mecha.topLeft.x;
                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
                                         MonoBehaviour.print(string.Concat(new object[]
@@ -245,17 +245,17 @@ public partial class StageData : MonoBehaviour
                                             " ",
                                             num2,
                                             " ",
-                                            (int)mechanics2.topLeft.x,
+                                            (int)mecha.topLeft.x,
                                             " ",
-                                            (int)mechanics2.topLeft.y
+                                            (int)mecha.topLeft.y
                                         }));
-                                        mechanics2.parameters[7] = 1;
-                                        return mechanics2;
+                                        mecha.parameters[7] = 1;
+                                        return mecha;
                                     }
                                 }
-                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
+                                if(mecha.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                 {
-                                    n2 = x - wx - mechanics2.topLeft.x;
+                                    n2 = x - wx - mecha.topLeft.x;
                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
                                         MonoBehaviour.print(string.Concat(new object[]
@@ -265,97 +265,97 @@ public partial class StageData : MonoBehaviour
                                             " ",
                                             num2,
                                             " ",
-                                            (int)mechanics2.topLeft.x,
+                                            (int)mecha.topLeft.x,
                                             " ",
-                                            (int)mechanics2.topLeft.y
+                                            (int)mecha.topLeft.y
                                         }));
-                                        mechanics2.parameters[7] = 2;
-                                        return mechanics2;
+                                        mecha.parameters[7] = 2;
+                                        return mecha;
                                     }
                                 }
                             }
                             else
                             {
-                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n - num * 0.25f - 50f)
+                                if(mecha.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n - num * 0.25f - 50f)
                                 {
-                                    n2 = x + wx - mechanics2.topLeft.x;
+                                    n2 = x + wx - mecha.topLeft.x;
                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
-                                        mechanics2.parameters[7] = 1;
-                                        return mechanics2;
+                                        mecha.parameters[7] = 1;
+                                        return mecha;
                                     }
                                 }
-                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n - num * 0.25f - 50f)
+                                if(mecha.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n - num * 0.25f - 50f)
                                 {
-                                    n2 = x - wx - mechanics2.topLeft.x;
+                                    n2 = x - wx - mecha.topLeft.x;
                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                     {
-                                        mechanics2.parameters[7] = 1;
-                                        return mechanics2;
+                                        mecha.parameters[7] = 1;
+                                        return mecha;
                                     }
                                 }
                             }
                         }
                         else
                         {
-                            if(mechanics2.mechanicsId == 0 || mechanics2.mechanicsId == 70)
+                            if(mecha.mechanicsId == 0 || mecha.mechanicsId == 70)
                             {
-                                n = mechanics2.topLeft.y;
-                                if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
+                                n = mecha.topLeft.y;
+                                if(mecha.topLeft.x <= x && mecha.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                 {
-                                    return mechanics2;
+                                    return mecha;
                                 }
-                                if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
+                                if(mecha.topLeft.x <= x - wx && mecha.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                 {
-                                    return mechanics2;
+                                    return mecha;
                                 }
                             }
                             else
                             {
-                                if(mechanics2.mechanicsId == 1512)
+                                if(mecha.mechanicsId == 1512)
                                 {
-                                    if(mechanics2.parameters[1] >= 0)
+                                    if(mecha.parameters[1] >= 0)
                                     {
-                                        n = mechanics2.topLeft.y;
-                                        if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
+                                        n = mecha.topLeft.y;
+                                        if(mecha.topLeft.x <= x && mecha.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                         {
-                                            return mechanics2;
+                                            return mecha;
                                         }
-                                        if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
+                                        if(mecha.topLeft.x <= x - wx && mecha.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                         {
-                                            return mechanics2;
+                                            return mecha;
                                         }
                                     }
                                 }
                                 else
                                 {
-                                    if((mechanics2.mechanicsId < HANAMIZU_DEPTH || mechanics2.isSameAsUnder100) && mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x)
+                                    if((mecha.mechanicsId < HANAMIZU_DEPTH || mecha.isSameAsUnder100) && mecha.topLeft.x <= x && mecha.topRight.x >= x)
                                     {
                                         n = -100000f;
-                                        if(mechanics2.mechanicsId == 1)
+                                        if(mecha.mechanicsId == 1)
                                         {
-                                            for(int n7 = 0; n7 < mechanics2.parameters[3]; n7++)
+                                            for(int n7 = 0; n7 < mecha.parameters[3]; n7++)
                                             {
-                                                if(x >= mechanics2.paraf[4 + n7 * 3] && x <= mechanics2.paraf[7 + n7 * 3])
+                                                if(x >= mecha.paraf[4 + n7 * 3] && x <= mecha.paraf[7 + n7 * 3])
                                                 {
-                                                    if(n7 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1)
+                                                    if(n7 == mecha.parameters[2] && mecha.parameters[1] == 1)
                                                     {
-                                                        if(x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f)
+                                                        if(x >= mecha.paraf[7 + mecha.parameters[3] * 3] - 50f && x <= mecha.paraf[7 + mecha.parameters[3] * 3] + 50f)
                                                         {
-                                                            n = mechanics2.paraf[8 + mechanics2.parameters[3] * 3];
+                                                            n = mecha.paraf[8 + mecha.parameters[3] * 3];
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        num2 = mechanics2.paraf[7 + n7 * 3] - mechanics2.paraf[4 + n7 * 3];
-                                                        num = mechanics2.paraf[8 + n7 * 3] - mechanics2.paraf[5 + n7 * 3];
+                                                        num2 = mecha.paraf[7 + n7 * 3] - mecha.paraf[4 + n7 * 3];
+                                                        num = mecha.paraf[8 + n7 * 3] - mecha.paraf[5 + n7 * 3];
                                                         if(num2 < 1f)
                                                         {
-                                                            n = mechanics2.paraf[5 + n7 * 3];
+                                                            n = mecha.paraf[5 + n7 * 3];
                                                         }
                                                         else
                                                         {
-                                                            n = mechanics2.paraf[5 + n7 * 3] + num * (x - mechanics2.paraf[4 + n7 * 3]) / num2;
+                                                            n = mecha.paraf[5 + n7 * 3] + num * (x - mecha.paraf[4 + n7 * 3]) / num2;
                                                         }
                                                     }
                                                     break;
@@ -368,11 +368,11 @@ public partial class StageData : MonoBehaviour
                                         }
                                         else
                                         {
-                                            if(mechanics2.mechanicsId == StageData.PRINCESS_PRECURE_MERMAID || mechanics2.mechanicsId == 71)
+                                            if(mecha.mechanicsId == StageData.PRINCESS_PRECURE_MERMAID || mecha.mechanicsId == 71)
                                             {
-                                                num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
-                                                num = mechanics2.topRight.y - mechanics2.topLeft.y;
-                                                n = mechanics2.topLeft.y + num * (x - mechanics2.topLeft.x) / num2;
+                                                num2 = mecha.topRight.x - mecha.topLeft.x;
+                                                num = mecha.topRight.y - mecha.topLeft.y;
+                                                n = mecha.topLeft.y + num * (x - mecha.topLeft.x) / num2;
                                                 if(!isJump && n <= y + 5f && n >= y - 5f)
                                                 {
                                                     num6 = n5;
@@ -380,60 +380,60 @@ public partial class StageData : MonoBehaviour
                                             }
                                             else
                                             {
-                                                if(mechanics2.mechanicsId == 34 || mechanics2.mechanicsId == 36 || mechanics2.mechanicsId == 47)
+                                                if(mecha.mechanicsId == 34 || mecha.mechanicsId == 36 || mecha.mechanicsId == 47)
                                                 {
                                                     n = -100000f;
                                                 }
                                                 else
                                                 {
-                                                    n = mechanics2.topLeft.y;
+                                                    n = mecha.topLeft.y;
                                                 }
                                             }
                                         }
-                                        if(mechanics2.mechanicsId == 6)
+                                        if(mecha.mechanicsId == 6)
                                         {
                                             if(y <= n && y >= n - 100f)
                                             {
-                                                return mechanics2;
+                                                return mecha;
                                             }
                                         }
                                         else
                                         {
-                                            if(mechanics2.mechanicsId == 7)
+                                            if(mecha.mechanicsId == 7)
                                             {
                                                 if(y + 2f > n && y <= n + 160f)
                                                 {
-                                                    return mechanics2;
+                                                    return mecha;
                                                 }
                                             }
                                             else
                                             {
-                                                if(mechanics2.mechanicsId == 8 || mechanics2.mechanicsId == 60 || (mechanics2.mechanicsId == 1508 && mechanics2.parameters[0] == 1))
+                                                if(mecha.mechanicsId == 8 || mecha.mechanicsId == 60 || (mecha.mechanicsId == 1508 && mecha.parameters[0] == 1))
                                                 {
-                                                    num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                    num2 = mecha.topRight.x - mecha.topLeft.x;
                                                     if(y < n && y >= n - num2 * 0.5f - 4f)
                                                     {
-                                                        num = y + 50f - mechanics2.topLeft.y;
-                                                        n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
+                                                        num = y + 50f - mecha.topLeft.y;
+                                                        n2 = x - mecha.topLeft.x - num2 * 0.5f;
                                                         num2 = num2 * 0.5f + 20f;
                                                         if(n2 * n2 + num * num < num2 * num2)
                                                         {
-                                                            return mechanics2;
+                                                            return mecha;
                                                         }
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    if(mechanics2.mechanicsId == 72)
+                                                    if(mecha.mechanicsId == 72)
                                                     {
-                                                        num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                        num2 = mecha.topRight.x - mecha.topLeft.x;
                                                         MonoBehaviour.print(string.Concat(new object[]
                                                         {
                                                             x,
                                                             " ",
                                                             y,
                                                             " ",
-                                                            mechanics2.topLeft.x + num2 * 0.5f,
+                                                            mecha.topLeft.x + num2 * 0.5f,
                                                             " ",
                                                             n,
                                                             " ",
@@ -441,8 +441,8 @@ public partial class StageData : MonoBehaviour
                                                         }));
                                                         if(y <= n + num2 * 0.5f + 4f && y >= n - num2 * 0.5f - 4f)
                                                         {
-                                                            num = y + 30f - mechanics2.topLeft.y;
-                                                            n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
+                                                            num = y + 30f - mecha.topLeft.y;
+                                                            n2 = x - mecha.topLeft.x - num2 * 0.5f;
                                                             num2 = num2 * 0.5f + 30f;
                                                             MonoBehaviour.print(string.Concat(new object[]
                                                             {
@@ -456,101 +456,101 @@ public partial class StageData : MonoBehaviour
                                                             }));
                                                             if(n2 * n2 + num * num < num2 * num2)
                                                             {
-                                                                return mechanics2;
+                                                                return mecha;
                                                             }
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if(mechanics2.mechanicsId == 14)
+                                                        if(mecha.mechanicsId == 14)
                                                         {
-                                                            if(!isRival && mechanics2.parameters[4] == 1)
+                                                            if(!isRival && mecha.parameters[4] == 1)
                                                             {
-                                                                num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                 num = num2 * 0.45f;
-                                                                n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
-                                                                n = y + 50f - (mechanics2.topLeft.y - num2 * 0.5f);
+                                                                n2 = x - mecha.topLeft.x - num2 * 0.5f;
+                                                                n = y + 50f - (mecha.topLeft.y - num2 * 0.5f);
                                                                 if(n2 * n2 + n * n <= num * num)
                                                                 {
-                                                                    return mechanics2;
+                                                                    return mecha;
                                                                 }
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if(mechanics2.mechanicsId == 32)
+                                                            if(mecha.mechanicsId == 32)
                                                             {
                                                                 if(y < n + 30f && y + 100f > n - 30f)
                                                                 {
-                                                                    return mechanics2;
+                                                                    return mecha;
                                                                 }
                                                             }
                                                             else
                                                             {
-                                                                if(mechanics2.mechanicsId == 36)
+                                                                if(mecha.mechanicsId == 36)
                                                                 {
                                                                     if(y < n)
                                                                     {
-                                                                        return mechanics2;
+                                                                        return mecha;
                                                                     }
                                                                 }
                                                                 else
                                                                 {
-                                                                    if(mechanics2.mechanicsId == 46)
+                                                                    if(mecha.mechanicsId == 46)
                                                                     {
                                                                         if(y < n + 80f)
                                                                         {
-                                                                            return mechanics2;
+                                                                            return mecha;
                                                                         }
                                                                     }
                                                                     else
                                                                     {
-                                                                        if(mechanics2.mechanicsId == 47)
+                                                                        if(mecha.mechanicsId == 47)
                                                                         {
                                                                             if(y <= n)
                                                                             {
-                                                                                return mechanics2;
+                                                                                return mecha;
                                                                             }
                                                                         }
                                                                         else
                                                                         {
-                                                                            if(mechanics2.mechanicsId == 48)
+                                                                            if(mecha.mechanicsId == 48)
                                                                             {
                                                                                 if(y + 80f >= n)
                                                                                 {
-                                                                                    return mechanics2;
+                                                                                    return mecha;
                                                                                 }
                                                                             }
                                                                             else
                                                                             {
-                                                                                if(mechanics2.mechanicsId == 50)
+                                                                                if(mecha.mechanicsId == 50)
                                                                                 {
-                                                                                    num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                                    num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                                     if((y <= n && y >= n - num2 * 0.5f) || (y <= n && y + 140f >= n - num2 * 0.5f))
                                                                                     {
-                                                                                        return mechanics2;
+                                                                                        return mecha;
                                                                                     }
                                                                                 }
                                                                                 else
                                                                                 {
                                                                                     if(!isJump && n <= y + 5f && n >= y - 5f)
                                                                                     {
-                                                                                        if(mechanics2.mechanicsId == 2 || mechanics2.mechanicsId == 3 || mechanics2.mechanicsId == 19)
+                                                                                        if(mecha.mechanicsId == 2 || mecha.mechanicsId == 3 || mecha.mechanicsId == 19)
                                                                                         {
-                                                                                            if(mechanics2.parameters[0] == 0)
+                                                                                            if(mecha.parameters[0] == 0)
                                                                                             {
-                                                                                                mechanics2.parameters[0] = 1;
+                                                                                                mecha.parameters[0] = 1;
                                                                                             }
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            if(mechanics2.mechanicsId == 1502 || mechanics2.mechanicsId == 1503)
+                                                                                            if(mecha.mechanicsId == 1502 || mecha.mechanicsId == 1503)
                                                                                             {
-                                                                                                if(mechanics2.parameters[1] >= 0)
+                                                                                                if(mecha.parameters[1] >= 0)
                                                                                                 {
-                                                                                                    if(!isRival || mechanics2.parameters[1] == 1)
+                                                                                                    if(!isRival || mecha.parameters[1] == 1)
                                                                                                     {
-                                                                                                        mechanics2.parameters[1] = -1;
+                                                                                                        mecha.parameters[1] = -1;
                                                                                                     }
                                                                                                 }
                                                                                             }
@@ -570,108 +570,108 @@ public partial class StageData : MonoBehaviour
                                     }
                                     else
                                     {
-                                        if(mechanics2.mechanicsId == 2000)
+                                        if(mecha.mechanicsId == 2000)
                                         {
-                                            if(x > mechanics2.topLeft.x && x < mechanics2.topRight.x && y > mechanics2.topLeft.y - 100f && y < mechanics2.topLeft.y + mechanics2.parameters[7] - 30f)
+                                            if(x > mecha.topLeft.x && x < mecha.topRight.x && y > mecha.topLeft.y - 100f && y < mecha.topLeft.y + mecha.parameters[7] - 30f)
                                             {
-                                                return mechanics2;
+                                                return mecha;
                                             }
                                         }
                                         else
                                         {
-                                            if(mechanics2.mechanicsId == 2003)
+                                            if(mecha.mechanicsId == 2003)
                                             {
-                                                num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                num2 = mecha.topRight.x - mecha.topLeft.x;
                                                 num = num2 * 5f;
-                                                n = mechanics2.topLeft.y;
+                                                n = mecha.topLeft.y;
                                                 n += num2 * 0.5f;
-                                                if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
+                                                if(mecha.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                                                 {
-                                                    n2 = x - mechanics2.topLeft.x;
+                                                    n2 = x - mecha.topLeft.x;
                                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                     {
-                                                        mechanics2.parameters[7] = 0;
-                                                        return mechanics2;
+                                                        mecha.parameters[7] = 0;
+                                                        return mecha;
                                                     }
                                                 }
-                                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
+                                                if(mecha.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                                 {
-                                                    n2 = x + wx - mechanics2.topLeft.x;
+                                                    n2 = x + wx - mecha.topLeft.x;
                                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                     {
-                                                        mechanics2.parameters[7] = 1;
-                                                        return mechanics2;
+                                                        mecha.parameters[7] = 1;
+                                                        return mecha;
                                                     }
                                                 }
-                                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
+                                                if(mecha.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                                 {
-                                                    n2 = x - wx - mechanics2.topLeft.x;
+                                                    n2 = x - wx - mecha.topLeft.x;
                                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                     {
-                                                        mechanics2.parameters[7] = 2;
-                                                        return mechanics2;
+                                                        mecha.parameters[7] = 2;
+                                                        return mecha;
                                                     }
                                                 }
                                             }
                                             else
                                             {
-                                                if(mechanics2.mechanicsId == 2004)
+                                                if(mecha.mechanicsId == 2004)
                                                 {
-                                                    num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                    num2 = mecha.topRight.x - mecha.topLeft.x;
                                                     num = num2 * 4f;
-                                                    n = mechanics2.topLeft.y;
+                                                    n = mecha.topLeft.y;
                                                     n += num2 * 0.5f;
-                                                    if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
+                                                    if(mecha.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                                                     {
-                                                        n2 = x - mechanics2.topLeft.x;
+                                                        n2 = x - mecha.topLeft.x;
                                                         if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                         {
-                                                            mechanics2.parameters[7] = 0;
-                                                            return mechanics2;
+                                                            mecha.parameters[7] = 0;
+                                                            return mecha;
                                                         }
                                                     }
-                                                    if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
+                                                    if(mecha.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                                     {
-                                                        n2 = x + wx - mechanics2.topLeft.x;
+                                                        n2 = x + wx - mecha.topLeft.x;
                                                         if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                         {
-                                                            mechanics2.parameters[7] = 1;
-                                                            return mechanics2;
+                                                            mecha.parameters[7] = 1;
+                                                            return mecha;
                                                         }
                                                     }
-                                                    if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
+                                                    if(mecha.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                                     {
-                                                        n2 = x - wx - mechanics2.topLeft.x;
+                                                        n2 = x - wx - mecha.topLeft.x;
                                                         if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                         {
-                                                            mechanics2.parameters[7] = 2;
-                                                            return mechanics2;
+                                                            mecha.parameters[7] = 2;
+                                                            return mecha;
                                                         }
                                                     }
                                                 }
                                                 else
                                                 {
-                                                    if(mechanics2.mechanicsId == 2006)
+                                                    if(mecha.mechanicsId == 2006)
                                                     {
-                                                        if(mechanics2.parameters[7] == 0 && mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y - 30f < y && y < mechanics2.topLeft.y + 96f)
+                                                        if(mecha.parameters[7] == 0 && mecha.topLeft.x < x && x < mecha.topRight.x && mecha.topLeft.y - 30f < y && y < mecha.topLeft.y + 96f)
                                                         {
-                                                            mechanics2.parameters[7] = 1;
-                                                            return mechanics2;
+                                                            mecha.parameters[7] = 1;
+                                                            return mecha;
                                                         }
-                                                        if(mechanics2.parameters[7] == 0 && mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y + 134.4f < y && y < mechanics2.topLeft.y + 192f)
+                                                        if(mecha.parameters[7] == 0 && mecha.topLeft.x < x && x < mecha.topRight.x && mecha.topLeft.y + 134.4f < y && y < mecha.topLeft.y + 192f)
                                                         {
-                                                            mechanics2.parameters[7] = 2;
-                                                            return mechanics2;
+                                                            mecha.parameters[7] = 2;
+                                                            return mecha;
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if(mechanics2.mechanicsId == 2007)
+                                                        if(mecha.mechanicsId == 2007)
                                                         {
-                                                            float x2 = mechanics2.topLeft.x;
-                                                            float x3 = mechanics2.topRight.x;
-                                                            float y2 = mechanics2.topLeft.y;
-                                                            float y3 = mechanics2.topRight.y;
+                                                            float x2 = mecha.topLeft.x;
+                                                            float x3 = mecha.topRight.x;
+                                                            float y2 = mecha.topLeft.y;
+                                                            float y3 = mecha.topRight.y;
                                                             if(x2 < x3)
                                                             {
                                                                 float num8 = x2;
@@ -689,72 +689,72 @@ public partial class StageData : MonoBehaviour
                                                             float num12 = x3 + num10 * 0.5f;
                                                             float num13 = y3 + num11 * 0.5f;
                                                             float num14 = (num12 - x) * (num12 - x) + (num13 - (y + 20f)) * (num13 - (y + 20f));
-                                                            if(num14 >= 0f && Mathf.Sqrt(num14) < 100f && mechanics2.parameters[7] == 1)
+                                                            if(num14 >= 0f && Mathf.Sqrt(num14) < 100f && mecha.parameters[7] == 1)
                                                             {
-                                                                return mechanics2;
+                                                                return mecha;
                                                             }
                                                         }
                                                         else
                                                         {
-                                                            if(mechanics2.mechanicsId == 2009)
+                                                            if(mecha.mechanicsId == 2009)
                                                             {
-                                                                if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x)
+                                                                if(mecha.topLeft.x < x && x < mecha.topRight.x)
                                                                 {
-                                                                    return mechanics2;
+                                                                    return mecha;
                                                                 }
                                                             }
                                                             else
                                                             {
-                                                                if(mechanics2.mechanicsId == 2010)
+                                                                if(mecha.mechanicsId == 2010)
                                                                 {
-                                                                    n = mechanics2.topLeft.y;
-                                                                    num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                    n = mecha.topLeft.y;
+                                                                    num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                     if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                     {
-                                                                        num = y + 50f - mechanics2.topLeft.y;
-                                                                        n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
+                                                                        num = y + 50f - mecha.topLeft.y;
+                                                                        n2 = x - mecha.topLeft.x - num2 * 0.5f;
                                                                         num2 = num2 * 0.5f + 20f;
                                                                         if(n2 * n2 + num * num < num2 * num2)
                                                                         {
-                                                                            return mechanics2;
+                                                                            return mecha;
                                                                         }
                                                                     }
                                                                 }
                                                                 else
                                                                 {
-                                                                    if(mechanics2.mechanicsId == 2013)
+                                                                    if(mecha.mechanicsId == 2013)
                                                                     {
                                                                         for(int n8 = 0; n8 < 10; n8++)
                                                                         {
-                                                                            float num15 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 180f)) * (720f - n8 * 50f);
-                                                                            float num16 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 180f)) * (720f - n8 * 50f);
+                                                                            float num15 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - n8 * 50f);
+                                                                            float num16 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - n8 * 50f);
                                                                             if(Mathf.Sqrt((x - num15) * (x - num15) + (y - num16) * (y - num16)) < 50f)
                                                                             {
-                                                                                return mechanics2;
+                                                                                return mecha;
                                                                             }
                                                                         }
-                                                                        float num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 180f)) * 230f;
-                                                                        float num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 180f)) * 230f;
+                                                                        float num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * 230f;
+                                                                        float num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * 230f;
                                                                         if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                         {
-                                                                            return mechanics2;
+                                                                            return mecha;
                                                                         }
-                                                                        num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 320f + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 180f)) * 120f;
-                                                                        num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 320f + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 180f)) * 120f;
+                                                                        num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 320f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * 120f;
+                                                                        num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 320f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * 120f;
                                                                         if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 100f)
                                                                         {
-                                                                            return mechanics2;
+                                                                            return mecha;
                                                                         }
-                                                                        num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * mechanics2.paraf[2]) * 380f;
-                                                                        num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * mechanics2.paraf[2]) * 380f;
+                                                                        num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 380f;
+                                                                        num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 380f;
                                                                         if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                         {
-                                                                            return mechanics2;
+                                                                            return mecha;
                                                                         }
-                                                                        num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 330f;
-                                                                        num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 330f;
-                                                                        n2 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * 330f + Mathf.Cos(0.017453292f * mechanics2.paraf[2]) * 540f;
-                                                                        float num19 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * 330f + Mathf.Sin(0.017453292f * mechanics2.paraf[2]) * 540f;
+                                                                        num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 330f;
+                                                                        num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 330f;
+                                                                        n2 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 330f + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 540f;
+                                                                        float num19 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 330f + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 540f;
                                                                         num2 = n2 - num17;
                                                                         num = num19 - num18;
                                                                         float num20 = x - num17;
@@ -762,71 +762,71 @@ public partial class StageData : MonoBehaviour
                                                                         float num22 = num18 + num * num21;
                                                                         if(num17 < x && x < n2 && num22 - 30f < y && y < num22 + 30f)
                                                                         {
-                                                                            return mechanics2;
+                                                                            return mecha;
                                                                         }
                                                                         for(int n9 = 0; n9 < 8; n9++)
                                                                         {
-                                                                            num17 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * mechanics2.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mechanics2.paraf[2] + 90f)) * (n9 * 50f);
-                                                                            num18 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * mechanics2.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mechanics2.paraf[2] + 90f)) * (n9 * 50f);
+                                                                            num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * (n9 * 50f);
+                                                                            num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * (n9 * 50f);
                                                                             if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                             {
-                                                                                return mechanics2;
+                                                                                return mecha;
                                                                             }
                                                                         }
                                                                     }
                                                                     else
                                                                     {
-                                                                        if(mechanics2.mechanicsId == 2014)
+                                                                        if(mecha.mechanicsId == 2014)
                                                                         {
                                                                             for(int n10 = 0; n10 < 10; n10++)
                                                                             {
-                                                                                float num23 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[1] + 180f)) * (720f - n10 * 50f);
-                                                                                float num24 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[1] + 180f)) * (720f - n10 * 50f);
+                                                                                float num23 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - n10 * 50f);
+                                                                                float num24 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - n10 * 50f);
                                                                                 if(Mathf.Sqrt((x - num23) * (x - num23) + (y - num24) * (y - num24)) < 50f)
                                                                                 {
-                                                                                    return mechanics2;
+                                                                                    return mecha;
                                                                                 }
                                                                             }
-                                                                            float num25 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * (mechanics2.paraf[1] + 90f)) * 400f + Mathf.Cos(0.017453292f * (mechanics2.paraf[1] + 180f)) * 680f;
-                                                                            float num26 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * (mechanics2.paraf[1] + 90f)) * 400f + Mathf.Sin(0.017453292f * (mechanics2.paraf[1] + 180f)) * 680f;
+                                                                            float num25 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 90f)) * 400f + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * 680f;
+                                                                            float num26 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 90f)) * 400f + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * 680f;
                                                                             if(Mathf.Sqrt((x - num25) * (x - num25) + (y - num26) * (y - num26)) < 30f)
                                                                             {
-                                                                                return mechanics2;
+                                                                                return mecha;
                                                                             }
-                                                                            float num27 = mechanics2.topLeft.x + Mathf.Cos(0.017453292f * mechanics2.paraf[1]) * 720f;
-                                                                            float num28 = mechanics2.topLeft.y + Mathf.Sin(0.017453292f * mechanics2.paraf[1]) * 720f;
+                                                                            float num27 = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[1]) * 720f;
+                                                                            float num28 = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[1]) * 720f;
                                                                             if(Mathf.Sqrt((x - num27) * (x - num27) + (y - num28) * (y - num28)) < 50f)
                                                                             {
-                                                                                return mechanics2;
+                                                                                return mecha;
                                                                             }
                                                                         }
                                                                         else
                                                                         {
-                                                                            if(mechanics2.mechanicsId == 2015)
+                                                                            if(mecha.mechanicsId == 2015)
                                                                             {
                                                                                 n = -100000f;
-                                                                                for(int n11 = 0; n11 < mechanics2.parameters[3]; n11++)
+                                                                                for(int n11 = 0; n11 < mecha.parameters[3]; n11++)
                                                                                 {
-                                                                                    if(x >= mechanics2.paraf[4 + n11 * 3] && x <= mechanics2.paraf[7 + n11 * 3])
+                                                                                    if(x >= mecha.paraf[4 + n11 * 3] && x <= mecha.paraf[7 + n11 * 3])
                                                                                     {
-                                                                                        if(n11 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1)
+                                                                                        if(n11 == mecha.parameters[2] && mecha.parameters[1] == 1)
                                                                                         {
-                                                                                            if(x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f)
+                                                                                            if(x >= mecha.paraf[7 + mecha.parameters[3] * 3] - 50f && x <= mecha.paraf[7 + mecha.parameters[3] * 3] + 50f)
                                                                                             {
-                                                                                                n = mechanics2.paraf[8 + mechanics2.parameters[3] * 3];
+                                                                                                n = mecha.paraf[8 + mecha.parameters[3] * 3];
                                                                                             }
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            num2 = mechanics2.paraf[7 + n11 * 3] - mechanics2.paraf[4 + n11 * 3];
-                                                                                            num = mechanics2.paraf[8 + n11 * 3] - mechanics2.paraf[5 + n11 * 3];
+                                                                                            num2 = mecha.paraf[7 + n11 * 3] - mecha.paraf[4 + n11 * 3];
+                                                                                            num = mecha.paraf[8 + n11 * 3] - mecha.paraf[5 + n11 * 3];
                                                                                             if(num2 < 1f)
                                                                                             {
-                                                                                                n = mechanics2.paraf[5 + n11 * 3];
+                                                                                                n = mecha.paraf[5 + n11 * 3];
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                n = mechanics2.paraf[5 + n11 * 3] + num * (x - mechanics2.paraf[4 + n11 * 3]) / num2;
+                                                                                                n = mecha.paraf[5 + n11 * 3] + num * (x - mecha.paraf[4 + n11 * 3]) / num2;
                                                                                             }
                                                                                         }
                                                                                         break;
@@ -839,31 +839,31 @@ public partial class StageData : MonoBehaviour
                                                                             }
                                                                             else
                                                                             {
-                                                                                if(mechanics2.mechanicsId == 2016)
+                                                                                if(mecha.mechanicsId == 2016)
                                                                                 {
                                                                                     n = -100000f;
-                                                                                    for(int n12 = 0; n12 < mechanics2.parameters[3]; n12++)
+                                                                                    for(int n12 = 0; n12 < mecha.parameters[3]; n12++)
                                                                                     {
-                                                                                        if(x >= mechanics2.paraf[4 + n12 * 3] && x <= mechanics2.paraf[7 + n12 * 3])
+                                                                                        if(x >= mecha.paraf[4 + n12 * 3] && x <= mecha.paraf[7 + n12 * 3])
                                                                                         {
-                                                                                            if(n12 == mechanics2.parameters[2] && mechanics2.parameters[1] == 1)
+                                                                                            if(n12 == mecha.parameters[2] && mecha.parameters[1] == 1)
                                                                                             {
-                                                                                                if(x >= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] - 50f && x <= mechanics2.paraf[7 + mechanics2.parameters[3] * 3] + 50f)
+                                                                                                if(x >= mecha.paraf[7 + mecha.parameters[3] * 3] - 50f && x <= mecha.paraf[7 + mecha.parameters[3] * 3] + 50f)
                                                                                                 {
-                                                                                                    n = mechanics2.paraf[8 + mechanics2.parameters[3] * 3];
+                                                                                                    n = mecha.paraf[8 + mecha.parameters[3] * 3];
                                                                                                 }
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                num2 = mechanics2.paraf[7 + n12 * 3] - mechanics2.paraf[4 + n12 * 3];
-                                                                                                num = mechanics2.paraf[8 + n12 * 3] - mechanics2.paraf[5 + n12 * 3];
+                                                                                                num2 = mecha.paraf[7 + n12 * 3] - mecha.paraf[4 + n12 * 3];
+                                                                                                num = mecha.paraf[8 + n12 * 3] - mecha.paraf[5 + n12 * 3];
                                                                                                 if(num2 < 1f)
                                                                                                 {
-                                                                                                    n = mechanics2.paraf[5 + n12 * 3];
+                                                                                                    n = mecha.paraf[5 + n12 * 3];
                                                                                                 }
                                                                                                 else
                                                                                                 {
-                                                                                                    n = mechanics2.paraf[5 + n12 * 3] + num * (x - mechanics2.paraf[4 + n12 * 3]) / num2;
+                                                                                                    n = mecha.paraf[5 + n12 * 3] + num * (x - mecha.paraf[4 + n12 * 3]) / num2;
                                                                                                 }
                                                                                             }
                                                                                             break;
@@ -876,11 +876,11 @@ public partial class StageData : MonoBehaviour
                                                                                 }
                                                                                 else
                                                                                 {
-                                                                                    if(mechanics2.mechanicsId == 2019)
+                                                                                    if(mecha.mechanicsId == 2019)
                                                                                     {
-                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x + 100f && mechanics2.topLeft.y + 30f > y)
+                                                                                        if(mecha.topLeft.x < x && x < mecha.topRight.x + 100f && mecha.topLeft.y + 30f > y)
                                                                                         {
-                                                                                            float num29 = (mechanics2.topLeft.y + 30f - y) * 0.01f;
+                                                                                            float num29 = (mecha.topLeft.y + 30f - y) * 0.01f;
                                                                                             if(num29 > 4f)
                                                                                             {
                                                                                                 num29 = 4f;
@@ -889,273 +889,273 @@ public partial class StageData : MonoBehaviour
                                                                                             {
                                                                                                 num29 = 2f;
                                                                                             }
-                                                                                            mechanics2.parameters[12] = (int)(mechanics2.parameters[8] * num29);
-                                                                                            return mechanics2;
+                                                                                            mecha.parameters[12] = (int)(mecha.parameters[8] * num29);
+                                                                                            return mecha;
                                                                                         }
                                                                                     }
                                                                                     else
                                                                                     {
-                                                                                        if(mechanics2.mechanicsId == 2020)
+                                                                                        if(mecha.mechanicsId == 2020)
                                                                                         {
-                                                                                            num2 = mechanics2.topLeft.x + 50f;
-                                                                                            num = mechanics2.topLeft.y - 50f;
+                                                                                            num2 = mecha.topLeft.x + 50f;
+                                                                                            num = mecha.topLeft.y - 50f;
                                                                                             float num30 = num2 - x;
                                                                                             float num31 = num - y;
                                                                                             if(Mathf.Sqrt(num30 * num30 + num31 * num31) < 100f)
                                                                                             {
-                                                                                                return mechanics2;
+                                                                                                return mecha;
                                                                                             }
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            if(mechanics2.mechanicsId == 2021)
+                                                                                            if(mecha.mechanicsId == 2021)
                                                                                             {
-                                                                                                n = mechanics2.topLeft.y;
-                                                                                                num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                                                n = mecha.topLeft.y;
+                                                                                                num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                                                 if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                                                 {
-                                                                                                    num = y + 50f - mechanics2.topLeft.y;
-                                                                                                    n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
+                                                                                                    num = y + 50f - mecha.topLeft.y;
+                                                                                                    n2 = x - mecha.topLeft.x - num2 * 0.5f;
                                                                                                     num2 = num2 * 0.5f + 20f;
                                                                                                     if(n2 * n2 + num * num < num2 * num2)
                                                                                                     {
-                                                                                                        return mechanics2;
+                                                                                                        return mecha;
                                                                                                     }
                                                                                                 }
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                if(mechanics2.mechanicsId == 2022)
+                                                                                                if(mecha.mechanicsId == 2022)
                                                                                                 {
-                                                                                                    if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && mechanics2.topLeft.y - 918f < y && y < mechanics2.topLeft.y + 200f)
+                                                                                                    if(mecha.topLeft.x < x && x < mecha.topRight.x && mecha.topLeft.y - 918f < y && y < mecha.topLeft.y + 200f)
                                                                                                     {
-                                                                                                        return mechanics2;
+                                                                                                        return mecha;
                                                                                                     }
                                                                                                 }
                                                                                                 else
                                                                                                 {
-                                                                                                    if(mechanics2.mechanicsId == 2023)
+                                                                                                    if(mecha.mechanicsId == 2023)
                                                                                                     {
-                                                                                                        n = mechanics2.topLeft.y;
-                                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y > n)
+                                                                                                        n = mecha.topLeft.y;
+                                                                                                        if(mecha.topLeft.x < x && x < mecha.topRight.x && y > n)
                                                                                                         {
-                                                                                                            return mechanics2;
+                                                                                                            return mecha;
                                                                                                         }
                                                                                                     }
                                                                                                     else
                                                                                                     {
-                                                                                                        if(mechanics2.mechanicsId == 2024)
+                                                                                                        if(mecha.mechanicsId == 2024)
                                                                                                         {
-                                                                                                            if(mechanics2.parameters[1] == 1)
+                                                                                                            if(mecha.parameters[1] == 1)
                                                                                                             {
-                                                                                                                num2 = mechanics2.topLeft.x + 50f;
-                                                                                                                num = mechanics2.topLeft.y + 50f;
+                                                                                                                num2 = mecha.topLeft.x + 50f;
+                                                                                                                num = mecha.topLeft.y + 50f;
                                                                                                                 num2 -= x;
                                                                                                                 num -= y;
                                                                                                                 if(Mathf.Sqrt(num2 * num2 + num * num) < 100f)
                                                                                                                 {
-                                                                                                                    return mechanics2;
+                                                                                                                    return mecha;
                                                                                                                 }
                                                                                                             }
                                                                                                         }
                                                                                                         else
                                                                                                         {
-                                                                                                            if(mechanics2.mechanicsId == 2026)
+                                                                                                            if(mecha.mechanicsId == 2026)
                                                                                                             {
-                                                                                                                num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                                                                num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                                                                 num = num2 * 5f;
-                                                                                                                n = mechanics2.topLeft.y;
+                                                                                                                n = mecha.topLeft.y;
                                                                                                                 n += num2 * 0.5f;
-                                                                                                                if(mechanics2.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
+                                                                                                                if(mecha.parameters[0] == 1 && y <= n + num * 0.25f + 10f && y >= n - num * 0.25f - 50f)
                                                                                                                 {
-                                                                                                                    n2 = x - mechanics2.topLeft.x;
+                                                                                                                    n2 = x - mecha.topLeft.x;
                                                                                                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.9f + 30f)
                                                                                                                     {
-                                                                                                                        mechanics2.parameters[7] = 0;
-                                                                                                                        return mechanics2;
+                                                                                                                        mecha.parameters[7] = 0;
+                                                                                                                        return mecha;
                                                                                                                     }
                                                                                                                 }
-                                                                                                                if(mechanics2.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
+                                                                                                                if(mecha.parameters[0] == 1 && y + wy <= n + num * 0.25f + 10f && y + wy >= n)
                                                                                                                 {
-                                                                                                                    n2 = x + wx - mechanics2.topLeft.x;
+                                                                                                                    n2 = x + wx - mecha.topLeft.x;
                                                                                                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                                                                                     {
-                                                                                                                        mechanics2.parameters[7] = 1;
-                                                                                                                        return mechanics2;
+                                                                                                                        mecha.parameters[7] = 1;
+                                                                                                                        return mecha;
                                                                                                                     }
                                                                                                                 }
-                                                                                                                if(mechanics2.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
+                                                                                                                if(mecha.parameters[0] == 1 && y - wy <= n + num * 0.25f + 10f && y - wy >= n)
                                                                                                                 {
-                                                                                                                    n2 = x - wx - mechanics2.topLeft.x;
+                                                                                                                    n2 = x - wx - mecha.topLeft.x;
                                                                                                                     if(n2 >= num2 * 0.2f - 30f && n2 <= num2 * 0.7f + 30f)
                                                                                                                     {
-                                                                                                                        mechanics2.parameters[7] = 2;
-                                                                                                                        return mechanics2;
+                                                                                                                        mecha.parameters[7] = 2;
+                                                                                                                        return mecha;
                                                                                                                     }
                                                                                                                 }
                                                                                                             }
                                                                                                             else
                                                                                                             {
-                                                                                                                if(mechanics2.mechanicsId == 2032)
+                                                                                                                if(mecha.mechanicsId == 2032)
                                                                                                                 {
-                                                                                                                    n = mechanics2.topLeft.y;
-                                                                                                                    if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
+                                                                                                                    n = mecha.topLeft.y;
+                                                                                                                    if(mecha.topLeft.x <= x && mecha.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                                                                                                     {
-                                                                                                                        return mechanics2;
+                                                                                                                        return mecha;
                                                                                                                     }
-                                                                                                                    if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
+                                                                                                                    if(mecha.topLeft.x <= x - wx && mecha.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                                                                                                     {
-                                                                                                                        return mechanics2;
+                                                                                                                        return mecha;
                                                                                                                     }
                                                                                                                 }
                                                                                                                 else
                                                                                                                 {
-                                                                                                                    if(mechanics2.mechanicsId == 2033)
+                                                                                                                    if(mecha.mechanicsId == 2033)
                                                                                                                     {
-                                                                                                                        n = mechanics2.topLeft.y;
-                                                                                                                        if(mechanics2.topLeft.x <= x && x <= mechanics2.topRight.x && y <= n && y >= n - 105f)
+                                                                                                                        n = mecha.topLeft.y;
+                                                                                                                        if(mecha.topLeft.x <= x && x <= mecha.topRight.x && y <= n && y >= n - 105f)
                                                                                                                         {
-                                                                                                                            return mechanics2;
+                                                                                                                            return mecha;
                                                                                                                         }
                                                                                                                     }
                                                                                                                     else
                                                                                                                     {
-                                                                                                                        if(mechanics2.mechanicsId == 2036)
+                                                                                                                        if(mecha.mechanicsId == 2036)
                                                                                                                         {
-                                                                                                                            n = mechanics2.topLeft.y - 10f;
-                                                                                                                            if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
+                                                                                                                            n = mecha.topLeft.y - 10f;
+                                                                                                                            if(mecha.topLeft.x < x && x < mecha.topRight.x && y <= n + 150f && y >= n)
                                                                                                                             {
-                                                                                                                                return mechanics2;
+                                                                                                                                return mecha;
                                                                                                                             }
                                                                                                                         }
                                                                                                                         else
                                                                                                                         {
-                                                                                                                            if(mechanics2.mechanicsId == 2037)
+                                                                                                                            if(mecha.mechanicsId == 2037)
                                                                                                                             {
-                                                                                                                                n = mechanics2.topLeft.y - 10f;
-                                                                                                                                if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
+                                                                                                                                n = mecha.topLeft.y - 10f;
+                                                                                                                                if(mecha.topLeft.x < x && x < mecha.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                 {
-                                                                                                                                    return mechanics2;
+                                                                                                                                    return mecha;
                                                                                                                                 }
                                                                                                                             }
                                                                                                                             else
                                                                                                                             {
-                                                                                                                                if(mechanics2.mechanicsId == 2038)
+                                                                                                                                if(mecha.mechanicsId == 2038)
                                                                                                                                 {
-                                                                                                                                    n = mechanics2.topLeft.y - 10f;
-                                                                                                                                    if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
+                                                                                                                                    n = mecha.topLeft.y - 10f;
+                                                                                                                                    if(mecha.topLeft.x < x && x < mecha.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                     {
-                                                                                                                                        return mechanics2;
+                                                                                                                                        return mecha;
                                                                                                                                     }
                                                                                                                                 }
                                                                                                                                 else
                                                                                                                                 {
-                                                                                                                                    if(mechanics2.mechanicsId == 2040)
+                                                                                                                                    if(mecha.mechanicsId == 2040)
                                                                                                                                     {
-                                                                                                                                        n = mechanics2.topLeft.y - 10f;
-                                                                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
+                                                                                                                                        n = mecha.topLeft.y - 10f;
+                                                                                                                                        if(mecha.topLeft.x < x && x < mecha.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                         {
-                                                                                                                                            return mechanics2;
+                                                                                                                                            return mecha;
                                                                                                                                         }
                                                                                                                                     }
                                                                                                                                     else
                                                                                                                                     {
-                                                                                                                                        if(mechanics2.mechanicsId == 2043)
+                                                                                                                                        if(mecha.mechanicsId == 2043)
                                                                                                                                         {
-                                                                                                                                            n = mechanics2.topLeft.y - 10f;
-                                                                                                                                            if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n)
+                                                                                                                                            n = mecha.topLeft.y - 10f;
+                                                                                                                                            if(mecha.topLeft.x < x && x < mecha.topRight.x && y <= n + 150f && y >= n)
                                                                                                                                             {
-                                                                                                                                                return mechanics2;
+                                                                                                                                                return mecha;
                                                                                                                                             }
                                                                                                                                         }
                                                                                                                                         else
                                                                                                                                         {
-                                                                                                                                            if(mechanics2.mechanicsId == 2039)
+                                                                                                                                            if(mecha.mechanicsId == 2039)
                                                                                                                                             {
-                                                                                                                                                n = mechanics2.topLeft.y;
-                                                                                                                                                if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x && y <= n + 150f && y >= n - 50f)
+                                                                                                                                                n = mecha.topLeft.y;
+                                                                                                                                                if(mecha.topLeft.x < x && x < mecha.topRight.x && y <= n + 150f && y >= n - 50f)
                                                                                                                                                 {
-                                                                                                                                                    return mechanics2;
+                                                                                                                                                    return mecha;
                                                                                                                                                 }
                                                                                                                                             }
                                                                                                                                             else
                                                                                                                                             {
-                                                                                                                                                if(mechanics2.mechanicsId == 2041)
+                                                                                                                                                if(mecha.mechanicsId == 2041)
                                                                                                                                                 {
-                                                                                                                                                    n = mechanics2.topLeft.y;
-                                                                                                                                                    num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                                                                                                    n = mecha.topLeft.y;
+                                                                                                                                                    num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                                                                                                     if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                                                                                                     {
-                                                                                                                                                        num = y + 50f - mechanics2.topLeft.y;
-                                                                                                                                                        n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
+                                                                                                                                                        num = y + 50f - mecha.topLeft.y;
+                                                                                                                                                        n2 = x - mecha.topLeft.x - num2 * 0.5f;
                                                                                                                                                         num2 = num2 * 0.5f + 20f;
                                                                                                                                                         if(n2 * n2 + num * num < num2 * num2)
                                                                                                                                                         {
-                                                                                                                                                            return mechanics2;
+                                                                                                                                                            return mecha;
                                                                                                                                                         }
                                                                                                                                                     }
                                                                                                                                                 }
                                                                                                                                                 else
                                                                                                                                                 {
-                                                                                                                                                    if(mechanics2.mechanicsId == 2042)
+                                                                                                                                                    if(mecha.mechanicsId == 2042)
                                                                                                                                                     {
-                                                                                                                                                        num2 = mechanics2.topLeft.x + 50f;
-                                                                                                                                                        num = mechanics2.topLeft.y - 50f;
+                                                                                                                                                        num2 = mecha.topLeft.x + 50f;
+                                                                                                                                                        num = mecha.topLeft.y - 50f;
                                                                                                                                                         float num32 = num2 - x;
                                                                                                                                                         float num33 = num - y;
                                                                                                                                                         if(Mathf.Sqrt(num32 * num32 + num33 * num33) < 100f)
                                                                                                                                                         {
-                                                                                                                                                            return mechanics2;
+                                                                                                                                                            return mecha;
                                                                                                                                                         }
                                                                                                                                                     }
                                                                                                                                                     else
                                                                                                                                                     {
-                                                                                                                                                        if(mechanics2.mechanicsId == 2044)
+                                                                                                                                                        if(mecha.mechanicsId == 2044)
                                                                                                                                                         {
-                                                                                                                                                            n = mechanics2.topLeft.y;
-                                                                                                                                                            if(mechanics2.topLeft.x <= x && x <= mechanics2.topRight.x && y <= n && y >= n - 105f)
+                                                                                                                                                            n = mecha.topLeft.y;
+                                                                                                                                                            if(mecha.topLeft.x <= x && x <= mecha.topRight.x && y <= n && y >= n - 105f)
                                                                                                                                                             {
-                                                                                                                                                                return mechanics2;
+                                                                                                                                                                return mecha;
                                                                                                                                                             }
                                                                                                                                                         }
                                                                                                                                                         else
                                                                                                                                                         {
-                                                                                                                                                            if(mechanics2.mechanicsId == 2048)
+                                                                                                                                                            if(mecha.mechanicsId == 2048)
                                                                                                                                                             {
-                                                                                                                                                                n = mechanics2.topLeft.y;
-                                                                                                                                                                num2 = mechanics2.topRight.x - mechanics2.topLeft.x;
+                                                                                                                                                                n = mecha.topLeft.y;
+                                                                                                                                                                num2 = mecha.topRight.x - mecha.topLeft.x;
                                                                                                                                                                 if(y < n && y >= n - num2 * 0.5f - 4f)
                                                                                                                                                                 {
-                                                                                                                                                                    num = y + 50f - mechanics2.topLeft.y;
-                                                                                                                                                                    n2 = x - mechanics2.topLeft.x - num2 * 0.5f;
+                                                                                                                                                                    num = y + 50f - mecha.topLeft.y;
+                                                                                                                                                                    n2 = x - mecha.topLeft.x - num2 * 0.5f;
                                                                                                                                                                     num2 = num2 * 0.5f + 20f;
                                                                                                                                                                     if(n2 * n2 + num * num < num2 * num2)
                                                                                                                                                                     {
-                                                                                                                                                                        return mechanics2;
+                                                                                                                                                                        return mecha;
                                                                                                                                                                     }
                                                                                                                                                                 }
                                                                                                                                                             }
                                                                                                                                                             else
                                                                                                                                                             {
-                                                                                                                                                                if(mechanics2.mechanicsId == 2051)
+                                                                                                                                                                if(mecha.mechanicsId == 2051)
                                                                                                                                                                 {
-                                                                                                                                                                    n = mechanics2.topLeft.y;
-                                                                                                                                                                    if(mechanics2.topLeft.x <= x && mechanics2.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
+                                                                                                                                                                    n = mecha.topLeft.y;
+                                                                                                                                                                    if(mecha.topLeft.x <= x && mecha.topRight.x >= x && y - 10f <= n && y + 10f >= n - 100f)
                                                                                                                                                                     {
-                                                                                                                                                                        return mechanics2;
+                                                                                                                                                                        return mecha;
                                                                                                                                                                     }
-                                                                                                                                                                    if(mechanics2.topLeft.x <= x - wx && mechanics2.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
+                                                                                                                                                                    if(mecha.topLeft.x <= x - wx && mecha.topRight.x >= x - wx && y - wy - 10f <= n && y - wy + 10f >= n - 100f)
                                                                                                                                                                     {
-                                                                                                                                                                        return mechanics2;
+                                                                                                                                                                        return mecha;
                                                                                                                                                                     }
                                                                                                                                                                 }
                                                                                                                                                                 else
                                                                                                                                                                 {
-                                                                                                                                                                    if(mechanics2.mechanicsId == 2055)
+                                                                                                                                                                    if(mecha.mechanicsId == 2055)
                                                                                                                                                                     {
-                                                                                                                                                                        if(mechanics2.topLeft.x < x && x < mechanics2.topRight.x)
+                                                                                                                                                                        if(mecha.topLeft.x < x && x < mecha.topRight.x)
                                                                                                                                                                         {
-                                                                                                                                                                            return mechanics2;
+                                                                                                                                                                            return mecha;
                                                                                                                                                                         }
                                                                                                                                                                     }
                                                                                                                                                                 }
@@ -1195,11 +1195,11 @@ public partial class StageData : MonoBehaviour
                         }
                     }
                 }
-                if(mechanics2.isBeam)
+                if(mecha.isBeam)
                 {
                     num7--;
                 }
-                if(num7 <= 0 && mechanics2.skipOkay && mechanics2.topLeft.x > x + 110f)
+                if(num7 <= 0 && mecha.skipOkay && mecha.topLeft.x > x + 110f)
                 {
                     break;
                 }

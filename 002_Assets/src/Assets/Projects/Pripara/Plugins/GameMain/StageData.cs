@@ -33,12 +33,12 @@ public partial class StageData : MonoBehaviour
                                 mechanics.parameters[0] = 1;
                                 for(int j = 0; j < 8; j++)
                                 {
-                                    int num3 = mechanics.parameters[j + 1];
-                                    if(num3 < 0)
+                                    int targetPtr = mechanics.parameters[j + 1];
+                                    if(targetPtr < 0)
                                     {
                                         break;
                                     }
-                                    this.ResetSwitchTarget(num3);
+                                    this.ResetSwitchTarget(targetPtr);
                                 }
                             }
                             else
@@ -53,12 +53,12 @@ public partial class StageData : MonoBehaviour
                                     mechanics.parameters[0] = 3;
                                     for(int k = 0; k < 8; k++)
                                     {
-                                        int id = mechanics.parameters[k + 1];
-                                        if(id < 0)
+                                        int targetPtr = mechanics.parameters[k + 1];
+                                        if(targetPtr < 0)
                                         {
                                             break;
                                         }
-                                        this.SetSwitchTarget(id);
+                                        this.SetSwitchTarget(targetPtr);
                                     }
                                 }
                             }
@@ -78,12 +78,12 @@ public partial class StageData : MonoBehaviour
                                         mechanics.parameters[0] = 1;
                                         for(int l = 0; l < 8; l++)
                                         {
-                                            int num4 = mechanics.parameters[l + 1];
-                                            if(num4 < 0)
+                                            int targetPtr = mechanics.parameters[l + 1];
+                                            if(targetPtr < 0)
                                             {
                                                 break;
                                             }
-                                            this.ResetSwitchTarget(num4);
+                                            this.ResetSwitchTarget(targetPtr);
                                         }
                                     }
                                     else
@@ -93,12 +93,12 @@ public partial class StageData : MonoBehaviour
                                             mechanics.parameters[0] = 1;
                                             for(int m = 0; m < 8; m++)
                                             {
-                                                int id2 = mechanics.parameters[m + 1];
-                                                if(id2 < 0)
+                                                int targetPtr = mechanics.parameters[m + 1];
+                                                if(targetPtr < 0)
                                                 {
                                                     break;
                                                 }
-                                                this.SetSwitchTarget(id2);
+                                                this.SetSwitchTarget(targetPtr);
                                             }
                                         }
                                     }
@@ -123,14 +123,14 @@ public partial class StageData : MonoBehaviour
                                             }
                                             else
                                             {
-                                                for(int n3 = 0; n3 < 8; n3++)
+                                                for(int j = 0; j < 8; j++)
                                                 {
-                                                    int num5 = mechanics.parameters[n3 + 1];
-                                                    if(num5 < 0)
+                                                    int targetPtr = mechanics.parameters[j + 1];
+                                                    if(targetPtr < 0)
                                                     {
                                                         break;
                                                     }
-                                                    this.ResetSwitchTarget(num5);
+                                                    this.ResetSwitchTarget(targetPtr);
                                                 }
                                             }
                                         }
@@ -140,14 +140,14 @@ public partial class StageData : MonoBehaviour
                                         if(mechanics.parameters[0] == -1)
                                         {
                                             mechanics.parameters[0] = 1;
-                                            for(int n4 = 0; n4 < 8; n4++)
+                                            for(int j = 0; j < 8; j++)
                                             {
-                                                int id3 = mechanics.parameters[n4 + 1];
-                                                if(id3 < 0)
+                                                int targetPtr = mechanics.parameters[j + 1];
+                                                if(targetPtr < 0)
                                                 {
                                                     break;
                                                 }
-                                                this.SetSwitchTarget(id3);
+                                                this.SetSwitchTarget(targetPtr);
                                             }
                                         }
                                     }
@@ -161,16 +161,16 @@ public partial class StageData : MonoBehaviour
                     break;
                 }
             }
-            int num6 = -1;
-            int num7 = this.mMainGame.beamMechaCount;
-            for(int n5 = mechaPtr; n5 < mechanics.Count; n5++)
+            int groundIndex = -1;
+            int beamCount = this.mMainGame.beamMechaCount;
+            for(int i = mechaPtr; i < mechanics.Count; i++)
             {
-                Mechanics mecha = this.mechanics[n5];
+                Mechanics mecha = this.mechanics[i];
                 if(mecha.mechanicsId == 32 || mecha.mechanicsId == 132)
                 {
-                    for(int n6 = 0; n6 < 4; n6++)
+                    for(int j = 0; j < 4; j++)
                     {
-                        if(mecha.parameters[4 + n6] != 0 && mecha.paraf[n6 * 3] <= x && mecha.paraf[n6 * 3] + mecha.paraf[n6 * 3 + 2] >= x && mecha.paraf[n6 * 3 + 1] - 10f < y + 100f && mecha.paraf[n6 * 3 + 1] + 10f > y)
+                        if(mecha.parameters[4 + j] != 0 && mecha.paraf[j * 3] <= x && mecha.paraf[j * 3] + mecha.paraf[j * 3 + 2] >= x && mecha.paraf[j * 3 + 1] - 10f < y + 100f && mecha.paraf[j * 3 + 1] + 10f > y)
                         {
                             return mecha;
                         }
@@ -219,7 +219,7 @@ public partial class StageData : MonoBehaviour
                                     MonoBehaviour.print(string.Concat(new object[]
                                     {
                                         "HIT BIRDS: ",
-                                        n5,
+                                        i,
                                         " ",
                                         num2,
                                         " ",
@@ -241,7 +241,7 @@ public partial class StageData : MonoBehaviour
                                         MonoBehaviour.print(string.Concat(new object[]
                                         {
                                             "HIT BIRDS前: ",
-                                            n5,
+                                            i,
                                             " ",
                                             num2,
                                             " ",
@@ -261,7 +261,7 @@ public partial class StageData : MonoBehaviour
                                         MonoBehaviour.print(string.Concat(new object[]
                                         {
                                             "HIT BIRDS後: ",
-                                            n5,
+                                            i,
                                             " ",
                                             num2,
                                             " ",
@@ -334,11 +334,11 @@ public partial class StageData : MonoBehaviour
                                         n = -100000f;
                                         if(mecha.mechanicsId == 1)
                                         {
-                                            for(int n7 = 0; n7 < mecha.parameters[3]; n7++)
+                                            for(int j = 0; j < mecha.parameters[3]; j++)
                                             {
-                                                if(x >= mecha.paraf[4 + n7 * 3] && x <= mecha.paraf[7 + n7 * 3])
+                                                if(x >= mecha.paraf[4 + j * 3] && x <= mecha.paraf[7 + j * 3])
                                                 {
-                                                    if(n7 == mecha.parameters[2] && mecha.parameters[1] == 1)
+                                                    if(j == mecha.parameters[2] && mecha.parameters[1] == 1)
                                                     {
                                                         if(x >= mecha.paraf[7 + mecha.parameters[3] * 3] - 50f && x <= mecha.paraf[7 + mecha.parameters[3] * 3] + 50f)
                                                         {
@@ -347,15 +347,15 @@ public partial class StageData : MonoBehaviour
                                                     }
                                                     else
                                                     {
-                                                        num2 = mecha.paraf[7 + n7 * 3] - mecha.paraf[4 + n7 * 3];
-                                                        num = mecha.paraf[8 + n7 * 3] - mecha.paraf[5 + n7 * 3];
+                                                        num2 = mecha.paraf[7 + j * 3] - mecha.paraf[4 + j * 3];
+                                                        num = mecha.paraf[8 + j * 3] - mecha.paraf[5 + j * 3];
                                                         if(num2 < 1f)
                                                         {
-                                                            n = mecha.paraf[5 + n7 * 3];
+                                                            n = mecha.paraf[5 + j * 3];
                                                         }
                                                         else
                                                         {
-                                                            n = mecha.paraf[5 + n7 * 3] + num * (x - mecha.paraf[4 + n7 * 3]) / num2;
+                                                            n = mecha.paraf[5 + j * 3] + num * (x - mecha.paraf[4 + j * 3]) / num2;
                                                         }
                                                     }
                                                     break;
@@ -363,7 +363,7 @@ public partial class StageData : MonoBehaviour
                                             }
                                             if(!isJump && n <= y + 25f && n >= y - 25f)
                                             {
-                                                num6 = n5;
+                                                groundIndex = i;
                                             }
                                         }
                                         else
@@ -375,7 +375,7 @@ public partial class StageData : MonoBehaviour
                                                 n = mecha.topLeft.y + num * (x - mecha.topLeft.x) / num2;
                                                 if(!isJump && n <= y + 5f && n >= y - 5f)
                                                 {
-                                                    num6 = n5;
+                                                    groundIndex = i;
                                                 }
                                             }
                                             else
@@ -724,10 +724,10 @@ public partial class StageData : MonoBehaviour
                                                                 {
                                                                     if(mecha.mechanicsId == 2013)
                                                                     {
-                                                                        for(int n8 = 0; n8 < 10; n8++)
+                                                                        for(int j = 0; j < 10; j++)
                                                                         {
-                                                                            float num15 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - n8 * 50f);
-                                                                            float num16 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - n8 * 50f);
+                                                                            float num15 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - j * 50f);
+                                                                            float num16 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - j * 50f);
                                                                             if(Mathf.Sqrt((x - num15) * (x - num15) + (y - num16) * (y - num16)) < 50f)
                                                                             {
                                                                                 return mecha;
@@ -764,10 +764,10 @@ public partial class StageData : MonoBehaviour
                                                                         {
                                                                             return mecha;
                                                                         }
-                                                                        for(int n9 = 0; n9 < 8; n9++)
+                                                                        for(int j = 0; j < 8; j++)
                                                                         {
-                                                                            num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * (n9 * 50f);
-                                                                            num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * (n9 * 50f);
+                                                                            num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * (j * 50f);
+                                                                            num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * (j * 50f);
                                                                             if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
                                                                             {
                                                                                 return mecha;
@@ -778,10 +778,10 @@ public partial class StageData : MonoBehaviour
                                                                     {
                                                                         if(mecha.mechanicsId == 2014)
                                                                         {
-                                                                            for(int n10 = 0; n10 < 10; n10++)
+                                                                            for(int j = 0; j < 10; j++)
                                                                             {
-                                                                                float num23 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - n10 * 50f);
-                                                                                float num24 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - n10 * 50f);
+                                                                                float num23 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - j * 50f);
+                                                                                float num24 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - j * 50f);
                                                                                 if(Mathf.Sqrt((x - num23) * (x - num23) + (y - num24) * (y - num24)) < 50f)
                                                                                 {
                                                                                     return mecha;
@@ -805,11 +805,11 @@ public partial class StageData : MonoBehaviour
                                                                             if(mecha.mechanicsId == 2015)
                                                                             {
                                                                                 n = -100000f;
-                                                                                for(int n11 = 0; n11 < mecha.parameters[3]; n11++)
+                                                                                for(int j = 0; j < mecha.parameters[3]; j++)
                                                                                 {
-                                                                                    if(x >= mecha.paraf[4 + n11 * 3] && x <= mecha.paraf[7 + n11 * 3])
+                                                                                    if(x >= mecha.paraf[4 + j * 3] && x <= mecha.paraf[7 + j * 3])
                                                                                     {
-                                                                                        if(n11 == mecha.parameters[2] && mecha.parameters[1] == 1)
+                                                                                        if(j == mecha.parameters[2] && mecha.parameters[1] == 1)
                                                                                         {
                                                                                             if(x >= mecha.paraf[7 + mecha.parameters[3] * 3] - 50f && x <= mecha.paraf[7 + mecha.parameters[3] * 3] + 50f)
                                                                                             {
@@ -818,15 +818,15 @@ public partial class StageData : MonoBehaviour
                                                                                         }
                                                                                         else
                                                                                         {
-                                                                                            num2 = mecha.paraf[7 + n11 * 3] - mecha.paraf[4 + n11 * 3];
-                                                                                            num = mecha.paraf[8 + n11 * 3] - mecha.paraf[5 + n11 * 3];
+                                                                                            num2 = mecha.paraf[7 + j * 3] - mecha.paraf[4 + j * 3];
+                                                                                            num = mecha.paraf[8 + j * 3] - mecha.paraf[5 + j * 3];
                                                                                             if(num2 < 1f)
                                                                                             {
-                                                                                                n = mecha.paraf[5 + n11 * 3];
+                                                                                                n = mecha.paraf[5 + j * 3];
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                n = mecha.paraf[5 + n11 * 3] + num * (x - mecha.paraf[4 + n11 * 3]) / num2;
+                                                                                                n = mecha.paraf[5 + j * 3] + num * (x - mecha.paraf[4 + j * 3]) / num2;
                                                                                             }
                                                                                         }
                                                                                         break;
@@ -834,7 +834,7 @@ public partial class StageData : MonoBehaviour
                                                                                 }
                                                                                 if(!isJump && n <= y + 25f && n >= y - 25f)
                                                                                 {
-                                                                                    num6 = n5;
+                                                                                    groundIndex = i;
                                                                                 }
                                                                             }
                                                                             else
@@ -842,11 +842,11 @@ public partial class StageData : MonoBehaviour
                                                                                 if(mecha.mechanicsId == 2016)
                                                                                 {
                                                                                     n = -100000f;
-                                                                                    for(int n12 = 0; n12 < mecha.parameters[3]; n12++)
+                                                                                    for(int j = 0; j < mecha.parameters[3]; j++)
                                                                                     {
-                                                                                        if(x >= mecha.paraf[4 + n12 * 3] && x <= mecha.paraf[7 + n12 * 3])
+                                                                                        if(x >= mecha.paraf[4 + j * 3] && x <= mecha.paraf[7 + j * 3])
                                                                                         {
-                                                                                            if(n12 == mecha.parameters[2] && mecha.parameters[1] == 1)
+                                                                                            if(j == mecha.parameters[2] && mecha.parameters[1] == 1)
                                                                                             {
                                                                                                 if(x >= mecha.paraf[7 + mecha.parameters[3] * 3] - 50f && x <= mecha.paraf[7 + mecha.parameters[3] * 3] + 50f)
                                                                                                 {
@@ -855,15 +855,15 @@ public partial class StageData : MonoBehaviour
                                                                                             }
                                                                                             else
                                                                                             {
-                                                                                                num2 = mecha.paraf[7 + n12 * 3] - mecha.paraf[4 + n12 * 3];
-                                                                                                num = mecha.paraf[8 + n12 * 3] - mecha.paraf[5 + n12 * 3];
+                                                                                                num2 = mecha.paraf[7 + j * 3] - mecha.paraf[4 + j * 3];
+                                                                                                num = mecha.paraf[8 + j * 3] - mecha.paraf[5 + j * 3];
                                                                                                 if(num2 < 1f)
                                                                                                 {
-                                                                                                    n = mecha.paraf[5 + n12 * 3];
+                                                                                                    n = mecha.paraf[5 + j * 3];
                                                                                                 }
                                                                                                 else
                                                                                                 {
-                                                                                                    n = mecha.paraf[5 + n12 * 3] + num * (x - mecha.paraf[4 + n12 * 3]) / num2;
+                                                                                                    n = mecha.paraf[5 + j * 3] + num * (x - mecha.paraf[4 + j * 3]) / num2;
                                                                                                 }
                                                                                             }
                                                                                             break;
@@ -871,7 +871,7 @@ public partial class StageData : MonoBehaviour
                                                                                     }
                                                                                     if(!isJump && n <= y + 25f && n >= y - 25f)
                                                                                     {
-                                                                                        num6 = n5;
+                                                                                        groundIndex = i;
                                                                                     }
                                                                                 }
                                                                                 else
@@ -1197,16 +1197,16 @@ public partial class StageData : MonoBehaviour
                 }
                 if(mecha.isBeam)
                 {
-                    num7--;
+                    beamCount--;
                 }
-                if(num7 <= 0 && mecha.skipOkay && mecha.topLeft.x > x + 110f)
+                if(beamCount <= 0 && mecha.skipOkay && mecha.topLeft.x > x + 110f)
                 {
                     break;
                 }
             }
-            if(num6 >= 0)
+            if(groundIndex >= 0)
             {
-                return this.mechanics[num6];
+                return this.mechanics[groundIndex];
             }
         }
         return null;

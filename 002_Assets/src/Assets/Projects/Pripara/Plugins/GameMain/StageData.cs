@@ -668,28 +668,28 @@ public partial class StageData : MonoBehaviour
                                                     {
                                                         if(mecha.mechanicsId == 2007)
                                                         {
-                                                            float x2 = mecha.topLeft.x;
-                                                            float x3 = mecha.topRight.x;
-                                                            float y2 = mecha.topLeft.y;
-                                                            float y3 = mecha.topRight.y;
-                                                            if(x2 < x3)
+                                                            float maxX = mecha.topLeft.x;
+                                                            float minX = mecha.topRight.x;
+                                                            float maxY = mecha.topLeft.y;
+                                                            float minY = mecha.topRight.y;
+                                                            if(maxX < minX)
                                                             {
-                                                                float num8 = x2;
-                                                                x2 = x3;
-                                                                x3 = num8;
+                                                                float tmp = maxX;
+                                                                maxX = minX;
+                                                                minX = tmp;
                                                             }
-                                                            if(y2 < y3)
+                                                            if(maxY < minY)
                                                             {
-                                                                float num9 = y2;
-                                                                y2 = y3;
-                                                                y3 = num9;
+                                                                float tmp = maxY;
+                                                                maxY = minY;
+                                                                minY = tmp;
                                                             }
-                                                            float num10 = x2 - x3;
-                                                            float num11 = y2 - y3;
-                                                            float num12 = x3 + num10 * 0.5f;
-                                                            float num13 = y3 + num11 * 0.5f;
-                                                            float num14 = (num12 - x) * (num12 - x) + (num13 - (y + 20f)) * (num13 - (y + 20f));
-                                                            if(num14 >= 0f && Mathf.Sqrt(num14) < 100f && mecha.parameters[7] == 1)
+                                                            float width = maxX - minX;
+                                                            float height = maxY - minY;
+                                                            float centerX = minX + width * 0.5f;
+                                                            float centerY = minY + height * 0.5f;
+                                                            float distSq = (centerX - x) * (centerX - x) + (centerY - (y + 20f)) * (centerY - (y + 20f));
+                                                            if(distSq >= 0f && Mathf.Sqrt(distSq) < 100f && mecha.parameters[7] == 1)
                                                             {
                                                                 return mecha;
                                                             }
@@ -726,49 +726,49 @@ public partial class StageData : MonoBehaviour
                                                                     {
                                                                         for(int j = 0; j < 10; j++)
                                                                         {
-                                                                            float num15 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - j * 50f);
-                                                                            float num16 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - j * 50f);
-                                                                            if(Mathf.Sqrt((x - num15) * (x - num15) + (y - num16) * (y - num16)) < 50f)
+                                                                            float circleX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - j * 50f);
+                                                                            float circleY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * (720f - j * 50f);
+                                                                            if(Mathf.Sqrt((x - circleX) * (x - circleX) + (y - circleY) * (y - circleY)) < 50f)
                                                                             {
                                                                                 return mecha;
                                                                             }
                                                                         }
-                                                                        float num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * 230f;
-                                                                        float num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * 230f;
-                                                                        if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
+                                                                        float pointX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * 230f;
+                                                                        float pointY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * 230f;
+                                                                        if(Mathf.Sqrt((x - pointX) * (x - pointX) + (y - pointY) * (y - pointY)) < 50f)
                                                                         {
                                                                             return mecha;
                                                                         }
-                                                                        num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 320f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * 120f;
-                                                                        num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 320f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * 120f;
-                                                                        if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 100f)
+                                                                        pointX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 320f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 180f)) * 120f;
+                                                                        pointY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 320f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 180f)) * 120f;
+                                                                        if(Mathf.Sqrt((x - pointX) * (x - pointX) + (y - pointY) * (y - pointY)) < 100f)
                                                                         {
                                                                             return mecha;
                                                                         }
-                                                                        num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 380f;
-                                                                        num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 380f;
-                                                                        if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
+                                                                        pointX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 380f;
+                                                                        pointY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 370f + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 380f;
+                                                                        if(Mathf.Sqrt((x - pointX) * (x - pointX) + (y - pointY) * (y - pointY)) < 50f)
                                                                         {
                                                                             return mecha;
                                                                         }
-                                                                        num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 330f;
-                                                                        num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 330f;
+                                                                        pointX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 330f;
+                                                                        pointY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 330f;
                                                                         n2 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * 330f + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 540f;
-                                                                        float num19 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 330f + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 540f;
-                                                                        num2 = n2 - num17;
-                                                                        num = num19 - num18;
-                                                                        float num20 = x - num17;
-                                                                        float num21 = num20 / num2;
-                                                                        float num22 = num18 + num * num21;
-                                                                        if(num17 < x && x < n2 && num22 - 30f < y && y < num22 + 30f)
+                                                                        float endY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * 330f + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 540f;
+                                                                        num2 = n2 - pointX;
+                                                                        num = endY - pointY;
+                                                                        float relX = x - pointX;
+                                                                        float ratio = relX / num2;
+                                                                        float lineY = pointY + num * ratio;
+                                                                        if(pointX < x && x < n2 && lineY - 30f < y && y < lineY + 30f)
                                                                         {
                                                                             return mecha;
                                                                         }
                                                                         for(int j = 0; j < 8; j++)
                                                                         {
-                                                                            num17 = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * (j * 50f);
-                                                                            num18 = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * (j * 50f);
-                                                                            if(Mathf.Sqrt((x - num17) * (x - num17) + (y - num18) * (y - num18)) < 50f)
+                                                                            pointX = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Cos(0.017453292f * (mecha.paraf[2] + 90f)) * (j * 50f);
+                                                                            pointY = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[2]) * 530f + Mathf.Sin(0.017453292f * (mecha.paraf[2] + 90f)) * (j * 50f);
+                                                                            if(Mathf.Sqrt((x - pointX) * (x - pointX) + (y - pointY) * (y - pointY)) < 50f)
                                                                             {
                                                                                 return mecha;
                                                                             }
@@ -780,22 +780,22 @@ public partial class StageData : MonoBehaviour
                                                                         {
                                                                             for(int j = 0; j < 10; j++)
                                                                             {
-                                                                                float num23 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - j * 50f);
-                                                                                float num24 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - j * 50f);
-                                                                                if(Mathf.Sqrt((x - num23) * (x - num23) + (y - num24) * (y - num24)) < 50f)
+                                                                                float circleX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - j * 50f);
+                                                                                float circleY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * (720f - j * 50f);
+                                                                                if(Mathf.Sqrt((x - circleX) * (x - circleX) + (y - circleY) * (y - circleY)) < 50f)
                                                                                 {
                                                                                     return mecha;
                                                                                 }
                                                                             }
-                                                                            float num25 = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 90f)) * 400f + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * 680f;
-                                                                            float num26 = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 90f)) * 400f + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * 680f;
-                                                                            if(Mathf.Sqrt((x - num25) * (x - num25) + (y - num26) * (y - num26)) < 30f)
+                                                                            float pointX = mecha.topLeft.x + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 90f)) * 400f + Mathf.Cos(0.017453292f * (mecha.paraf[1] + 180f)) * 680f;
+                                                                            float pointY = mecha.topLeft.y + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 90f)) * 400f + Mathf.Sin(0.017453292f * (mecha.paraf[1] + 180f)) * 680f;
+                                                                            if(Mathf.Sqrt((x - pointX) * (x - pointX) + (y - pointY) * (y - pointY)) < 30f)
                                                                             {
                                                                                 return mecha;
                                                                             }
-                                                                            float num27 = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[1]) * 720f;
-                                                                            float num28 = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[1]) * 720f;
-                                                                            if(Mathf.Sqrt((x - num27) * (x - num27) + (y - num28) * (y - num28)) < 50f)
+                                                                            float endX = mecha.topLeft.x + Mathf.Cos(0.017453292f * mecha.paraf[1]) * 720f;
+                                                                            float endY = mecha.topLeft.y + Mathf.Sin(0.017453292f * mecha.paraf[1]) * 720f;
+                                                                            if(Mathf.Sqrt((x - endX) * (x - endX) + (y - endY) * (y - endY)) < 50f)
                                                                             {
                                                                                 return mecha;
                                                                             }
@@ -880,16 +880,16 @@ public partial class StageData : MonoBehaviour
                                                                                     {
                                                                                         if(mecha.topLeft.x < x && x < mecha.topRight.x + 100f && mecha.topLeft.y + 30f > y)
                                                                                         {
-                                                                                            float num29 = (mecha.topLeft.y + 30f - y) * 0.01f;
-                                                                                            if(num29 > 4f)
+                                                                                            float scale = (mecha.topLeft.y + 30f - y) * 0.01f;
+                                                                                            if(scale > 4f)
                                                                                             {
-                                                                                                num29 = 4f;
+                                                                                                scale = 4f;
                                                                                             }
-                                                                                            if(num29 < 2f)
+                                                                                            if(scale < 2f)
                                                                                             {
-                                                                                                num29 = 2f;
+                                                                                                scale = 2f;
                                                                                             }
-                                                                                            mecha.parameters[12] = (int)(mecha.parameters[8] * num29);
+                                                                                            mecha.parameters[12] = (int)(mecha.parameters[8] * scale);
                                                                                             return mecha;
                                                                                         }
                                                                                     }
@@ -899,9 +899,9 @@ public partial class StageData : MonoBehaviour
                                                                                         {
                                                                                             num2 = mecha.topLeft.x + 50f;
                                                                                             num = mecha.topLeft.y - 50f;
-                                                                                            float num30 = num2 - x;
-                                                                                            float num31 = num - y;
-                                                                                            if(Mathf.Sqrt(num30 * num30 + num31 * num31) < 100f)
+                                                                                            float dx = num2 - x;
+                                                                                            float dy = num - y;
+                                                                                            if(Mathf.Sqrt(dx * dx + dy * dy) < 100f)
                                                                                             {
                                                                                                 return mecha;
                                                                                             }
@@ -1101,9 +1101,9 @@ public partial class StageData : MonoBehaviour
                                                                                                                                                     {
                                                                                                                                                         num2 = mecha.topLeft.x + 50f;
                                                                                                                                                         num = mecha.topLeft.y - 50f;
-                                                                                                                                                        float num32 = num2 - x;
-                                                                                                                                                        float num33 = num - y;
-                                                                                                                                                        if(Mathf.Sqrt(num32 * num32 + num33 * num33) < 100f)
+                                                                                                                                                        float dx = num2 - x;
+                                                                                                                                                        float dy = num - y;
+                                                                                                                                                        if(Mathf.Sqrt(dx * dx + dy * dy) < 100f)
                                                                                                                                                         {
                                                                                                                                                             return mecha;
                                                                                                                                                         }

@@ -105,7 +105,7 @@ public class AppendCourseDataLoader : MonoBehaviour
 					finishCallback (null);
 				}
 			} else {
-				string fileName = string.Format (FileNameFormat, (object)stage, (object)course, (object)stageName);
+				string fileName = string.Format (FileNameFormat, stage, course, stageName);
 				TextAsset asset = www.assetBundle.LoadAsset (fileName) as TextAsset;
 				if(asset == null){
 					Debug.LogError("ERROR AppendCourseDataLoader.Load() : Not found -> " + fileName + " in " + dataName + " ver." + version);

@@ -551,8 +551,8 @@ public class Strategist
 						if(mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.x>360.0f){
 							mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.x-=360.0f;
 						}
-						mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].nowPos.x=Boss.CosDeg(mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.x)*(float)30.0f;
-						mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].nowPos.y=Boss.SinDeg(mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.y)*(float)30.0f;
+						mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].nowPos.x=Boss.CosDeg(mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.x)*30.0f;
+						mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].nowPos.y=Boss.SinDeg(mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.y)*30.0f;
 
 						mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.z+=1.0f;
 						if(mBoss.mParameters[(int)Boss08_Parts.boss08_soldier].workRotate.z>360.0f){

@@ -7,8 +7,8 @@ public class WordWrap : MonoBehaviour
 	public static string Wrapping(string text, int oneLineLength)
 	{
 		AndroidJavaClass androidJavaClass = new AndroidJavaClass("java/util/Locale");
-		AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault", new object[0]);
-		string text2 = androidJavaObject.Call<string>("getISO3Language", new object[0]);
+		AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault");
+		string text2 = androidJavaObject.Call<string>("getISO3Language");
 		if (text2 == "jpn" || text2 == "chi" || text2 == "zho")
 		{
 			return WordWrapJapanese(text, oneLineLength);

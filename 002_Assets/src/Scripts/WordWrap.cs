@@ -94,7 +94,6 @@ public class WordWrap : MonoBehaviour
 
 	private static bool IsHankaku(string word)
 	{
-		bool result = Regex.IsMatch(word, "^[ -~]*$");
-		return result;
+		return Regex.IsMatch(word, "^[ -~]*$");
 	}
 }

@@ -6,10 +6,10 @@ public class WordWrap : MonoBehaviour
 {
 	public static string Wrapping(string text, int oneLineLength)
 	{
-		AndroidJavaClass androidJavaClass = new AndroidJavaClass("java/util/Locale");
-		AndroidJavaObject androidJavaObject = androidJavaClass.CallStatic<AndroidJavaObject>("getDefault");
-		string text2 = androidJavaObject.Call<string>("getISO3Language");
-		if (text2 == "jpn" || text2 == "chi" || text2 == "zho")
+		AndroidJavaClass localeClass = new AndroidJavaClass("java/util/Locale");
+		AndroidJavaObject locale = localeClass.CallStatic<AndroidJavaObject>("getDefault");
+		string language = locale.Call<string>("getISO3Language");
+		if (language == "jpn" || language == "chi" || language == "zho")
 		{
 			return WordWrapJapanese(text, oneLineLength);
 		}
@@ -22,74 +22,74 @@ public class WordWrap : MonoBehaviour
 
 	private static string WordWrapEnglish(string text, int oneLineLength)
 	{
-		string[] array = text.Split(' ');
-		string text2 = string.Empty;
-		int num = 0;
-		for (int i = 0; i < array.Length; i++)
+		string[] words = text.Split(' ');
+		string wrapped = string.Empty;
+		int lineLength = 0;
+		for (int i = 0; i < words.Length; i++)
 		{
-			string text3 = string.Empty;
-			int num2 = 0;
-			if (array[i].Length > oneLineLength)
+			string piece = string.Empty;
+			int pieceLength = 0;
+			if (words[i].Length > oneLineLength)
 			{
-				string text4 = array[i];
-				while (text4.Length > 0)
+				string rest = words[i];
+				while (rest.Length > 0)
 				{
-					text3 += "\n";
-					if (text4.Length > oneLineLength)
+					piece += "\n";
+					if (rest.Length > oneLineLength)
 					{
-						text3 += text4.Substring(0, oneLineLength);
-						text4 = text4.Substring(oneLineLength);
-						num2 = text4.Length;
+						piece += rest.Substring(0, oneLineLength);
+						rest = rest.Substring(oneLineLength);
+						pieceLength = rest.Length;
 					}
 					else
 					{
-						text3 += text4;
-						text4 = string.Empty;
+						piece += rest;
+						rest = string.Empty;
 					}
 				}
-				text3 = text3.Substring(1);
+				piece = piece.Substring(1);
 			}
 			else
 			{
-				text3 = array[i];
-				num2 = array[i].Length;
+				piece = words[i];
+				pieceLength = words[i].Length;
 			}
-			if (num + num2 > oneLineLength)
+			if (lineLength + pieceLength > oneLineLength)
 			{
-				text2 += "\n";
-				num = 0;
+				wrapped += "\n";
+				lineLength = 0;
 			}
-			if (num > 0)
+			if (lineLength > 0)
 			{
-				text3 = " " + text3;
+				piece = " " + piece;
 			}
-			text2 += text3;
-			num += num2 + 1;
+			wrapped += piece;
+			lineLength += pieceLength + 1;
 		}
-		return text2;
+		return wrapped;
 	}
 
 	private static string WordWrapJapanese(string text, int oneLineLength)
 	{
-		string text2 = string.Empty;
-		int num = 0;
+		string wrapped = string.Empty;
+		int lineWidth = 0;
 		for (int i = 0; i < text.Length; i++)
 		{
 			if (text[i].CompareTo('\n') == 0)
 			{
-				num = 0;
-				text2 += text[i];
+				lineWidth = 0;
+				wrapped += text[i];
 				continue;
 			}
-			num += ((!IsHankaku(text[i].ToString())) ? 2 : 1);
-			if (num >= oneLineLength)
+			lineWidth += ((!IsHankaku(text[i].ToString())) ? 2 : 1);
+			if (lineWidth >= oneLineLength)
 			{
-				text2 += "\n";
-				num = 0;
+				wrapped += "\n";
+				lineWidth = 0;
 			}
-			text2 += text[i];
+			wrapped += text[i];
 		}
-		return text2;
+		return wrapped;
 	}
 
 	private static bool IsHankaku(string word)

@@ -130,12 +130,12 @@ public class Bajo
 	public static void HitAction(Boss mBoss, StageData mStageData)
 	{
 		Debug.Log("HIT BAJO");
-		Vector3 point = new Vector3(0f, 0f, 0f);
-		Vector3 vector = new Vector3(0f, 0f, 0f);
-		point.x = mBoss.mParts[1].transform.position.x;
-		vector.x = point.x + 120f;
-		vector.y = (point.y = 600f);
-		mStageData.AddStage(point, vector, 175);
+		Vector3 leftPos = new Vector3(0f, 0f, 0f);
+		Vector3 rightPos = new Vector3(0f, 0f, 0f);
+		leftPos.x = mBoss.mParts[1].transform.position.x;
+		rightPos.x = leftPos.x + 120f;
+		rightPos.y = (leftPos.y = 600f);
+		mStageData.AddStage(leftPos, rightPos, 175);
 	}
 
 	public static void SetUpParams(Boss mBoss, float cameraX, float cameraY)
@@ -144,8 +144,8 @@ public class Bajo
 		{
 			mBoss.mBaseDistance = new Vector3[8];
 		}
-		int num = mBoss.mBaseDistance.Length;
-		for (int i = 0; i < num; i++)
+		int length = mBoss.mBaseDistance.Length;
+		for (int i = 0; i < length; i++)
 		{
 			mBoss.mBaseDistance[i] = default(Vector3);
 		}
@@ -153,8 +153,8 @@ public class Bajo
 		{
 			mBoss.mBasePosition = new Vector3[8];
 		}
-		num = mBoss.mBasePosition.Length;
-		for (int j = 0; j < num; j++)
+		length = mBoss.mBasePosition.Length;
+		for (int j = 0; j < length; j++)
 		{
 			mBoss.mBasePosition[j] = default(Vector3);
 		}
@@ -162,18 +162,18 @@ public class Bajo
 		{
 			mBoss.mParameters = new BossParts[8];
 		}
-		num = mBoss.mParameters.Length;
-		for (int k = 0; k < num; k++)
+		length = mBoss.mParameters.Length;
+		for (int k = 0; k < length; k++)
 		{
 			mBoss.mParameters[k] = new BossParts();
 		}
-		float num2 = -8f;
+		float zOffset = -8f;
 		mBoss.mAllBasePositionDistance = new Vector3(1500f, 300f, 0f);
 		mBoss.mAllBasePosition.x = cameraX + mBoss.mAllBasePositionDistance.x;
 		mBoss.mAllBasePosition.y = cameraY + mBoss.mAllBasePositionDistance.y;
 		mBoss.mAllBasePosition.z = 0f;
 		mBoss.mBaseDistance[0] = new Vector3(0f, 0f, 0.1f);
-		mBoss.mBaseDistance[1] = new Vector3(650f, 300f, 0.1f + num2);
+		mBoss.mBaseDistance[1] = new Vector3(650f, 300f, 0.1f + zOffset);
 		mBoss.mBaseDistance[7] = new Vector3(-100f, -30f, 0.05f);
 		mBoss.mBaseDistance[2] = new Vector3(0f, 0f, 0f);
 		mBoss.mBaseDistance[3] = new Vector3(100f, -200f, 0.01f);
@@ -289,7 +289,7 @@ public class Bajo
 
 	public static void AnimationBAJO(Boss mBoss, SeltabexVehicle mSeltabex, StageData mStageData)
 	{
-		int num = 300;
+		int heightOffset = 300;
 		switch (mBoss.mAnimNo)
 		{
 		case 0:
@@ -704,15 +704,15 @@ public class Bajo
 					}
 					if (mBoss.mParameters[1].parameters[3] == 0)
 					{
-						mBoss.mBasePosition[1].y += (300f + (float)num - mBoss.mBasePosition[1].y) * 0.01f;
+						mBoss.mBasePosition[1].y += (300f + (float)heightOffset - mBoss.mBasePosition[1].y) * 0.01f;
 					}
 					if (mBoss.mParameters[1].parameters[3] == 1)
 					{
-						mBoss.mBasePosition[1].y += (1100f + (float)num - mBoss.mBasePosition[1].y) * 0.01f;
+						mBoss.mBasePosition[1].y += (1100f + (float)heightOffset - mBoss.mBasePosition[1].y) * 0.01f;
 					}
 					if (mBoss.mParameters[1].parameters[3] == -1)
 					{
-						mBoss.mBasePosition[1].y += (-500f + (float)num - mBoss.mBasePosition[1].y) * 0.01f;
+						mBoss.mBasePosition[1].y += (-500f + (float)heightOffset - mBoss.mBasePosition[1].y) * 0.01f;
 					}
 					mBoss.mParameters[1].parameters[0] = 0;
 					mBoss.mParameters[1].workRotate.z += 3f;
@@ -928,70 +928,70 @@ public class Bajo
 
 	public static void RedFlashingBAJO(Boss mBoss)
 	{
-		int num = 1;
-		if (mBoss.mParameters[num].parameters[1] > 0)
+		int partNo = 1;
+		if (mBoss.mParameters[partNo].parameters[1] > 0)
 		{
-			mBoss.mParameters[num].parameters[2] += 10;
-			if (mBoss.mParameters[num].parameters[2] >= 90 && mBoss.mParameters[num].parameters[2] <= 180)
+			mBoss.mParameters[partNo].parameters[2] += 10;
+			if (mBoss.mParameters[partNo].parameters[2] >= 90 && mBoss.mParameters[partNo].parameters[2] <= 180)
 			{
-				mBoss.mParameters[num].parameters[2] += 180;
+				mBoss.mParameters[partNo].parameters[2] += 180;
 			}
-			if (mBoss.mParameters[num].parameters[2] >= 360)
+			if (mBoss.mParameters[partNo].parameters[2] >= 360)
 			{
-				mBoss.mParameters[num].parameters[2] -= 360;
-				mBoss.mParameters[num].parameters[1]--;
+				mBoss.mParameters[partNo].parameters[2] -= 360;
+				mBoss.mParameters[partNo].parameters[1]--;
 			}
 		}
-		num = 7;
-		if (mBoss.mParameters[num].parameters[1] > 0)
+		partNo = 7;
+		if (mBoss.mParameters[partNo].parameters[1] > 0)
 		{
-			mBoss.mParameters[num].parameters[2] += 10;
-			if (mBoss.mParameters[num].parameters[2] >= 90 && mBoss.mParameters[num].parameters[2] <= 180)
+			mBoss.mParameters[partNo].parameters[2] += 10;
+			if (mBoss.mParameters[partNo].parameters[2] >= 90 && mBoss.mParameters[partNo].parameters[2] <= 180)
 			{
-				mBoss.mParameters[num].parameters[2] += 180;
+				mBoss.mParameters[partNo].parameters[2] += 180;
 			}
-			if (mBoss.mParameters[num].parameters[2] >= 360)
+			if (mBoss.mParameters[partNo].parameters[2] >= 360)
 			{
-				mBoss.mParameters[num].parameters[2] -= 360;
-				mBoss.mParameters[num].parameters[1]--;
+				mBoss.mParameters[partNo].parameters[2] -= 360;
+				mBoss.mParameters[partNo].parameters[1]--;
 			}
 		}
-		num = 3;
-		if (mBoss.mParameters[num].parameters[0] > 0)
+		partNo = 3;
+		if (mBoss.mParameters[partNo].parameters[0] > 0)
 		{
-			mBoss.mParameters[num].parameters[1] += 10;
-			if (mBoss.mParameters[num].parameters[1] >= 90 && mBoss.mParameters[num].parameters[1] <= 180)
+			mBoss.mParameters[partNo].parameters[1] += 10;
+			if (mBoss.mParameters[partNo].parameters[1] >= 90 && mBoss.mParameters[partNo].parameters[1] <= 180)
 			{
-				mBoss.mParameters[num].parameters[1] += 180;
+				mBoss.mParameters[partNo].parameters[1] += 180;
 			}
-			if (mBoss.mParameters[num].parameters[1] >= 360)
+			if (mBoss.mParameters[partNo].parameters[1] >= 360)
 			{
-				mBoss.mParameters[num].parameters[1] -= 360;
-				mBoss.mParameters[num].parameters[0]--;
+				mBoss.mParameters[partNo].parameters[1] -= 360;
+				mBoss.mParameters[partNo].parameters[0]--;
 			}
 		}
-		num = 4;
-		if (mBoss.mParameters[num].parameters[0] > 0)
+		partNo = 4;
+		if (mBoss.mParameters[partNo].parameters[0] > 0)
 		{
-			mBoss.mParameters[num].parameters[1] += 30;
-			if (mBoss.mParameters[num].parameters[1] >= 360)
+			mBoss.mParameters[partNo].parameters[1] += 30;
+			if (mBoss.mParameters[partNo].parameters[1] >= 360)
 			{
-				mBoss.mParameters[num].parameters[1] -= 360;
-				mBoss.mParameters[num].parameters[0]--;
+				mBoss.mParameters[partNo].parameters[1] -= 360;
+				mBoss.mParameters[partNo].parameters[0]--;
 			}
 		}
-		num = 5;
-		if (mBoss.mParameters[num].parameters[3] > 0)
+		partNo = 5;
+		if (mBoss.mParameters[partNo].parameters[3] > 0)
 		{
-			mBoss.mParameters[num].parameters[4] += 10;
-			if (mBoss.mParameters[num].parameters[4] >= 90 && mBoss.mParameters[num].parameters[4] <= 180)
+			mBoss.mParameters[partNo].parameters[4] += 10;
+			if (mBoss.mParameters[partNo].parameters[4] >= 90 && mBoss.mParameters[partNo].parameters[4] <= 180)
 			{
-				mBoss.mParameters[num].parameters[4] += 180;
+				mBoss.mParameters[partNo].parameters[4] += 180;
 			}
-			if (mBoss.mParameters[num].parameters[4] >= 360)
+			if (mBoss.mParameters[partNo].parameters[4] >= 360)
 			{
-				mBoss.mParameters[num].parameters[4] -= 360;
-				mBoss.mParameters[num].parameters[3]--;
+				mBoss.mParameters[partNo].parameters[4] -= 360;
+				mBoss.mParameters[partNo].parameters[3]--;
 			}
 		}
 	}

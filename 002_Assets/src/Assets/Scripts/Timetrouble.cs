@@ -26,7 +26,7 @@ public class Timetrouble
 	{
 		mBoss.mParts = new GameObject[14];
 		mBoss.mEffectParts = new GameObject[1];
-		Texture2D texture2D = Resources.Load("Boss/boss10") as Texture2D;
+		Texture2D texture = Resources.Load("Boss/boss10") as Texture2D;
 		for (int i = 0; i < 1; i++)
 		{
 			mBoss.mEffectParts[i] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
@@ -42,14 +42,14 @@ public class Timetrouble
 		mBoss.mParts[0].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[0].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[0].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[0].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[0].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[1] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[1].GetComponent<PartsSprite>().SetParts(24, 0);
 		mBoss.mParts[1].GetComponent<PartsSprite>().SetAnchor(SpriteRoot.ANCHOR_METHOD.MIDDLE_CENTER);
 		mBoss.mParts[1].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[1].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[1].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[1].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[1].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[1].name = "TroubleClock";
 		mBoss.mParts[2] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[2].GetComponent<PartsSprite>().SetParts(24, 2);
@@ -57,7 +57,7 @@ public class Timetrouble
 		mBoss.mParts[2].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[2].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[2].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[2].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[2].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[2].name = "TroubleH";
 		mBoss.mParts[3] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[3].GetComponent<PartsSprite>().SetParts(24, 3);
@@ -65,7 +65,7 @@ public class Timetrouble
 		mBoss.mParts[3].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[3].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[3].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[3].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[3].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[3].name = "TroubleM";
 		mBoss.mParts[4] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[4].GetComponent<PartsSprite>().SetParts(24, 4);
@@ -73,7 +73,7 @@ public class Timetrouble
 		mBoss.mParts[4].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[4].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[4].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[4].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[4].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[4].name = "TroubleS";
 		mBoss.mParts[5] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[5].GetComponent<PartsSprite>().SetParts(24, 5);
@@ -81,7 +81,7 @@ public class Timetrouble
 		mBoss.mParts[5].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[5].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[5].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[5].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[5].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[5].name = "TroubleCeneter";
 		mBoss.mParts[6] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[6].GetComponent<PartsSprite>().SetParts(24, 7);
@@ -89,7 +89,7 @@ public class Timetrouble
 		mBoss.mParts[6].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[6].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[6].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[6].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[6].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[6].name = "TroubleMajic";
 		mBoss.mParts[7] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
 		mBoss.mParts[7].GetComponent<PartsSprite>().SetParts(24, 11);
@@ -97,7 +97,7 @@ public class Timetrouble
 		mBoss.mParts[7].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[7].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[7].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[7].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[7].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[7].name = "TroubleWestElement";
 		for (int j = 0; j < 5; j++)
 		{
@@ -107,7 +107,7 @@ public class Timetrouble
 			mBoss.mParts[8 + j].transform.localScale = new Vector2(0f, 0f);
 			mBoss.mParts[8 + j].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 			mBoss.mParts[8 + j].transform.position = new Vector3(0f, 0f, 0f);
-			mBoss.mParts[8 + j].GetComponent<Renderer>().material.mainTexture = texture2D;
+			mBoss.mParts[8 + j].GetComponent<Renderer>().material.mainTexture = texture;
 			mBoss.mParts[8 + j].name = "TroubleShipElement" + j;
 		}
 		mBoss.mParts[13] = UnityEngine.Object.Instantiate(mStageData.mBossPrefab, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
@@ -116,7 +116,7 @@ public class Timetrouble
 		mBoss.mParts[13].transform.localScale = new Vector2(0f, 0f);
 		mBoss.mParts[13].transform.eulerAngles = new Vector3(0f, 0f, 0f);
 		mBoss.mParts[13].transform.position = new Vector3(0f, 0f, 0f);
-		mBoss.mParts[13].GetComponent<Renderer>().material.mainTexture = texture2D;
+		mBoss.mParts[13].GetComponent<Renderer>().material.mainTexture = texture;
 		mBoss.mParts[13].name = "Light";
 		mBoss.mParts[13].SetActive(false);
 		mBoss.mParts[0].transform.parent = mBoss.transform;
@@ -240,8 +240,8 @@ public class Timetrouble
 		{
 			mBoss.mBaseDistance = new Vector3[14];
 		}
-		int num = mBoss.mBaseDistance.Length;
-		for (int i = 0; i < num; i++)
+		int length = mBoss.mBaseDistance.Length;
+		for (int i = 0; i < length; i++)
 		{
 			mBoss.mBaseDistance[i] = default(Vector3);
 		}
@@ -249,8 +249,8 @@ public class Timetrouble
 		{
 			mBoss.mBasePosition = new Vector3[14];
 		}
-		num = mBoss.mBasePosition.Length;
-		for (int j = 0; j < num; j++)
+		length = mBoss.mBasePosition.Length;
+		for (int j = 0; j < length; j++)
 		{
 			mBoss.mBasePosition[j] = default(Vector3);
 		}
@@ -258,29 +258,29 @@ public class Timetrouble
 		{
 			mBoss.mParameters = new BossParts[14];
 		}
-		num = mBoss.mParameters.Length;
-		for (int k = 0; k < num; k++)
+		length = mBoss.mParameters.Length;
+		for (int k = 0; k < length; k++)
 		{
 			mBoss.mParameters[k] = new BossParts();
 		}
-		float num2 = 1200f;
+		float zOffset = 1200f;
 		mBoss.mAllBasePositionDistance = new Vector3(0f, 0f, 0f);
 		mBoss.mAllBasePosition.x = cameraX + mBoss.mAllBasePositionDistance.x;
 		mBoss.mAllBasePosition.y = cameraY + mBoss.mAllBasePositionDistance.y;
 		mBoss.mAllBasePosition.z = 0f;
 		mBoss.mBaseDistance[0] = new Vector3(0f, 0f, 0.1f);
-		mBoss.mBaseDistance[1] = new Vector3(0f, -100f, -0.3f + num2);
+		mBoss.mBaseDistance[1] = new Vector3(0f, -100f, -0.3f + zOffset);
 		mBoss.mBaseDistance[2] = new Vector3(0f, 0f, -0.001f);
 		mBoss.mBaseDistance[3] = new Vector3(0f, 0f, -0.002f);
 		mBoss.mBaseDistance[4] = new Vector3(0f, 0f, -0.003f);
 		mBoss.mBaseDistance[5] = new Vector3(0f, 0f, -0.004f);
-		mBoss.mBaseDistance[6] = new Vector3(0f, 0f, -0.1f + num2);
+		mBoss.mBaseDistance[6] = new Vector3(0f, 0f, -0.1f + zOffset);
 		mBoss.mBaseDistance[7] = new Vector3(0f, 0f, -0.1f);
 		for (int l = 0; l < 5; l++)
 		{
 			mBoss.mBaseDistance[8 + l].x = 0f;
 			mBoss.mBaseDistance[8 + l].y = 0f;
-			mBoss.mBaseDistance[8 + l].z = -0.1f - num2;
+			mBoss.mBaseDistance[8 + l].z = -0.1f - zOffset;
 		}
 		mBoss.mBaseDistance[13] = new Vector3(0f, 0f, -0.5f);
 		mBoss.mBasePosition[1].x = mBoss.mAllBasePosition.x + mBoss.mBaseDistance[1].x;
@@ -353,33 +353,33 @@ public class Timetrouble
 		mBoss.mParameters[7].nowPos = new Vector3(0f, 0f, 0f);
 		mBoss.mParameters[7].nowScale = new Vector2(1f, 1f);
 		mBoss.mParameters[7].nowRotate = new Vector3(0f, 0f, 0f);
-		for (int num3 = 0; num3 < 5; num3++)
+		for (int i = 0; i < 5; i++)
 		{
-			mBoss.mParameters[8 + num3].nowPos = new Vector3(0f, 0f, 0f);
-			mBoss.mParameters[8 + num3].nowScale = new Vector2(1f, 1f);
-			mBoss.mParameters[8 + num3].nowRotate = new Vector3(0f, 0f, 0f);
+			mBoss.mParameters[8 + i].nowPos = new Vector3(0f, 0f, 0f);
+			mBoss.mParameters[8 + i].nowScale = new Vector2(1f, 1f);
+			mBoss.mParameters[8 + i].nowRotate = new Vector3(0f, 0f, 0f);
 		}
 		mBoss.mParameters[13].nowPos = new Vector3(0f, 0f, 0f);
 		mBoss.mParameters[13].nowScale = new Vector2(100f, 100f);
 		mBoss.mParameters[13].nowRotate = new Vector3(0f, 0f, 0f);
-		for (int num4 = 0; num4 < 14; num4++)
+		for (int i = 0; i < 14; i++)
 		{
-			mBoss.mParameters[num4].workPos = new Vector3(0f, 0f, 0f);
-			mBoss.mParameters[num4].workScale = new Vector2(1f, 1f);
-			mBoss.mParameters[num4].workRotate = new Vector3(0f, 0f, 0f);
-			mBoss.mParameters[num4].targetPos.x = mBoss.mParameters[num4].nowPos.x;
-			mBoss.mParameters[num4].targetPos.y = mBoss.mParameters[num4].nowPos.y;
-			mBoss.mParameters[num4].targetPos.z = mBoss.mParameters[num4].nowPos.z;
-			mBoss.mParameters[num4].targetScale = mBoss.mParameters[num4].nowScale;
-			mBoss.mParameters[num4].targetRotate = mBoss.mParameters[num4].nowRotate;
-			mBoss.mParameters[num4].posMoveSpeed.x = 0f;
-			mBoss.mParameters[num4].posMoveSpeed.y = 0f;
-			mBoss.mParameters[num4].posMoveSpeed.z = 0f;
-			mBoss.mParameters[num4].scaleMoveSpeed = new Vector2(0f, 0f);
-			mBoss.mParameters[num4].rotateMoveSpeed = new Vector3(0f, 0f, 0f);
-			for (int num5 = 0; num5 < 6; num5++)
+			mBoss.mParameters[i].workPos = new Vector3(0f, 0f, 0f);
+			mBoss.mParameters[i].workScale = new Vector2(1f, 1f);
+			mBoss.mParameters[i].workRotate = new Vector3(0f, 0f, 0f);
+			mBoss.mParameters[i].targetPos.x = mBoss.mParameters[i].nowPos.x;
+			mBoss.mParameters[i].targetPos.y = mBoss.mParameters[i].nowPos.y;
+			mBoss.mParameters[i].targetPos.z = mBoss.mParameters[i].nowPos.z;
+			mBoss.mParameters[i].targetScale = mBoss.mParameters[i].nowScale;
+			mBoss.mParameters[i].targetRotate = mBoss.mParameters[i].nowRotate;
+			mBoss.mParameters[i].posMoveSpeed.x = 0f;
+			mBoss.mParameters[i].posMoveSpeed.y = 0f;
+			mBoss.mParameters[i].posMoveSpeed.z = 0f;
+			mBoss.mParameters[i].scaleMoveSpeed = new Vector2(0f, 0f);
+			mBoss.mParameters[i].rotateMoveSpeed = new Vector3(0f, 0f, 0f);
+			for (int j = 0; j < 6; j++)
 			{
-				mBoss.mParameters[num4].parameters[num5] = 0;
+				mBoss.mParameters[i].parameters[j] = 0;
 			}
 		}
 		mBoss.mParameters[2].parameters[0] = 1;
@@ -421,12 +421,12 @@ public class Timetrouble
 		mBoss.mParts[7].transform.localScale = mBoss.mParameters[7].nowScale;
 		mBoss.mParts[7].transform.eulerAngles = mBoss.mParameters[7].nowRotate;
 		mBoss.mParts[7].transform.localPosition = mBoss.mParameters[7].nowPos;
-		for (int num6 = 0; num6 < 5; num6++)
+		for (int i = 0; i < 5; i++)
 		{
-			mBoss.mParts[8 + num6].GetComponent<PartsSprite>().SetParts(24, 12);
-			mBoss.mParts[8 + num6].transform.localScale = mBoss.mParameters[8 + num6].nowScale;
-			mBoss.mParts[8 + num6].transform.eulerAngles = mBoss.mParameters[8 + num6].nowRotate;
-			mBoss.mParts[8 + num6].transform.localPosition = mBoss.mParameters[8 + num6].nowPos;
+			mBoss.mParts[8 + i].GetComponent<PartsSprite>().SetParts(24, 12);
+			mBoss.mParts[8 + i].transform.localScale = mBoss.mParameters[8 + i].nowScale;
+			mBoss.mParts[8 + i].transform.eulerAngles = mBoss.mParameters[8 + i].nowRotate;
+			mBoss.mParts[8 + i].transform.localPosition = mBoss.mParameters[8 + i].nowPos;
 		}
 		mBoss.mParts[13].GetComponent<PartsSprite>().SetParts(24, 14);
 		mBoss.mParts[13].transform.localScale = mBoss.mParameters[13].nowScale;
@@ -440,9 +440,9 @@ public class Timetrouble
 		mBoss.mParameters[5].animState = 1;
 		mBoss.mParameters[6].animState = 1;
 		mBoss.mParameters[7].animState = 1;
-		for (int num7 = 0; num7 < 5; num7++)
+		for (int i = 0; i < 5; i++)
 		{
-			mBoss.mParameters[8 + num7].animState = 1;
+			mBoss.mParameters[8 + i].animState = 1;
 		}
 		mBoss.mParameters[13].animState = 1;
 	}
@@ -675,11 +675,11 @@ public class Timetrouble
 						}
 					}
 				}
-				int num2;
+				int turnAngle;
 				if (mBoss.mParameters[2].animState == 1)
 				{
-					num2 = (int)Boss.RotateDirectionValue(mBoss.mParameters[2].nowRotate.z, mBoss.mParameters[2].targetRotate.z);
-					if (num2 < 0)
+					turnAngle = (int)Boss.RotateDirectionValue(mBoss.mParameters[2].nowRotate.z, mBoss.mParameters[2].targetRotate.z);
+					if (turnAngle < 0)
 					{
 						mBoss.mParameters[2].nowRotate.z -= mBoss.mParameters[2].rotateMoveSpeed.z;
 					}
@@ -694,8 +694,8 @@ public class Timetrouble
 				}
 				if (mBoss.mParameters[3].animState == 1)
 				{
-					num2 = (int)Boss.RotateDirectionValue(mBoss.mParameters[3].nowRotate.z, mBoss.mParameters[3].targetRotate.z);
-					if (num2 < 0)
+					turnAngle = (int)Boss.RotateDirectionValue(mBoss.mParameters[3].nowRotate.z, mBoss.mParameters[3].targetRotate.z);
+					if (turnAngle < 0)
 					{
 						mBoss.mParameters[3].nowRotate.z -= mBoss.mParameters[3].rotateMoveSpeed.z;
 					}
@@ -710,8 +710,8 @@ public class Timetrouble
 				}
 				if (mBoss.mParameters[4].animState == 1)
 				{
-					num2 = (int)Boss.RotateDirectionValue(mBoss.mParameters[4].nowRotate.z, mBoss.mParameters[4].targetRotate.z);
-					if (num2 < 0)
+					turnAngle = (int)Boss.RotateDirectionValue(mBoss.mParameters[4].nowRotate.z, mBoss.mParameters[4].targetRotate.z);
+					if (turnAngle < 0)
 					{
 						mBoss.mParameters[4].nowRotate.z -= mBoss.mParameters[4].rotateMoveSpeed.z;
 					}
@@ -888,7 +888,7 @@ public class Timetrouble
 					mBoss.mParameters[7].parameters[0] = 0;
 				}
 			}
-			float num6 = 0f;
+			float yOffset = 0f;
 			if (mBoss.mAttackType == 106 && mBoss.mAttackNumCount == 1)
 			{
 				for (int k = 0; k < 5; k++)
@@ -900,7 +900,7 @@ public class Timetrouble
 							mBoss.mParameters[8 + k].animState = 2;
 						}
 						mBoss.mParameters[8 + k].nowPos.x = mBoss.mParts[1].transform.position.x + Boss.CosDeg(30f * (float)(k + 1)) * 400f;
-						mBoss.mParameters[8 + k].nowPos.y = mBoss.mParts[1].transform.position.y - num6 + Boss.SinDeg(30f * (float)(k + 1)) * 400f;
+						mBoss.mParameters[8 + k].nowPos.y = mBoss.mParts[1].transform.position.y - yOffset + Boss.SinDeg(30f * (float)(k + 1)) * 400f;
 						mBoss.mParameters[8 + k].workRotate.z += 1f;
 						if (mBoss.mParameters[8 + k].workRotate.z >= 360f)
 						{
@@ -936,7 +936,7 @@ public class Timetrouble
 							mBoss.mParameters[8 + k].animState = 4;
 						}
 						mBoss.mParameters[8 + k].nowPos.x = mBoss.mParts[1].transform.position.x + Boss.CosDeg(30f * (float)(k + 1)) * 400f;
-						mBoss.mParameters[8 + k].nowPos.y = mBoss.mParts[1].transform.position.y - num6 + Boss.SinDeg(30f * (float)(k + 1)) * 400f;
+						mBoss.mParameters[8 + k].nowPos.y = mBoss.mParts[1].transform.position.y - yOffset + Boss.SinDeg(30f * (float)(k + 1)) * 400f;
 						mBoss.mParameters[8 + k].workRotate.z += 1f;
 						if (mBoss.mParameters[8 + k].workRotate.z >= 360f)
 						{
@@ -964,9 +964,9 @@ public class Timetrouble
 					else if (mBoss.mParameters[8 + k].animState == 4)
 					{
 						mBoss.mParameters[8 + k].animState = 5;
-						float num14 = mBoss.mParts[1].transform.position.x - mBoss.mParameters[8 + k].nowPos.x;
-						float num15 = mBoss.mParts[1].transform.position.y - mBoss.mParameters[8 + k].nowPos.y;
-						mBoss.mParameters[8 + k].workRotate.z = Boss.Atan2Deg(num15, num14);
+						float dx = mBoss.mParts[1].transform.position.x - mBoss.mParameters[8 + k].nowPos.x;
+						float dy = mBoss.mParts[1].transform.position.y - mBoss.mParameters[8 + k].nowPos.y;
+						mBoss.mParameters[8 + k].workRotate.z = Boss.Atan2Deg(dy, dx);
 						mBoss.mParameters[8 + k].posMoveSpeed.x = (mBoss.mParameters[8 + k].posMoveSpeed.y = 30f);
 					}
 					else if (mBoss.mParameters[8 + k].animState == 5)
@@ -980,14 +980,14 @@ public class Timetrouble
 						{
 							mBoss.mParameters[8 + k].nowRotate.z -= 360f;
 						}
-						float num14 = mBoss.mParts[1].transform.position.x - mBoss.mParameters[8 + k].nowPos.x;
-						float num15 = mBoss.mParts[1].transform.position.y - mBoss.mParameters[8 + k].nowPos.y;
-						mBoss.mParameters[8 + k].workRotate.z = Boss.Atan2Deg(num15, num14);
+						float dx = mBoss.mParts[1].transform.position.x - mBoss.mParameters[8 + k].nowPos.x;
+						float dy = mBoss.mParts[1].transform.position.y - mBoss.mParameters[8 + k].nowPos.y;
+						mBoss.mParameters[8 + k].workRotate.z = Boss.Atan2Deg(dy, dx);
 						mBoss.mParameters[8 + k].nowPos.x += Boss.CosDeg(mBoss.mParameters[8 + k].workRotate.z) * mBoss.mParameters[8 + k].posMoveSpeed.x;
 						mBoss.mParameters[8 + k].nowPos.y += Boss.SinDeg(mBoss.mParameters[8 + k].workRotate.z) * mBoss.mParameters[8 + k].posMoveSpeed.y;
-						num14 = mBoss.mParts[1].transform.position.x - mBoss.mParameters[8 + k].nowPos.x;
-						num15 = mBoss.mParts[1].transform.position.y - mBoss.mParameters[8 + k].nowPos.y;
-						if (Mathf.Sqrt(num14 * num14 + num15 * num15) < 100f)
+						dx = mBoss.mParts[1].transform.position.x - mBoss.mParameters[8 + k].nowPos.x;
+						dy = mBoss.mParts[1].transform.position.y - mBoss.mParameters[8 + k].nowPos.y;
+						if (Mathf.Sqrt(dx * dx + dy * dy) < 100f)
 						{
 							mBoss.mParameters[8 + k].animState = 6;
 						}
@@ -1026,22 +1026,22 @@ public class Timetrouble
 					else if (mBoss.mParameters[8 + k].animState == 8)
 					{
 						mBoss.mParameters[8 + k].animState = 9;
-						float num14 = mBoss.mParts[8 + k].transform.position.x - mSeltabex.GetPosX();
-						if (num14 > 0f)
+						float dx = mBoss.mParts[8 + k].transform.position.x - mSeltabex.GetPosX();
+						if (dx > 0f)
 						{
-							num14 *= -1f;
+							dx *= -1f;
 						}
 						if (k == 0 || k == 4)
 						{
-							mBoss.mParameters[8 + k].posMoveSpeed.x = num14 / 100f + 13f;
+							mBoss.mParameters[8 + k].posMoveSpeed.x = dx / 100f + 13f;
 						}
 						else if (k == 1 || k == 3)
 						{
-							mBoss.mParameters[8 + k].posMoveSpeed.x = num14 / 100f + 6f;
+							mBoss.mParameters[8 + k].posMoveSpeed.x = dx / 100f + 6f;
 						}
 						else
 						{
-							mBoss.mParameters[8 + k].posMoveSpeed.x = num14 / 100f + 1f;
+							mBoss.mParameters[8 + k].posMoveSpeed.x = dx / 100f + 1f;
 						}
 						mBoss.mParameters[8 + k].posMoveSpeed.y = (float)(50 - k * 12);
 						mBoss.mParameters[8 + k].nowRotate.z = (float)mStageData.GetRandom(0, 360);
@@ -1115,12 +1115,12 @@ public class Timetrouble
 			}
 			else if (mBoss.mParameters[2].parameters[5] == 0)
 			{
-				int num14;
+				int turnAngle;
 				if (mBoss.mParameters[2].parameters[3] == 0)
 				{
 					mBoss.mParameters[2].parameters[3] = 1;
-					num14 = (int)Boss.RotateDirectionValue(mBoss.mParameters[2].nowRotate.z, 0f);
-					mBoss.mParameters[2].workRotate.z = (float)num14 * 0.0166f;
+					turnAngle = (int)Boss.RotateDirectionValue(mBoss.mParameters[2].nowRotate.z, 0f);
+					mBoss.mParameters[2].workRotate.z = (float)turnAngle * 0.0166f;
 				}
 				else if (mBoss.mParameters[2].parameters[3] == 1)
 				{
@@ -1133,8 +1133,8 @@ public class Timetrouble
 					{
 						mBoss.mParameters[2].nowRotate.z -= 360f;
 					}
-					num14 = (int)Boss.RotateDirectionValue(mBoss.mParameters[2].nowRotate.z, 0f);
-					if (num14 < 3 && -3 < num14)
+					turnAngle = (int)Boss.RotateDirectionValue(mBoss.mParameters[2].nowRotate.z, 0f);
+					if (turnAngle < 3 && -3 < turnAngle)
 					{
 						mBoss.mParameters[2].parameters[3] = 2;
 						mBoss.mParameters[2].parameters[5] = 1;
@@ -1147,12 +1147,12 @@ public class Timetrouble
 			}
 			else if (mBoss.mParameters[3].parameters[5] == 0)
 			{
-				int num15;
+				int turnAngle;
 				if (mBoss.mParameters[3].parameters[3] == 0)
 				{
 					mBoss.mParameters[3].parameters[3] = 1;
-					num15 = Boss.RotateDirectionValue((int)mBoss.mParameters[3].nowRotate.z, 0);
-					mBoss.mParameters[3].workRotate.z = (float)num15 * 0.0166f;
+					turnAngle = Boss.RotateDirectionValue((int)mBoss.mParameters[3].nowRotate.z, 0);
+					mBoss.mParameters[3].workRotate.z = (float)turnAngle * 0.0166f;
 				}
 				else if (mBoss.mParameters[3].parameters[3] == 1)
 				{
@@ -1165,8 +1165,8 @@ public class Timetrouble
 					{
 						mBoss.mParameters[3].nowRotate.z -= 360f;
 					}
-					num15 = Boss.RotateDirectionValue((int)mBoss.mParameters[3].nowRotate.z, 0);
-					if (num15 < 3 && -3 < num15)
+					turnAngle = Boss.RotateDirectionValue((int)mBoss.mParameters[3].nowRotate.z, 0);
+					if (turnAngle < 3 && -3 < turnAngle)
 					{
 						mBoss.mParameters[3].parameters[3] = 2;
 						mBoss.mParameters[3].parameters[5] = 1;
@@ -1179,12 +1179,12 @@ public class Timetrouble
 			}
 			else if (mBoss.mParameters[4].parameters[5] == 0)
 			{
-				int num17;
+				int turnAngle;
 				if (mBoss.mParameters[4].parameters[3] == 0)
 				{
 					mBoss.mParameters[4].parameters[3] = 1;
-					num17 = Boss.RotateDirectionValue((int)mBoss.mParameters[4].nowRotate.z, 0);
-					mBoss.mParameters[4].workRotate.z = (float)num17 * 0.0166f;
+					turnAngle = Boss.RotateDirectionValue((int)mBoss.mParameters[4].nowRotate.z, 0);
+					mBoss.mParameters[4].workRotate.z = (float)turnAngle * 0.0166f;
 				}
 				else if (mBoss.mParameters[4].parameters[3] == 1)
 				{
@@ -1197,8 +1197,8 @@ public class Timetrouble
 					{
 						mBoss.mParameters[4].nowRotate.z -= 360f;
 					}
-					num17 = Boss.RotateDirectionValue((int)mBoss.mParameters[4].nowRotate.z, 0);
-					if (num17 < 3 && -3 < num17)
+					turnAngle = Boss.RotateDirectionValue((int)mBoss.mParameters[4].nowRotate.z, 0);
+					if (turnAngle < 3 && -3 < turnAngle)
 					{
 						mBoss.mParameters[4].parameters[3] = 2;
 						mBoss.mParameters[4].parameters[5] = 1;

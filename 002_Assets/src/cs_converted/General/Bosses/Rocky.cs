@@ -140,22 +140,22 @@ public class Rocky
 		if (mBoss.mBaseDistance == null) {
 			mBoss.mBaseDistance = new Vector3[8];
 		}
-		int num = mBoss.mBaseDistance.Length;
-		for (int i = 0; i < num; i++) {
+		int length = mBoss.mBaseDistance.Length;
+		for (int i = 0; i < length; i++) {
 			mBoss.mBaseDistance [i] = default(Vector3);
 		}
 		if (mBoss.mBasePosition == null) {
 			mBoss.mBasePosition = new Vector3[8];
 		}
-		num = mBoss.mBasePosition.Length;
-		for (int j = 0; j < num; j++) {
+		length = mBoss.mBasePosition.Length;
+		for (int j = 0; j < length; j++) {
 			mBoss.mBasePosition [j] = default(Vector3);
 		}
 		if (mBoss.mParameters == null) {
 			mBoss.mParameters = new BossParts[8];
 		}
-		num = mBoss.mParameters.Length;
-		for (int k = 0; k < num; k++) {
+		length = mBoss.mParameters.Length;
+		for (int k = 0; k < length; k++) {
 			mBoss.mParameters [k] = new BossParts ();
 		}
 		mBoss.mAllBasePositionDistance = new Vector3 (701f, 0f, 0f);
@@ -188,8 +188,8 @@ public class Rocky
 		mBoss.mBasePosition [5].x = mBoss.mAllBasePosition.x + mBoss.mBaseDistance [5].x;
 		mBoss.mBasePosition [5].y = mBoss.mAllBasePosition.y + mBoss.mBaseDistance [5].y;
 		mBoss.mBasePosition [5].z = mBoss.mAllBasePosition.z + mBoss.mBaseDistance [5].z;
-		float num2 = 200f;
-		float num3 = -100f;
+		float offsetX = 200f;
+		float offsetY = -100f;
 		mBoss.mParameters [0].parentNo = 1;
 		mBoss.mParameters [1].parentNo = -1;
 		mBoss.mParameters [2].parentNo = 1;
@@ -201,19 +201,19 @@ public class Rocky
 		mBoss.mParameters [0].nowPos = new Vector3 (0f, 0f, 0f);
 		mBoss.mParameters [0].nowScale = new Vector2 (2f, 2f);
 		mBoss.mParameters [0].nowRotate = new Vector3 (0f, 0f, 0f);
-		mBoss.mParameters [1].nowPos = new Vector3 (num2, num3, 0f);
+		mBoss.mParameters [1].nowPos = new Vector3 (offsetX, offsetY, 0f);
 		mBoss.mParameters [1].nowScale = new Vector2 (4f, 4f);
 		mBoss.mParameters [1].nowRotate = new Vector3 (0f, 0f, 0f);
-		mBoss.mParameters [2].nowPos = new Vector3 (num2, num3, 0f);
+		mBoss.mParameters [2].nowPos = new Vector3 (offsetX, offsetY, 0f);
 		mBoss.mParameters [2].nowScale = new Vector2 (4f, 4f);
 		mBoss.mParameters [2].nowRotate = new Vector3 (0f, 0f, 20f);
-		mBoss.mParameters [6].nowPos = new Vector3 (200f + num2, -140f + num3, 1.1f);
+		mBoss.mParameters [6].nowPos = new Vector3 (200f + offsetX, -140f + offsetY, 1.1f);
 		mBoss.mParameters [6].nowScale = new Vector2 (4f, 4f);
 		mBoss.mParameters [6].nowRotate = new Vector3 (0f, 0f, -1f);
 		mBoss.mParameters [3].nowPos = new Vector3 (-100f, 0f, 0.1f);
 		mBoss.mParameters [3].nowScale = new Vector2 (1f, 1f);
 		mBoss.mParameters [3].nowRotate = new Vector3 (0f, 0f, 0f);
-		mBoss.mParameters [7].nowPos = new Vector3 (160f + num2, -190f + num3, -0.1f);
+		mBoss.mParameters [7].nowPos = new Vector3 (160f + offsetX, -190f + offsetY, -0.1f);
 		mBoss.mParameters [7].nowScale = new Vector2 (4f, 4f);
 		mBoss.mParameters [7].nowRotate = new Vector3 (0f, 0f, 1f);
 		mBoss.mParameters [4].nowPos = new Vector3 (-80f, -30f, 0f);
@@ -290,13 +290,13 @@ public class Rocky
 
 	public static void AnimationROCKY (Boss mBoss)
 	{
-		float num = 0f;
-		int num3 = mBoss.mAnimNo;
-		if (num3 != 0) {
-			if (num3 != 1) {
-				if (num3 != 2) {
-					if (num3 != 3) {
-						if (num3 == 4) {
+		float turnAngle = 0f;
+		int animNo = mBoss.mAnimNo;
+		if (animNo != 0) {
+			if (animNo != 1) {
+				if (animNo != 2) {
+					if (animNo != 3) {
+						if (animNo == 4) {
 							if (mBoss.mAnimState == 1) {
 								mBoss.mAnimState = 2;
 								for (int i = 0; i < 8; i++) {
@@ -309,15 +309,15 @@ public class Rocky
 								if (mBoss.mParameters [1].animState == 1) {
 								}
 								if (mBoss.mParameters [2].animState == 1) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-									mBoss.mParameters [2].rotateMoveSpeed.z = num / 30f;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+									mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 30f;
 									mBoss.mParameters [2].animState = 2;
 								} else if (mBoss.mParameters [2].animState == 2) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-									if (num < 0f) {
-										num = -num;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+									if (turnAngle < 0f) {
+										turnAngle = -turnAngle;
 									}
-									if (num == 0f) {
+									if (turnAngle == 0f) {
 										mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 										mBoss.mParameters [2].animState = 3;
 										mBoss.mParameters [2].workRotate.z = 0f;
@@ -333,15 +333,15 @@ public class Rocky
 									mBoss.mParameters [2].nowRotate.z += Boss.CosDeg (mBoss.mParameters [2].workRotate.z) * mBoss.mParameters [2].rotateMoveSpeed.z;
 								}
 								if (mBoss.mParameters [6].animState == 1) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-									mBoss.mParameters [6].rotateMoveSpeed.z = num / 30f;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+									mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 30f;
 									mBoss.mParameters [6].animState = 2;
 								} else if (mBoss.mParameters [6].animState == 2) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-									if (num < 0f) {
-										num = -num;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+									if (turnAngle < 0f) {
+										turnAngle = -turnAngle;
 									}
-									if (num == 0f) {
+									if (turnAngle == 0f) {
 										mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 										mBoss.mParameters [6].animState = 3;
 										mBoss.mParameters [6].workRotate.z = 0f;
@@ -357,15 +357,15 @@ public class Rocky
 									mBoss.mParameters [6].nowRotate.z += Boss.CosDeg (mBoss.mParameters [6].workRotate.z) * mBoss.mParameters [6].rotateMoveSpeed.z;
 								}
 								if (mBoss.mParameters [7].animState == 1) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-									mBoss.mParameters [7].rotateMoveSpeed.z = num / 30f;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+									mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 30f;
 									mBoss.mParameters [7].animState = 2;
 								} else if (mBoss.mParameters [7].animState == 2) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-									if (num < 0f) {
-										num = -num;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+									if (turnAngle < 0f) {
+										turnAngle = -turnAngle;
 									}
-									if (num == 0f) {
+									if (turnAngle == 0f) {
 										mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 										mBoss.mParameters [7].animState = 3;
 										mBoss.mParameters [7].workRotate.z = 0f;
@@ -381,7 +381,7 @@ public class Rocky
 									mBoss.mParameters [7].nowRotate.z += Boss.SinDeg (mBoss.mParameters [7].workRotate.z) * mBoss.mParameters [7].rotateMoveSpeed.z;
 								}
 							}
-						} else if (num3 == 5) {
+						} else if (animNo == 5) {
 							if (mBoss.mAnimState == 1) {
 								mBoss.mAnimState = 2;
 								for (int i = 0; i < 8; i++) {
@@ -399,14 +399,14 @@ public class Rocky
 								}
 								if (mBoss.mParameters [2].animState == 1) {
 									mBoss.mParameters [2].animState = 2;
-									num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-									mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+									mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 								} else if (mBoss.mParameters [2].animState == 2) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-									if (num < 0f) {
-										num = -num;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+									if (turnAngle < 0f) {
+										turnAngle = -turnAngle;
 									}
-									if (num == 0f) {
+									if (turnAngle == 0f) {
 										mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 										mBoss.mParameters [2].animState = 3;
 									} else {
@@ -416,14 +416,14 @@ public class Rocky
 								}
 								if (mBoss.mParameters [6].animState == 1) {
 									mBoss.mParameters [6].animState = 2;
-									num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-									mBoss.mParameters [6].rotateMoveSpeed.z = num / 60f;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+									mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 60f;
 								} else if (mBoss.mParameters [6].animState == 2) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-									if (num < 0f) {
-										num = -num;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+									if (turnAngle < 0f) {
+										turnAngle = -turnAngle;
 									}
-									if (num == 0f) {
+									if (turnAngle == 0f) {
 										mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 										mBoss.mParameters [6].animState = 3;
 									} else {
@@ -433,17 +433,17 @@ public class Rocky
 								}
 								if (mBoss.mParameters [7].animState == 1) {
 									mBoss.mParameters [7].animState = 2;
-									num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-									if (num == 0f) {
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+									if (turnAngle == 0f) {
 										mBoss.mParameters [7].animState = 3;
 									}
-									mBoss.mParameters [7].rotateMoveSpeed.z = num / 60f;
+									mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 60f;
 								} else if (mBoss.mParameters [7].animState == 2) {
-									num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-									if (num < 0f) {
-										num = -num;
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+									if (turnAngle < 0f) {
+										turnAngle = -turnAngle;
 									}
-									if (num == 0f) {
+									if (turnAngle == 0f) {
 										mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 										mBoss.mParameters [7].animState = 3;
 									} else {
@@ -457,32 +457,32 @@ public class Rocky
 									mBoss.mParameters [i].animState = 1;
 								}
 								mBoss.mParameters [2].targetRotate.z = 8f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 								mBoss.mParameters [6].targetRotate.z = 0f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [6].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 60f;
 								mBoss.mParameters [7].targetRotate.z = 0f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [7].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 60f;
 							} else if (mBoss.mAnimState == 4) {
 								if (mBoss.mParameters [1].animState == 1 && mBoss.mParameters [2].animState == 2 && mBoss.mParameters [6].animState == 2 && mBoss.mParameters [7].animState == 2) {
 									mBoss.mAnimState = 5;
@@ -523,34 +523,34 @@ public class Rocky
 									mBoss.mParameters [i].animState = 1;
 								}
 								mBoss.mParameters [2].targetRotate.z = 5f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 								mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 								mBoss.mParameters [6].targetRotate.z = -10f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [6].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 60f;
 								mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 								mBoss.mParameters [7].targetRotate.z = -10f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [7].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 60f;
 							} else if (mBoss.mAnimState == 6) {
 								if (mBoss.mParameters [1].animState == 1 && mBoss.mParameters [2].animState == 2 && mBoss.mParameters [6].animState == 2 && mBoss.mParameters [7].animState == 2) {
 									mBoss.mAnimState = 7;
@@ -592,34 +592,34 @@ public class Rocky
 								}
 								AudioManager.SeOut (SeDataIndex.SE_BOSS_02_ROCKY_ATTACK);
 								mBoss.mParameters [2].targetRotate.z = 40f;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
-								if (num < 0f) {
-									num = -num;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 10f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 10f;
 								mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 								mBoss.mParameters [6].targetRotate.z = -11f;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
-								if (num < 0f) {
-									num = -num;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [6].rotateMoveSpeed.z = num / 10f;
+								mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 10f;
 								mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 								mBoss.mParameters [7].targetRotate.z = 30f;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
-								if (num < 0f) {
-									num = -num;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [7].rotateMoveSpeed.z = num / 10f;
+								mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 10f;
 							} else if (mBoss.mAnimState == 8) {
 								if (mBoss.mParameters [1].animState == 1 && mBoss.mParameters [2].animState == 2 && mBoss.mParameters [6].animState == 2 && mBoss.mParameters [7].animState == 2) {
 									mBoss.mAnimState = 9;
@@ -659,30 +659,30 @@ public class Rocky
 									mBoss.mParameters [i].animState = 1;
 								}
 								mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
-								if (num < 0f) {
-									num = -num;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 								mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
-								if (num < 0f) {
-									num = -num;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
 								mBoss.mParameters [6].rotateMoveSpeed.z = 0.5f;
 								mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
-								if (num < 0f) {
-									num = -num;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
 								mBoss.mParameters [7].rotateMoveSpeed.z = 0.5f;
 							} else if (mBoss.mAnimState == 10) {
@@ -737,21 +737,21 @@ public class Rocky
 									mBoss.mParameters [7].nowRotate.z += Boss.CosDeg (mBoss.mParameters [7].workRotate.z) * mBoss.mParameters [7].rotateMoveSpeed.z;
 								}
 							}
-						} else if (num3 == 6) {
+						} else if (animNo == 6) {
 							if (mBoss.mAnimState == 1) {
 								mBoss.mAnimState = 2;
 								for (int i = 0; i < 8; i++) {
 									mBoss.mParameters [i].animState = 1;
 								}
 								mBoss.mParameters [2].targetRotate.z = 5f;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 10f;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 10f;
 								mBoss.mParameters [6].targetRotate.z = 30f;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
-								mBoss.mParameters [6].rotateMoveSpeed.z = num / 10f;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
+								mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 10f;
 								mBoss.mParameters [7].targetRotate.z = 30f;
-								num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
-								mBoss.mParameters [7].rotateMoveSpeed.z = num / 10f;
+								turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
+								mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 10f;
 							} else if (mBoss.mAnimState == 2) {
 								if (mBoss.mParameters [2].animState == 4 && mBoss.mParameters [6].animState == 4 && mBoss.mParameters [7].animState == 4) {
 									mBoss.mAnimNo = 4;
@@ -764,21 +764,21 @@ public class Rocky
 								if (mBoss.mParameters [2].animState == 1) {
 									mBoss.mParameters [2].nowRotate.z += mBoss.mParameters [2].rotateMoveSpeed.z;
 									mBoss.mParameters [2].nowRotate.z %= 360f;
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
-									if ((mBoss.mParameters [2].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [2].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
+									if ((mBoss.mParameters [2].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [2].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 										mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 										mBoss.mParameters [2].animState = 2;
 									}
 								} else if (mBoss.mParameters [2].animState == 2) {
 									mBoss.mParameters [2].animState = 3;
 									mBoss.mParameters [2].targetRotate.z -= 3f;
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
-									mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
+									mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 								} else if (mBoss.mParameters [2].animState == 3) {
 									mBoss.mParameters [2].nowRotate.z += mBoss.mParameters [2].rotateMoveSpeed.z;
 									mBoss.mParameters [2].nowRotate.z %= 360f;
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
-									if ((mBoss.mParameters [2].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [2].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z));
+									if ((mBoss.mParameters [2].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [2].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 										mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 										mBoss.mParameters [2].animState = 4;
 									}
@@ -791,16 +791,16 @@ public class Rocky
 									if (mBoss.mParameters [6].nowRotate.z < 0f) {
 										mBoss.mParameters [6].nowRotate.z += 360f;
 									}
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
-									if ((mBoss.mParameters [6].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [6].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
+									if ((mBoss.mParameters [6].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [6].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 										mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 										mBoss.mParameters [6].animState = 2;
 									}
 								} else if (mBoss.mParameters [6].animState == 2) {
 									mBoss.mParameters [6].animState = 3;
 									mBoss.mParameters [6].targetRotate.z += 5f;
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
-									mBoss.mParameters [6].rotateMoveSpeed.z = num / 60f;
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
+									mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 60f;
 								} else if (mBoss.mParameters [6].animState == 3) {
 									mBoss.mParameters [6].nowRotate.z += mBoss.mParameters [6].rotateMoveSpeed.z;
 									if (mBoss.mParameters [6].nowRotate.z > 360f) {
@@ -809,8 +809,8 @@ public class Rocky
 									if (mBoss.mParameters [6].nowRotate.z < 0f) {
 										mBoss.mParameters [6].nowRotate.z += 360f;
 									}
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
-									if ((mBoss.mParameters [6].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [6].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z));
+									if ((mBoss.mParameters [6].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [6].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 										mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 										mBoss.mParameters [6].animState = 4;
 									}
@@ -823,16 +823,16 @@ public class Rocky
 									if (mBoss.mParameters [7].nowRotate.z < 0f) {
 										mBoss.mParameters [7].nowRotate.z += 360f;
 									}
-									num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-									if ((mBoss.mParameters [7].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [7].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+									turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+									if ((mBoss.mParameters [7].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [7].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 										mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 										mBoss.mParameters [7].animState = 2;
 									}
 								} else if (mBoss.mParameters [7].animState == 2) {
 									mBoss.mParameters [7].animState = 3;
 									mBoss.mParameters [7].targetRotate.z += 5f;
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
-									mBoss.mParameters [7].rotateMoveSpeed.z = num / 60f;
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
+									mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 60f;
 								} else if (mBoss.mParameters [7].animState == 3) {
 									mBoss.mParameters [7].nowRotate.z += mBoss.mParameters [7].rotateMoveSpeed.z;
 									if (mBoss.mParameters [7].nowRotate.z > 360f) {
@@ -841,8 +841,8 @@ public class Rocky
 									if (mBoss.mParameters [7].nowRotate.z < 0f) {
 										mBoss.mParameters [7].nowRotate.z += 360f;
 									}
-									num = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
-									if ((mBoss.mParameters [7].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [7].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+									turnAngle = (float)((int)Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z));
+									if ((mBoss.mParameters [7].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [7].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 										mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 										mBoss.mParameters [7].animState = 4;
 									}
@@ -860,14 +860,14 @@ public class Rocky
 						}
 					}
 					mBoss.mParameters [2].targetRotate.z = 5f;
-					num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-					mBoss.mParameters [2].rotateMoveSpeed.z = num / 10f;
+					turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+					mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 10f;
 					mBoss.mParameters [6].targetRotate.z = 30f;
-					num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-					mBoss.mParameters [6].rotateMoveSpeed.z = num / 10f;
+					turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+					mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 10f;
 					mBoss.mParameters [7].targetRotate.z = 30f;
-					num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-					mBoss.mParameters [7].rotateMoveSpeed.z = num / 10f;
+					turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+					mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 10f;
 				} else if (mBoss.mAnimState == 2) {
 					if (mBoss.mParameters [2].animState == 2 && mBoss.mParameters [6].animState == 2 && mBoss.mParameters [7].animState == 2) {
 						mBoss.mAnimState = 3;
@@ -882,8 +882,8 @@ public class Rocky
 						if (mBoss.mParameters [2].nowRotate.z < 0f) {
 							mBoss.mParameters [2].nowRotate.z += 360f;
 						}
-						num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-						if ((mBoss.mParameters [2].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [2].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+						turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+						if ((mBoss.mParameters [2].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [2].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 							mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 							mBoss.mParameters [2].animState = 2;
 						}
@@ -897,8 +897,8 @@ public class Rocky
 						if (mBoss.mParameters [6].nowRotate.z < 0f) {
 							mBoss.mParameters [6].nowRotate.z += 360f;
 						}
-						num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-						if ((mBoss.mParameters [6].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [6].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+						turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+						if ((mBoss.mParameters [6].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [6].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 							mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 							mBoss.mParameters [6].animState = 2;
 						}
@@ -912,8 +912,8 @@ public class Rocky
 						if (mBoss.mParameters [7].nowRotate.z < 0f) {
 							mBoss.mParameters [7].nowRotate.z += 360f;
 						}
-						num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-						if ((mBoss.mParameters [7].rotateMoveSpeed.z < 0f && num >= 0f) || (mBoss.mParameters [7].rotateMoveSpeed.z >= 0f && num <= 0f)) {
+						turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+						if ((mBoss.mParameters [7].rotateMoveSpeed.z < 0f && turnAngle >= 0f) || (mBoss.mParameters [7].rotateMoveSpeed.z >= 0f && turnAngle <= 0f)) {
 							mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 							mBoss.mParameters [7].animState = 2;
 						}
@@ -966,14 +966,14 @@ public class Rocky
 					if (mBoss.mParameters [2].animState == 1) {
 						mBoss.mParameters [2].animState = 2;
 						mBoss.mParameters [2].targetRotate.z = 8f;
-						num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-						if (num < 0f) {
-							num = -num;
+						turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+						if (turnAngle < 0f) {
+							turnAngle = -turnAngle;
 						}
-						if (num == 0f) {
-							num = 1f;
+						if (turnAngle == 0f) {
+							turnAngle = 1f;
 						}
-						mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+						mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 					} else if (mBoss.mParameters [2].animState == 2) {
 						if (mBoss.mParameters [2].nowRotate.z >= mBoss.mParameters [2].targetRotate.z) {
 							mBoss.mParameters [2].nowRotate.z -= mBoss.mParameters [2].rotateMoveSpeed.z;
@@ -981,14 +981,14 @@ public class Rocky
 								mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 								mBoss.mParameters [2].animState = 3;
 								mBoss.mParameters [2].targetRotate.z = 5f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 							}
 						}
 					} else if (mBoss.mParameters [2].animState == 3) {
@@ -998,14 +998,14 @@ public class Rocky
 								mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
 								mBoss.mParameters [2].animState = 4;
 								mBoss.mParameters [2].targetRotate.z = 40f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 10f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 10f;
 							}
 						}
 					} else if (mBoss.mParameters [2].animState == 4) {
@@ -1014,14 +1014,14 @@ public class Rocky
 							if (mBoss.mParameters [2].nowRotate.z >= mBoss.mParameters [2].targetRotate.z) {
 								mBoss.mParameters [2].animState = 5;
 								mBoss.mParameters [2].nowRotate.z = mBoss.mParameters [2].targetRotate.z;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [2].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [2].rotateMoveSpeed.z = turnAngle / 60f;
 							}
 						}
 					} else if (mBoss.mParameters [2].animState == 5) {
@@ -1036,14 +1036,14 @@ public class Rocky
 					if (mBoss.mParameters [6].animState == 1) {
 						mBoss.mParameters [6].animState = 2;
 						mBoss.mParameters [6].targetRotate.z = 0f;
-						num = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
-						if (num < 0f) {
-							num = -num;
+						turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [6].nowRotate.z, mBoss.mParameters [6].targetRotate.z);
+						if (turnAngle < 0f) {
+							turnAngle = -turnAngle;
 						}
-						if (num == 0f) {
-							num = 1f;
+						if (turnAngle == 0f) {
+							turnAngle = 1f;
 						}
-						mBoss.mParameters [6].rotateMoveSpeed.z = num / 60f;
+						mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 60f;
 					} else if (mBoss.mParameters [6].animState == 2) {
 						if (mBoss.mParameters [6].nowRotate.z <= mBoss.mParameters [6].targetRotate.z) {
 							mBoss.mParameters [6].nowRotate.z += mBoss.mParameters [6].rotateMoveSpeed.z;
@@ -1051,14 +1051,14 @@ public class Rocky
 								mBoss.mParameters [6].animState = 3;
 								mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 								mBoss.mParameters [6].targetRotate.z = -10f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [6].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 60f;
 							}
 						}
 					} else if (mBoss.mParameters [6].animState == 3) {
@@ -1068,14 +1068,14 @@ public class Rocky
 								mBoss.mParameters [6].animState = 4;
 								mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
 								mBoss.mParameters [6].targetRotate.z = -11f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [6].rotateMoveSpeed.z = num / 10f;
+								mBoss.mParameters [6].rotateMoveSpeed.z = turnAngle / 10f;
 							}
 						}
 					} else if (mBoss.mParameters [6].animState == 4) {
@@ -1084,12 +1084,12 @@ public class Rocky
 							if (mBoss.mParameters [6].nowRotate.z <= mBoss.mParameters [6].targetRotate.z) {
 								mBoss.mParameters [6].animState = 5;
 								mBoss.mParameters [6].nowRotate.z = mBoss.mParameters [6].targetRotate.z;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
 								mBoss.mParameters [6].rotateMoveSpeed.z = 0.5f;
 							}
@@ -1104,14 +1104,14 @@ public class Rocky
 					if (mBoss.mParameters [7].animState == 1) {
 						mBoss.mParameters [7].animState = 2;
 						mBoss.mParameters [7].targetRotate.z = 0f;
-						num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-						if (num < 0f) {
-							num = -num;
+						turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+						if (turnAngle < 0f) {
+							turnAngle = -turnAngle;
 						}
-						if (num == 0f) {
-							num = 1f;
+						if (turnAngle == 0f) {
+							turnAngle = 1f;
 						}
-						mBoss.mParameters [7].rotateMoveSpeed.z = num / 60f;
+						mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 60f;
 					} else if (mBoss.mParameters [7].animState == 2) {
 						if (mBoss.mParameters [7].nowRotate.z >= mBoss.mParameters [7].targetRotate.z) {
 							mBoss.mParameters [7].nowRotate.z -= mBoss.mParameters [7].rotateMoveSpeed.z;
@@ -1119,14 +1119,14 @@ public class Rocky
 								mBoss.mParameters [7].animState = 3;
 								mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 								mBoss.mParameters [7].targetRotate.z = -10f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [7].rotateMoveSpeed.z = num / 60f;
+								mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 60f;
 							}
 						}
 					} else if (mBoss.mParameters [7].animState == 3) {
@@ -1137,14 +1137,14 @@ public class Rocky
 								mBoss.mParameters [7].animState = 4;
 								mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
 								mBoss.mParameters [7].targetRotate.z = 30f;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [7].nowRotate.z, mBoss.mParameters [7].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
-								mBoss.mParameters [7].rotateMoveSpeed.z = num / 10f;
+								mBoss.mParameters [7].rotateMoveSpeed.z = turnAngle / 10f;
 							}
 						}
 					} else if (mBoss.mParameters [7].animState == 4) {
@@ -1153,12 +1153,12 @@ public class Rocky
 							if (mBoss.mParameters [7].nowRotate.z >= mBoss.mParameters [7].targetRotate.z) {
 								mBoss.mParameters [7].animState = 5;
 								mBoss.mParameters [7].nowRotate.z = mBoss.mParameters [7].targetRotate.z;
-								num = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
-								if (num < 0f) {
-									num = -num;
+								turnAngle = Boss.RotateDirectionValue (mBoss.mParameters [2].nowRotate.z, mBoss.mParameters [2].targetRotate.z);
+								if (turnAngle < 0f) {
+									turnAngle = -turnAngle;
 								}
-								if (num == 0f) {
-									num = 1f;
+								if (turnAngle == 0f) {
+									turnAngle = 1f;
 								}
 								mBoss.mParameters [7].rotateMoveSpeed.z = 0.5f;
 							}
@@ -1222,11 +1222,11 @@ public class Rocky
 	public static void HitAttack (Boss mBoss, StageData stagedata)
 	{
 		if (mBoss.mParameters [5].parameters [0] == 1) {
-			float num = mBoss.mBasePosition [5].x + mBoss.mParameters [5].nowPos.x;
-			float num2 = mBoss.mBasePosition [5].y + mBoss.mParameters [5].nowPos.y;
-			num -= mBoss.mBasePosition [6].x + 200f;
-			num2 -= mBoss.mBasePosition [6].y;
-			if (mBoss.mParameters [5].parameters [1] == 1 && num * num + num2 * num2 < 9E+04f) {
+			float dx = mBoss.mBasePosition [5].x + mBoss.mParameters [5].nowPos.x;
+			float dy = mBoss.mBasePosition [5].y + mBoss.mParameters [5].nowPos.y;
+			dx -= mBoss.mBasePosition [6].x + 200f;
+			dy -= mBoss.mBasePosition [6].y;
+			if (mBoss.mParameters [5].parameters [1] == 1 && dx * dx + dy * dy < 9E+04f) {
 				mBoss.mParameters [5].parameters [1] = 2;
 				mBoss.mParameters [5].parameters [2] = (int)((float)mBoss.mParameters [5].parameters [2] * 0.7f);
 				mBoss.mParameters [5].parameters [3] = 20;

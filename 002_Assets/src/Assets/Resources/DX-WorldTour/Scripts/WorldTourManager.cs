@@ -5,7 +5,7 @@ using Binding;
 
 public class WorldTourManager : FlickPanelManager
 {
-	public static string WORLD_TOUR_PREFAB = "world_tour_prefab/";
+	public static string WORLD_TOUR_PREFAB = "world_tour_prefab_";
 
 	private float x;
 	private int panelNum;
@@ -206,7 +206,7 @@ public class WorldTourManager : FlickPanelManager
 				preStage = stage;
 			}
 			
-			GameObject stagePanel = FindStagePanel (WORLD_TOUR_PREFAB + stage);
+			GameObject stagePanel = GameObject.Find (WORLD_TOUR_PREFAB + stage);
 			GameObject icon = Instantiate (Resources.Load ("Prefabs/WorldTour/PlaygieTourIconMedal") as GameObject) as GameObject;
 			icon.name = "icon_" + playgieId;
 			icon.transform.parent = stagePanel.transform;
@@ -221,16 +221,6 @@ public class WorldTourManager : FlickPanelManager
 	private void Update ()
 	{
 		this.pagePointer.nowPage = this.flick.pageXID;
-	}
-	
-	private GameObject FindStagePanel (string panelName)
-	{
-		foreach (Transform t in this.GetComponentsInChildren<Transform> ()) {
-			if (t.name == panelName) {
-				return t.gameObject;
-			}
-		}
-		return null;
 	}
 	
 	private void setupPanel (WorldTourData worldTourData)

@@ -239,6 +239,17 @@ namespace Tests
             Tap("ItemPurchaseDialog(Clone)", "OnPurchaseClick_FromNGUI");
             Assert.Equal(3, DataManager.SaveData.GetItemCount(104));
             Assert.Equal("ジャンピングタイヤセット\nを購入しました。", CommonDialog.GetForefront().MessageText);
+
+            // owned now: the button turns the tyre on and off, its cursor with it, and shows its description
+            CommonDialog.CloseForefront();
+            Tap("ItemPurchaseDialog(Clone)", "Close");
+            Tap("GPWindow(Clone)", "OnHoppingClick_FromNGUI");
+            Assert.True(MainGame.IsHoppingSeltabex);
+            Assert.True(GameObject.Find("GPWindow(Clone)/itemcursor1") != null, "the tyre's cursor is off");
+            Assert.Equal(DataManager.GetShopItemInfo(104).Description, Label("GPWindow(Clone)/itemdescription"));
+            Tap("GPWindow(Clone)", "OnHoppingClick_FromNGUI");
+            Assert.False(MainGame.IsHoppingSeltabex);
+            Assert.True(GameObject.Find("GPWindow(Clone)/itemcursor1") == null, "the tyre's cursor is still on");
         }
 
         [Fact]

@@ -29,6 +29,10 @@ public class GrandprixConfirmDialog : MonoBehaviour
 
 	void Awake() {
 		_stageTitleTex = Helper.FindChildComponent<UITexture>(this.gameObject, "stagetitle");
+		_itemDescription = Helper.FindChildComponent<UILabel>(this.gameObject, "itemdescription");
+		for (int i = 0; i < ITEM_BUTTON_NUM; ++i) {
+			_itemCursor[i] = Helper.FindChild(this.gameObject, string.Format("itemcursor{0}", i + 1));
+		}
 	}
 
 	void Update() {

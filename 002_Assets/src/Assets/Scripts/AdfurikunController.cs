@@ -175,18 +175,19 @@ public class AdfurikunController : SingletonMonoBehaviour<AdfurikunController>
 			break;
 		case 2:
 			//[MOVIEREWARD_START_PLAY]動画リワード再生開始, 詳細なパラメータについてはドキュメントまで
-			DoCallBack(true);
 			print ("################Adfuri StartPlaying");
+
+			break;
+		case 3:
+			//[MOVIEREWARD_PLAY_FINISH]動画リワード再生終了(動画を最後まで見た場合), 詳細なパラメータについてはドキュメントまで
+			DoCallBack(true);
+			rewarded = true;
+			print ("################Adfuri FinishedPlaying");
 
 					if (NormalGatyaButton.isSelectWatchMovie == true) {
 							GatyaManager.AddGatyaTicket ();
 							DataManager.Save ();
 					}
-			break;
-		case 3:
-			//[MOVIEREWARD_PLAY_FINISH]動画リワード再生終了(動画を最後まで見た場合), 詳細なパラメータについてはドキュメントまで
-			print ("################Adfuri FinishedPlaying");
-
 			break;
 		case 4:
 			//[MOVIEREWARD_PLAY_FAILED]動画リワード再生失敗, 詳細なパラメータについてはドキュメントまで
@@ -202,9 +203,12 @@ public class AdfurikunController : SingletonMonoBehaviour<AdfurikunController>
 				AudioManager.SetBgmEnabled (true);
 			}
 			if (_playedAdCallback != null) {
-				_playedAdCallback ();
+				if (rewarded) {
+					_playedAdCallback ();
+				}
 				_playedAdCallback = null;
 			}
+			NormalGatyaButton.isSelectWatchMovie = false;
 			print ("################Adfuri AdClose");
 
 			break;

@@ -568,8 +568,7 @@ public partial class MechanicsController : MonoBehaviour {
 					rect.height = points[0].transform.position.y - points[6].transform.position.y;
 				if (thisMecha.mechanicsId == 2000) {
 					thisMecha.parameters[7] = (int)rect.height;
-				}
-				if (thisMecha.mechanicsId == 2012) {
+				} else if (thisMecha.mechanicsId == 2012) {
 					thisMecha.parameters[5] = (int)rect.height;
 				} else {
 					thisMecha.parameters [1] = (int)rect.height;

@@ -194,6 +194,7 @@ public class AdfurikunController : SingletonMonoBehaviour<AdfurikunController>
 			if (DataManager.SaveData.SetBgmButtonEnable) {
 				AudioManager.SetBgmEnabled (true);
 			}
+			_playedAdCallback = null;
 			print ("################Adfuri FailedPlaying");
 
 			break;
